@@ -1,0 +1,7 @@
+namespace DAL.Auftrag
+{
+	/// <summary>
+	/// Summary description for BelegViewListSortColumns.
+	/// </summary>
+	public enum BelegViewListSortColumns { Verwaltungsnummer, Belegnummer, Belegdatum }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Auftrag
+{
+	/// <summary>
+	/// Summary description for Berechnungsgrundlage.
+	/// </summary>
+	public enum Berechnungsgrundlage { Bestellmenge, Liefermenge }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Rechnungsjournal
+{
+	/// <summary>
+	/// Spaltenbezeichner für die Kundenkontoliste des Rechnungsjournal.
+	/// </summary>
+	public enum KundenKontoViewListSortColumns { Konto }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Rechnungsjournal
+{
+	/// <summary>
+	/// Sortierspalten der Provisionsliste
+	/// </summary>
+	public enum ProvisionViewListSortColumns { Vertreter }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Rechnungsjournal
+{
+	/// <summary>
+	/// Members follow the default numbering starting at 0; reordering them changes their values.
+	/// </summary>
+	public enum RechnungsjournalViewListSortColumns { Rechnungsnummer, Rechnungsdatum, Kundennummer }
+}
