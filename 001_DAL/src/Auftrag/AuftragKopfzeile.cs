@@ -17,7 +17,7 @@ namespace DAL.Auftrag
 	/// </summary>  
 	public class AuftragKopfzeile:Kopfzeile
 	{
-		public AuftragKopfzeile(FirmenStammdaten FirmenStammdaten, bool VomArchiv):base(FirmenStammdaten, (VomArchiv? Kopfzeilenart.Archiv : Kopfzeilenart.Normal))
+		public AuftragKopfzeile(FirmenStammdaten FirmenStammdaten, bool VomArchiv):base(FirmenStammdaten, (VomArchiv? Kopfzeilenart.ArchivAuftrag : Kopfzeilenart.Auftrag))
 		{
 		}
 		/// <summary>
@@ -752,7 +752,7 @@ namespace DAL.Auftrag
 			if(kz.Empty) return;
 
 			KontaktItemView			k			= ((KopfzeileItem)kz).Kunde;
-			KopfzeileItemView		kzo			= kz.Copy(k, Kopfzeilenart.Normal, CompressPositions, FirmenStammdaten);
+			KopfzeileItemView		kzo			= kz.Copy(k, Kopfzeilenart.Auftrag, CompressPositions, FirmenStammdaten);
 
 			this.Refresh(kzo.Verwaltungsnummer, FirmenStammdaten.Konstanten);
 		}

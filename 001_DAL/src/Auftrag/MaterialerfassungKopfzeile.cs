@@ -14,7 +14,7 @@ namespace DAL.Auftrag
 	/// </summary>  
 	public class MaterialerfassungKopfzeile:Kopfzeile
 	{
-		public MaterialerfassungKopfzeile(FirmenStammdaten FirmenStammdaten): base(FirmenStammdaten, Kopfzeilenart.Materialmeldung)
+		public MaterialerfassungKopfzeile(FirmenStammdaten FirmenStammdaten): base(FirmenStammdaten, Kopfzeilenart.Materialschein)
 		{
 		}
 		/// <summary>

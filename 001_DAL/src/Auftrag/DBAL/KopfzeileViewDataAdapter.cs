@@ -65,7 +65,7 @@ namespace DAL.Auftrag.DBAL
 				case Kopfzeilenart.ArchivAuftrag:
 					Tabellenname = Tabellennamen.ArchivAufträge;
 					break;
-				case Kopfzeilenart.Material:
+				case Kopfzeilenart.Materialschein:
 					Tabellenname = Tabellennamen.Material;
 					break;
             }

@@ -58,7 +58,7 @@ namespace DAL.Lagerbuchhaltung.DBAL
 		/// <param name="DbConnection">SQL server connection</param>
 		/// <param name="ArtikelID">Id of an Artikel</param>
 		/// <param name="UnusedOnly">true if just unused Stücklängen are required</param>
-		public StücklängenViewDataAdapter(IDbConnection DbConnection, Tabellennamen Tabellennamen, Guid ArtikelID, bool UnusedOnly) : base(DbConnection, Tabellennamen.Provisionen, SortColumns)
+		public StücklängenViewDataAdapter(IDbConnection DbConnection, Tabellennamen Tabellennamen, Guid ArtikelID, bool UnusedOnly) : base(DbConnection, Tabellennamen.Stücklängen, SortColumns)
 		{
 			// GesamtMenge sums Stueck times Menge over all fifteen slot pairs; e.g. Stueck1=3,
 			// Menge1=2.5 and Stueck2=1, Menge2=4 with the rest zero give 11.5.

@@ -375,9 +375,9 @@ namespace DAL.Auftrag.Forms {
 			// Only the source kind switches to the archive. The copy is always created as a live
 			// header of this control's kind.
 			if (CheckBoxVomArchiv.Checked && _Kopfzeilenart == Kopfzeilenart.Angebot)
-				kzartVon = Kopfzeilenart.AngebotArchiv;
+				kzartVon = Kopfzeilenart.ArchivAngebot;
 			if (CheckBoxVomArchiv.Checked && _Kopfzeilenart == Kopfzeilenart.Auftrag)
-				kzartVon = Kopfzeilenart.AuftragArchiv;
+				kzartVon = Kopfzeilenart.ArchivAuftrag;
 			
 			KopfzeileItemView kziv = Kopfzeile.Copy((FirmenStammdaten)_FirmenDaten, TextBoxKopfzeile.KopfzeileItemView, kzartVon, TextBoxKundennummerNach.KontaktView, kzartNach, false);
 

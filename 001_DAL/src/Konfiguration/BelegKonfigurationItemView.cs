@@ -1,0 +1,30 @@
+using System;
+using System.Data;
+using DAL.Common;
+
+namespace DAL.Konfiguration
+{
+	/// <summary>
+	/// The settings of one kind of document for one order type: which details it prints and how
+	/// many blank lines it leaves between positions.
+	/// </summary>
+	public class BelegKonfigurationItemView : DALItemView
+	{
+		private readonly DataRow _Row;
+
+		public BelegKonfigurationItemView(DataRow drBelegKonfiguration) : base(drBelegKonfiguration)
+		{
+			_Row = drBelegKonfiguration;
+		}
+
+		public int LeerzeilenZwischenPositionen
+		{
+			get { return (int)_Row["LeerzeilenZwischenPositionen"]; }
+		}
+
+		public bool this[BelegKonfigId Id]
+		{
+			get { return (bool)_Row[Id.ToString()]; }
+		}
+	}
+}

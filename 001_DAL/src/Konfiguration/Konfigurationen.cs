@@ -1,0 +1,58 @@
+using System;
+using System.Data;
+using DAL.Common;
+using DAL.Common.DBAL;
+using DAL.Konstante;
+using DAL.Stammdaten;
+using DBAL.SQL.Client;
+
+namespace DAL.Konfiguration
+{
+	/// <summary>
+	/// The document settings of a company, per kind of document and order type, and the form
+	/// text of each kind of document (a constant of kind Formulartext whose number is the Belegart).
+	/// </summary>
+	public class Konfigurationen
+	{
+		private readonly IDbConnection _DbConnection;
+		private readonly Tabellennamen _Tabellennamen;
+		private readonly Konstanten _Konstanten;
+
+		public Konfigurationen(IDbConnection DbConnection, Tabellennamen Tabellennamen, Konstanten Konstanten)
+		{
+			_DbConnection = DbConnection;
+			_Tabellennamen = Tabellennamen;
+			_Konstanten = Konstanten;
+		}
+
+		public BelegKonfigurationItemView Auftragsbestätigung(KonstanteItemView Auftragsart)
+		{
+			return Belegkonfiguration(Belegart.Auftragsbestätigung, Auftragsart);
+		}
+
+		public BelegKonfigurationItemView Lieferschein(KonstanteItemView Auftragsart)
+		{
+			return Belegkonfiguration(Belegart.Lieferschein, Auftragsart);
+		}
+
+		public BelegKonfigurationItemView Rechnung(KonstanteItemView Auftragsart)
+		{
+			return Belegkonfiguration(Belegart.Rechnung, Auftragsart);
+		}
+
+		public KonstanteItemView Formulartext(Belegart Belegart)
+		{
+			return _Konstanten.Konstante(KonstanteKennung.Formulartext, (int)Belegart);
+		}
+
+		/// <summary> The settings for the order type, else those for every order type (Auftragsart NULL) </summary>
+		private BelegKonfigurationItemView Belegkonfiguration(Belegart Belegart, KonstanteItemView Auftragsart)
+		{
+			DataAdapterBase da = new DataAdapterBase(_DbConnection);
+			da.SelectCommand.CommandText = _Tabellennamen.ReplaceTablenames("SELECT * FROM $BELEGKONFIGURATION$ WHERE Belegart = @Belegart AND (Auftragsart = @Auftragsart OR Auftragsart IS NULL) ORDER BY Auftragsart NULLS LAST LIMIT 1");
+			da.SelectCommand.Parameters.Add(new SqlParameter("@Belegart", (int)Belegart));
+			da.SelectCommand.Parameters.Add(new SqlParameter("@Auftragsart", Auftragsart.ID));
+			return new BelegKonfigurationItemView(da.Fill(new DataTable()).Rows[0]);
+		}
+	}
+}

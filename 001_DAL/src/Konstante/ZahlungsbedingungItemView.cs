@@ -1,0 +1,23 @@
+using System;
+
+namespace DAL.Konstante
+{
+	/// <summary>
+	/// Terms of payment: its constant's Wert gives the days allowed ("Tage1=30").
+	/// </summary>
+	public class ZahlungsbedingungItemView
+	{
+		private readonly KonstanteItemView _Zahlungsbedingung;
+
+		public ZahlungsbedingungItemView(KonstanteItemView Zahlungsbedingung)
+		{
+			_Zahlungsbedingung = Zahlungsbedingung;
+		}
+
+		/// <summary> Days until payment is due </summary>
+		public int Tage1
+		{
+			get { return int.Parse(_Zahlungsbedingung.Eintrag("Tage1")); }
+		}
+	}
+}

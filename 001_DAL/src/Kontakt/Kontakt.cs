@@ -1,0 +1,105 @@
+using System;
+using System.Data;
+using DAL.Common;
+using DAL.Common.DBAL;
+using DAL.Konstante;
+using DAL.Stammdaten;
+using DBAL.SQL.Client;
+
+namespace DAL.Kontakt
+{
+	/// <summary>
+	/// Content of an address record
+	/// </summary>
+	public class KontaktItem : DALItemRow
+	{
+		public KontaktItem(DataRow drKontakt) : base(drKontakt)
+		{
+		}
+
+		public int Nummer
+		{
+			get { return (int)this["Nummer"]; }
+			set { this["Nummer"] = value; }
+		}
+
+		public string Matchcode
+		{
+			get { return (string)this["Matchcode"]; }
+			set { this["Matchcode"] = value; }
+		}
+	}
+
+	/// <summary> What a company keeps of a contact that is its customer </summary>
+	public class Kundenzusatzdaten
+	{
+		public readonly KontaktItemView Vertreter1;
+		public readonly KontaktItemView Vertreter2;
+
+		internal Kundenzusatzdaten(KontaktViewList Kontakte, DataRow drKunde)
+		{
+			Vertreter1 = Kontakte[(Guid)drKunde["Vertreter1"]];
+			Vertreter2 = Kontakte[(Guid)drKunde["Vertreter2"]];
+		}
+	}
+
+	/// <summary> What a company keeps of a contact that is its supplier </summary>
+	public class Lieferantenzusatzdaten
+	{
+		public readonly KonstanteItemView Wareneingangskontogruppe;
+
+		internal Lieferantenzusatzdaten(Konstanten Konstanten, DataRow drLieferant)
+		{
+			Wareneingangskontogruppe = Konstanten.Alle[(Guid)drLieferant["Wareneingangskontogruppe"]];
+		}
+	}
+
+	/// <summary>
+	/// A contact with the customer and supplier data the company keeps of it; either is null
+	/// when the contact is not the company's customer or supplier.
+	/// </summary>
+	public class Kontakt : DALItem
+	{
+		private readonly FirmenStammdaten FirmenStammdaten;
+		public Kundenzusatzdaten Kundenzusatzdaten = null;
+		public Lieferantenzusatzdaten Lieferantenzusatzdaten = null;
+
+		public Kontakt(FirmenStammdaten FirmenStammdaten)
+			: base(new DALItemDataAdapter(FirmenStammdaten.Database.ServerConnection, FirmenStammdaten.Tabellennamen.ReplaceTablenames("$ADRESSEN$")))
+		{
+			this.FirmenStammdaten = FirmenStammdaten;
+		}
+
+		/// <summary> Reads the contact with this ID; the object stays Empty if there is none </summary>
+		public void Refresh(Guid ID)
+		{
+			DataRow dr = Load(ID);
+			Kundenzusatzdaten = null;
+			Lieferantenzusatzdaten = null;
+			if(dr == null)
+				return;
+			Attach(new KontaktItem(dr));
+
+			DataRow drKunde = Zusatzdaten("$KUNDEN$", ID);
+			if(drKunde != null)
+				Kundenzusatzdaten = new Kundenzusatzdaten(new KontaktViewList(FirmenStammdaten.Database.ServerConnection, FirmenStammdaten.Tabellennamen), drKunde);
+			DataRow drLieferant = Zusatzdaten("$LIEFERANTEN$", ID);
+			if(drLieferant != null)
+				Lieferantenzusatzdaten = new Lieferantenzusatzdaten(FirmenStammdaten.Konstanten, drLieferant);
+		}
+
+		private DataRow Zusatzdaten(string Tabelle, Guid ID)
+		{
+			DataAdapterBase da = new DataAdapterBase(FirmenStammdaten.Database.ServerConnection);
+			da.SelectCommand.CommandText = FirmenStammdaten.Tabellennamen.ReplaceTablenames("SELECT * FROM " + Tabelle + " WHERE ID = @ID");
+			da.SelectCommand.Parameters.Add(new SqlParameter("@ID", ID));
+			DataTable dt = da.Fill(new DataTable());
+			return dt.Rows.Count == 0 ? null : dt.Rows[0];
+		}
+
+		public static implicit operator KontaktItem(Kontakt obj)
+		{
+			return (KontaktItem)obj._DALItem;
+		}
+	}
+}

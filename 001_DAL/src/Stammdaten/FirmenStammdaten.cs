@@ -1,0 +1,30 @@
+using System;
+using DAL.Common;
+using DAL.Konfiguration;
+
+namespace DAL.Stammdaten
+{
+	/// <summary>
+	/// The data of one company that every part of the program reads: its database and table
+	/// names, its constants and the settings derived from them.
+	/// </summary>
+	public class FirmenStammdaten
+	{
+		public readonly global::DBAL.Database Database;
+		public readonly Tabellennamen Tabellennamen;
+		public readonly Konstanten Konstanten;
+		public readonly Standardwerte Standardwerte;
+		public readonly Programmsteuerkonstanten Programmsteuerkonstanten;
+		public readonly Konfigurationen Konfigurationen;
+
+		public FirmenStammdaten(global::DBAL.Database Database, Tabellennamen Tabellennamen)
+		{
+			this.Database = Database;
+			this.Tabellennamen = Tabellennamen;
+			Konstanten = new Konstanten(Database.ServerConnection, Tabellennamen);
+			Standardwerte = new Standardwerte(Konstanten);
+			Programmsteuerkonstanten = new Programmsteuerkonstanten(Konstanten);
+			Konfigurationen = new Konfigurationen(Database.ServerConnection, Tabellennamen, Konstanten);
+		}
+	}
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Data;
+using DAL.Common;
+using DAL.Konstante;
+
+namespace DAL.Stammdaten
+{
+	/// <summary>
+	/// The constants of a company: all of them, and the lists of the kinds that are chosen from.
+	/// </summary>
+	public class Konstanten
+	{
+		public readonly KonstanteViewList Alle;
+		public readonly KonstanteViewList Währung;
+
+		public Konstanten(IDbConnection DbConnection, Tabellennamen Tabellennamen)
+		{
+			Alle = new KonstanteViewList(DbConnection, Tabellennamen);
+			Währung = new KonstanteViewList(DbConnection, Tabellennamen, KonstanteKennung.Waehrung);
+		}
+
+		/// <summary> The constant of this kind and number, or KonstanteItemView.Leer </summary>
+		public KonstanteItemView Konstante(KonstanteKennung Kennung, int Nummer)
+		{
+			foreach(KonstanteItemView kiv in Alle)
+				if(kiv.Kennung == Kennung && kiv.Nummer == Nummer)
+					return kiv;
+			return KonstanteItemView.Leer;
+		}
+	}
+}

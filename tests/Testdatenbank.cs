@@ -1,0 +1,37 @@
+using System;
+using DAL.Common;
+using DAL.Stammdaten;
+using DBAL.SQL.Client;
+
+namespace GalleLin.Tests
+{
+	/// <summary>
+	/// Company 1 of the throwaway test database that tests/run.sh creates from db/.
+	/// </summary>
+	internal static class Testdatenbank
+	{
+		public static readonly Guid Lieferant = new Guid("a0000000-0000-0000-0000-000000000001");
+		public static readonly Guid Rohr = new Guid("b0000000-0000-0000-0000-000000000001");
+
+		public static FirmenStammdaten Firma()
+		{
+			string cs = Environment.GetEnvironmentVariable("GALLELIN_TEST_DB");
+			return new FirmenStammdaten(new global::DBAL.Database(cs), new Tabellennamen("f1_", "f1_adressen", "f1_artikel", "f1_konstanten", "f1_textbausteine"));
+		}
+
+		/// <summary> A copy of the seeded article under a new number, with no stock and no prices </summary>
+		public static Guid NeuerArtikel(FirmenStammdaten fsd, string Artikelnummer)
+		{
+			Guid ID = Guid.NewGuid();
+			SqlCommand cmd = new SqlCommand(fsd.Tabellennamen.ReplaceTablenames(
+				"INSERT INTO $ARTIKEL$ SELECT @ID, @Nummer, Bezeichnung, Teilenummer, Lagerplatz, Lager, Warengruppe, Preiscode, Umsatzsteuerschlüssel, Erlöskonto, " +
+				"Wareneinkaufskonto, Währung, VerrechnungsmengeEinheit, Verrechnungsmenge, VerpackungsmengeEinheit, Verpackungsmenge, Text, Rabatt, Nachkommastellen, " +
+				"Lagerartikel, Verkauf, Biersteuer, Einkaufspreis, Verkaufspreis, Einstandspreis, Nettopreis FROM $ARTIKEL$ WHERE ID = @Rohr"), fsd.Database.ServerConnection);
+			cmd.Parameters.Add(new SqlParameter("@ID", ID));
+			cmd.Parameters.Add(new SqlParameter("@Nummer", Artikelnummer));
+			cmd.Parameters.Add(new SqlParameter("@Rohr", Rohr));
+			cmd.ExecuteNonQuery();
+			return ID;
+		}
+	}
+}
