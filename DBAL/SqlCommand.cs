@@ -11,7 +11,7 @@ namespace DBAL.SQL.Client
 	/// is the one form that is turned into "LIMIT n" before it runs. A closed connection is
 	/// opened for the run and closed again afterwards.
 	/// </summary>
-	public class SqlCommand : IDisposable
+	public class SqlCommand
 	{
 		private static readonly Regex TopN = new Regex(@"^(\s*select\s+)top\s+(\d+)\s+(.*?)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
@@ -84,11 +84,6 @@ namespace DBAL.SQL.Client
 				return false;
 			Command.Connection.Open();
 			return true;
-		}
-
-		public void Dispose()
-		{
-			Command.Dispose();
 		}
 	}
 }

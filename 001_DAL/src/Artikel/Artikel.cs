@@ -174,7 +174,6 @@ namespace DAL.Artikel
 				if(Einkaufspreis.Row.RowState == DataRowState.Detached)
 					_Einkaufspreistabelle.Rows.Add(Einkaufspreis.Row);
 			daEinkaufspreise.Update(_Einkaufspreistabelle);
-			_Einkaufspreistabelle.AcceptChanges();
 			foreach(EinkaufspreisItem Einkaufspreis in _Einkaufspreise)
 				Einkaufspreis.AcceptChanges();
 		}

@@ -20,11 +20,7 @@ namespace DAL.Artikel
 		/// <summary> The article with this ID, or KeinArtikel </summary>
 		public ArtikelItemView this[Guid ID]
 		{
-			get
-			{
-				ArtikelItemView v = (ArtikelItemView)Find(ID);
-				return v == null ? ArtikelItemView.KeinArtikel : v;
-			}
+			get { return (ArtikelItemView)Find(ID, ArtikelItemView.KeinArtikel); }
 		}
 	}
 }

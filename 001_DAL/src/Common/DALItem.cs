@@ -63,7 +63,6 @@ namespace DAL.Common
 			if(_DALItem.Row.RowState == DataRowState.Detached)
 				_DefaultTable.Rows.Add(_DALItem.Row);
 			da.Update(_DefaultTable);
-			_DefaultTable.AcceptChanges();
 			_DALItem.AcceptChanges();
 		}
 	}

@@ -48,13 +48,13 @@ namespace DAL.Common
 			get { return _Items[Index]; }
 		}
 
-		/// <summary> The view of the record with this ID, or null </summary>
-		public DALItemView Find(Guid ID)
+		/// <summary> The view of the record with this ID, or Kein if the list has none </summary>
+		protected DALItemView Find(Guid ID, DALItemView Kein)
 		{
 			foreach(DALItemView v in _Items)
 				if(v.ID == ID)
 					return v;
-			return null;
+			return Kein;
 		}
 
 		public IEnumerator GetEnumerator()

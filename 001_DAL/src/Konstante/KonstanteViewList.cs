@@ -24,11 +24,7 @@ namespace DAL.Konstante
 		/// <summary> The constant with this ID, or Leer if the list has none </summary>
 		public KonstanteItemView this[Guid ID]
 		{
-			get
-			{
-				KonstanteItemView kiv = (KonstanteItemView)Find(ID);
-				return kiv == null ? KonstanteItemView.Leer : kiv;
-			}
+			get { return (KonstanteItemView)Find(ID, KonstanteItemView.Leer); }
 		}
 	}
 }

@@ -16,18 +16,6 @@ namespace DAL.Kontakt
 		public KontaktItem(DataRow drKontakt) : base(drKontakt)
 		{
 		}
-
-		public int Nummer
-		{
-			get { return (int)this["Nummer"]; }
-			set { this["Nummer"] = value; }
-		}
-
-		public string Matchcode
-		{
-			get { return (string)this["Matchcode"]; }
-			set { this["Matchcode"] = value; }
-		}
 	}
 
 	/// <summary> What a company keeps of a contact that is its customer </summary>

@@ -20,11 +20,7 @@ namespace DAL.Kontakt
 		/// <summary> The contact with this ID, or KeineAdresse </summary>
 		public KontaktItemView this[Guid ID]
 		{
-			get
-			{
-				KontaktItemView v = (KontaktItemView)Find(ID);
-				return v == null ? KontaktItemView.KeineAdresse : v;
-			}
+			get { return (KontaktItemView)Find(ID, KontaktItemView.KeineAdresse); }
 		}
 	}
 }

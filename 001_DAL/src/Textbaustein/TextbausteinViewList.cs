@@ -20,11 +20,7 @@ namespace DAL.Textbaustein
 		/// <summary> The text block with this ID, or KeinText </summary>
 		public TextbausteinItemView this[Guid ID]
 		{
-			get
-			{
-				TextbausteinItemView v = (TextbausteinItemView)Find(ID);
-				return v == null ? TextbausteinItemView.KeinText : v;
-			}
+			get { return (TextbausteinItemView)Find(ID, TextbausteinItemView.KeinText); }
 		}
 	}
 }
