@@ -149,9 +149,20 @@ namespace GalleLin.Tests
 		[Fact]
 		public void StuecklaengenAlleJeArtikelUndUnbenutzte()
 		{
+			// An order position cut from Zuschnitt B uses it up.
+			DAL.Auftrag.AuftragKopfzeile ak = new DAL.Auftrag.AuftragKopfzeile(fsd, false);
+			ak.New(Kontakt(Testdatenbank.Berger));
+			DAL.Auftrag.PositionszeileItem p = ak.NewPositionszeile(Laden(Testdatenbank.Rohr));
+			foreach(StücklängenItemView sl in Stücklängen(Testdatenbank.Rohr, false))
+				if(sl.Bezeichnung == "Zuschnitt B")
+					p.Stücklängen = sl;
+			Assert.Equal(12, p.Bestellmenge);
+			ak.Update();
+
 			DALItemViewList Alle = Stücklängen(Guid.Empty, false);
 			Alle.SortColumn = StücklängenViewListSortColumns.Nummer;
 			Assert.Equal(2, Alle.Count);
+			Assert.Equal("Zuschnitt B", ((StücklängenItemView)Alle[1]).Bezeichnung);
 			Assert.Equal(11.5, ((StücklängenItemView)Alle[0]).GesamtMenge);	// 3 × 2.5 + 1 × 4
 			Assert.Equal(12, ((StücklängenItemView)Alle[1]).GesamtMenge);
 

@@ -7,7 +7,6 @@ using DAL.Konstante;
 using DAL.Konfiguration;
 using DAL.Rechnungsanschrift;
 using DAL.Common;
-using DAL.Journal.Rechnungsjournal;
 using DAL.Kontakt;
 
 namespace DAL.Auftrag
@@ -198,7 +197,7 @@ namespace DAL.Auftrag
 			}
 			else
 			{
-				Wertstellung					= aItem.Rechnungsdatum - new TimeSpan(24, 0, 0, 0);
+				Wertstellung					= aItem.Rechnungsdatum - new TimeSpan(1, 0, 0, 0);
 				Wert							= 0;
 			}
 

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
-using System.Data.SqlClient;
+using DBAL.SQL.Client;
 using System.Data;
 using DAL.Common;
 using DAL.Stammdaten;
@@ -187,7 +187,7 @@ namespace DAL.Auftrag
 					double rabatt3 = reader.GetDouble(pos++);
 					// The rabatt arguments are passed in the order 2, 1, 3, which differs from the
 					// order in which they are read.
-					double netto = Position.Positionswert(menge, preis, preiseinheit, rabatt2, rabatt1, rabatt3);
+					double netto = Position.Positionswert(preis, menge, preiseinheit, rabatt2, rabatt1, rabatt3);
 					// VAT is rounded separately before being added, so brutto equals rounded netto
 					// plus rounded VAT; e.g. netto 100.00 at 19 gives mwst 19.00 and brutto
 					// 119.00.

@@ -4,7 +4,6 @@ using DAL.Konstante;
 using DAL.Konfiguration;
 using DAL.Rechnungsanschrift;
 using DAL.Common;
-using DAL.Journal.Rechnungsjournal;
 using DAL.Kontakt;
 
 namespace DAL.Auftrag

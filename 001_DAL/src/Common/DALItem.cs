@@ -55,6 +55,16 @@ namespace DAL.Common
 			return _DefaultTable.Rows.Count == 0 ? null : _DefaultTable.Rows[0];
 		}
 
+		/// <summary> A new row of the table with a new ID and every other column at its type's empty value (dates: today) </summary>
+		protected static DataRow NeueZeile(DataTable Tabelle)
+		{
+			DataRow dr = Tabelle.NewRow();
+			foreach(DataColumn c in Tabelle.Columns)
+				dr[c] = c.DataType == typeof(string) ? "" : c.DataType == typeof(DateTime) ? DateTime.Today : Activator.CreateInstance(c.DataType);
+			dr["ID"] = Guid.NewGuid();
+			return dr;
+		}
+
 		/// <summary> Inserts the current row if it is new, else writes its changes </summary>
 		public virtual void Update()
 		{

@@ -14,7 +14,16 @@ namespace DAL.Common
 		private static readonly string[] Firmentabellen = {
 			"LAGERBEWEGUNGEN", "STÜCKLÄNGEN", "AUFTRAGSPOSITIONEN", "EINKAUFSPREISE", "KUNDEN", "LIEFERANTEN",
 			"BELEGKONFIGURATION", "VERKAUFSKONDITIONEN", "EINKAUFSKONDITIONEN", "VERTRETERPROVISIONEN",
-			"PREISLISTEN", "RECHNUNGSANSCHRIFTEN"
+			"PREISLISTEN", "RECHNUNGSANSCHRIFTEN", "BELEGNUMMERN", "BELEGE", "BELEGPOSITIONEN", "KUNDENINFO", "OFFENEPOSTEN",
+			"KUNDENKONTEN", "RECHNUNGSJOURNAL", "PROVISIONEN",
+			"AUFTRÄGE", "ANGEBOTE", "BESTELLUNGEN", "MATERIALSCHEINE", "ARCHIVAUFTRÄGE", "ARCHIVANGEBOTE",
+			"ANGEBOTSPOSITIONEN", "BESTELLPOSITIONEN", "MATERIALPOSITIONEN", "ARCHIVAUFTRAGSPOSITIONEN", "ARCHIVANGEBOTSPOSITIONEN"
+		};
+
+		/// <summary> Per Kopfzeilenart: the placeholders of its header and position tables </summary>
+		private static readonly string[,] Kopfzeilentabellen = {
+			{ "ANGEBOTE", "ANGEBOTSPOSITIONEN" }, { "AUFTRÄGE", "AUFTRAGSPOSITIONEN" }, { "BESTELLUNGEN", "BESTELLPOSITIONEN" },
+			{ "MATERIALSCHEINE", "MATERIALPOSITIONEN" }, { "ARCHIVANGEBOTE", "ARCHIVANGEBOTSPOSITIONEN" }, { "ARCHIVAUFTRÄGE", "ARCHIVAUFTRAGSPOSITIONEN" }
 		};
 
 		private readonly Hashtable _Tabellen = new Hashtable();
@@ -36,6 +45,24 @@ namespace DAL.Common
 				sql = sql.Replace("$" + e.Key + "$", (string)e.Value);
 			return sql;
 		}
+
+		/// <summary>
+		/// Replaces $AUFTRÄGE$ and $AUFTRAGSPOSITIONEN$ by the header and position tables of the
+		/// kind, then the other table placeholders
+		/// </summary>
+		public string ReplaceTablenames(string sql, Kopfzeilenart Kopfzeilenart)
+		{
+			sql = sql.Replace("$AUFTRÄGE$", "$" + Kopfzeilentabellen[(int)Kopfzeilenart, 0] + "$");
+			sql = sql.Replace("$AUFTRAGSPOSITIONEN$", "$" + Kopfzeilentabellen[(int)Kopfzeilenart, 1] + "$");
+			return ReplaceTablenames(sql);
+		}
+
+		public string Angebote { get { return (string)_Tabellen["ANGEBOTE"]; } }
+		public string Aufträge { get { return (string)_Tabellen["AUFTRÄGE"]; } }
+		public string Bestellungen { get { return (string)_Tabellen["BESTELLUNGEN"]; } }
+		public string Material { get { return (string)_Tabellen["MATERIALSCHEINE"]; } }
+		public string ArchivAngebote { get { return (string)_Tabellen["ARCHIVANGEBOTE"]; } }
+		public string ArchivAufträge { get { return (string)_Tabellen["ARCHIVAUFTRÄGE"]; } }
 
 		public string Stücklängen
 		{

@@ -11,6 +11,8 @@ namespace DAL.Konfiguration
 		Lieferschein = 3,
 		Rechnung = 4,
 		Rechnungsnachweis = 5,
-		Materialerfassung = 6
+		Materialerfassung = 6,
+		Angebot = 7,
+		Bestellung = 8
 	}
 }

@@ -46,7 +46,7 @@ namespace DAL.Konfiguration
 		}
 
 		/// <summary> The settings for the order type, else those for every order type (Auftragsart NULL) </summary>
-		private BelegKonfigurationItemView Belegkonfiguration(Belegart Belegart, KonstanteItemView Auftragsart)
+		internal BelegKonfigurationItemView Belegkonfiguration(Belegart Belegart, KonstanteItemView Auftragsart)
 		{
 			DataAdapterBase da = new DataAdapterBase(_DbConnection);
 			da.SelectCommand.CommandText = _Tabellennamen.ReplaceTablenames("SELECT * FROM $BELEGKONFIGURATION$ WHERE Belegart = @Belegart AND (Auftragsart = @Auftragsart OR Auftragsart IS NULL) ORDER BY Auftragsart NULLS LAST LIMIT 1");

@@ -16,6 +16,12 @@ namespace DAL.Konstante
 		Formulartext = 8,
 		Wareneinkaufskonto = 9,
 		Wareneingangskontogruppe = 10,
-		Umsatzsteuerschlüssel = 11
+		Umsatzsteuerschlüssel = 11,
+		Auftragsart = 12,
+		Zahlungsbedingung = 13,
+		Erlöskontogruppe = 14,
+		Umsatzsteuergruppe = 15,
+		Umsatzsteuerbefreiungstext = 16,
+		Erlöskonto = 17
 	}
 }

@@ -1,0 +1,62 @@
+using System;
+using DAL.Auftrag;
+using DAL.Common;
+using DAL.Kontakt;
+using DAL.Rechnungsjournal;
+using DAL.Stammdaten;
+
+namespace DAL.Firmendaten
+{
+	/// <summary>
+	/// A company as the screens work with it: its master data and the lists they show.
+	/// </summary>
+	public class FirmenDaten : FirmenStammdaten
+	{
+		public FirmenDaten(global::DBAL.Database Database, Tabellennamen Tabellennamen) : base(Database, Tabellennamen)
+		{
+		}
+
+		/// <summary> The headers of the kind, of every customer </summary>
+		public KopfzeileViewList KopfzeileViewList(Kopfzeilenart Kopfzeilenart)
+		{
+			return new KopfzeileViewList(Database.ServerConnection, Tabellennamen, Kopfzeilenart, Guid.Empty, Guid.Empty);
+		}
+
+		/// <summary> The orders, or the archived ones, of the customer; of every customer for AlleAdressen or KeineAdresse </summary>
+		public KopfzeileViewList AuftragViewList(KontaktItemView Kunde, bool VomArchiv)
+		{
+			return Kopfzeilen(VomArchiv ? Kopfzeilenart.ArchivAuftrag : Kopfzeilenart.Auftrag, Kunde);
+		}
+
+		/// <summary> The offers, or the archived ones, of the customer; of every customer for AlleAdressen or KeineAdresse </summary>
+		public KopfzeileViewList AngebotViewList(KontaktItemView Kunde, bool VomArchiv)
+		{
+			return Kopfzeilen(VomArchiv ? Kopfzeilenart.ArchivAngebot : Kopfzeilenart.Angebot, Kunde);
+		}
+
+		private KopfzeileViewList Kopfzeilen(Kopfzeilenart Kopfzeilenart, KontaktItemView Kunde)
+		{
+			return new KopfzeileViewList(Database.ServerConnection, Tabellennamen, Kopfzeilenart, Kunde == KontaktItemView.AlleAdressen ? Guid.Empty : Kunde.ID, Guid.Empty);
+		}
+
+		public RechnungsjournalViewList RechnungsjournalViewList()
+		{
+			return new RechnungsjournalViewList(Database.ServerConnection, Tabellennamen);
+		}
+
+		public RechnungsjournalViewList RechnungsjournalViewList(int Von, int Bis, RechnungsjournalVariante Variante)
+		{
+			return new RechnungsjournalViewList(Database.ServerConnection, Tabellennamen, Von, Bis, Variante);
+		}
+
+		public OffenePostenViewList OffenePostenViewList(bool Alle, KontaktItemView Kontakt)
+		{
+			return new OffenePostenViewList(Database.ServerConnection, Tabellennamen, Alle, Kontakt);
+		}
+
+		public ProvisionViewList ProvisionViewList
+		{
+			get { return new ProvisionViewList(Database.ServerConnection, Tabellennamen); }
+		}
+	}
+}
