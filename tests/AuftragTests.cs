@@ -164,10 +164,15 @@ namespace GalleLin.Tests
 			Rohr.Preis = 12.5;
 			ak.Update();
 
+			Assert.Equal(2, ak.CompressedPositionszeileItemViewList(false).Count);
 			AuftragKopfzeile Kopie = new AuftragKopfzeile(fd, false);
 			Kopie.New(ak, false, fd);
 			Assert.NotEqual(((KopfzeileItem)ak).Verwaltungsnummer, ((KopfzeileItem)Kopie).Verwaltungsnummer);
-			Assert.Equal(3, Kopie.PositionszeileList.Count);
+			Assert.Equal(3, Kopie.PositionszeileItemViewList(false).Count);
+			KopfzeileItemView kopiert = new KopfzeileItemView((KopfzeileItem)Kopie);
+			Kopie.Delete();
+			Kopie.Refresh(kopiert, fd.Konstanten);
+			Assert.True(Kopie.Empty);
 
 			KontaktItemView Nord = new KontaktItemView(Kontakt(Testdatenbank.Lieferant));
 			KopfzeileItemView kv = Kopfzeile.Copy(fd, new KopfzeileItemView((KopfzeileItem)ak), Kopfzeilenart.Auftrag, Nord, Kopfzeilenart.Angebot, true);
@@ -204,10 +209,15 @@ namespace GalleLin.Tests
 			be.New(Kontakt(Testdatenbank.Lieferant));
 			be.NewPositionszeile(Artikel(Testdatenbank.Rohr)).Bestellmenge = 20;
 			be.Update();
-			dr = Beleg(be.BestellungErstellen(), 1);
+			Guid Bestellung = be.BestellungErstellen();
+			dr = Beleg(Bestellung, 1);
 			Assert.Equal("BESTELLUNG", dr["Überschrift"]);
 			Assert.StartsWith("Firma\nStahlhandel Nord GmbH", (string)dr["Anschrift"]);
 			Assert.Equal(fd.Programmsteuerkonstanten.Bestellung_gedruckt, be.Status);
+			bool gefunden = false;
+			foreach(BelegItemView b in new BelegViewList(fd.Database.ServerConnection, fd.Tabellennamen, Belegart.Bestellung))
+				gefunden |= b.ID == Bestellung && b.Belegnummer == ((KopfzeileItem)be).Verwaltungsnummer;
+			Assert.True(gefunden);
 		}
 
 		[Fact]
@@ -261,6 +271,7 @@ namespace GalleLin.Tests
 			Assert.Equal(11, p.Preis);					// fixed price from 10 on, without condition discount
 			Assert.Equal(0, p.Konditionenrabatt);
 			Assert.Equal(101, p.Bestellwert);			// 110 - 11 + 2
+			Assert.Equal(DAL.Common.Reports.MLReport.BetragString(101), new PositionszeileItemView(p).Positionswert);
 			Assert.Equal(7.07, ak.USTBetrag(Berechnungsgrundlage.Bestellmenge));
 
 			((KopfzeileItem)ak).Auftragsrabatt = -10;	// 10 %
