@@ -26,6 +26,7 @@ CREATE TABLE f1_kunden (
 	Vertreter1 uuid NOT NULL DEFAULT '00000000-0000-0000-0000-000000000000',
 	Vertreter2 uuid NOT NULL DEFAULT '00000000-0000-0000-0000-000000000000',
 	Währung uuid,
+	Branche uuid, Kundengruppe uuid, Verkaufsgebiet uuid,
 	Dauerauftrag boolean NOT NULL DEFAULT false,
 	Sonderrabattsatz double precision NOT NULL DEFAULT 0,
 	BLZ text NOT NULL DEFAULT ''
@@ -273,5 +274,8 @@ CREATE TABLE f1_belegkonfiguration (
 	AuftragsnummerJN boolean NOT NULL DEFAULT true,
 	AuftragsdatumJN boolean NOT NULL DEFAULT true,
 	BestelldatumJN boolean NOT NULL DEFAULT false,
-	LieferdatumJN boolean NOT NULL DEFAULT true
+	LieferdatumJN boolean NOT NULL DEFAULT true,
+	FirmenLogoDrucken boolean NOT NULL DEFAULT false,
+	KundennummerDrucken boolean NOT NULL DEFAULT true,
+	Layout text NOT NULL DEFAULT 'Standard'        -- Standard, Selsatro, SELLERO or Telrirex (ABRELI.Create)
 );

@@ -33,7 +33,7 @@ namespace GalleLin.Tests
 		}
 
 		/// <summary> An order of Berger: Menge of the tube at 12.50 and the assembly text block at 50.00, saved </summary>
-		private AuftragKopfzeile Auftrag(double Menge)
+		internal AuftragKopfzeile NeuerAuftrag(double Menge)
 		{
 			AuftragKopfzeile ak = new AuftragKopfzeile(fd, false);
 			ak.New(Kontakt(Testdatenbank.Berger));
@@ -57,10 +57,10 @@ namespace GalleLin.Tests
 		[Fact]
 		public void SpeichernZiehtDieVerwaltungsnummerAusDemBereichSeinerArt()
 		{
-			AuftragKopfzeile ak = Auftrag(10);
+			AuftragKopfzeile ak = NeuerAuftrag(10);
 			int Nummer = ((KopfzeileItem)ak).Verwaltungsnummer;
 			Assert.True(Nummer > 1000);
-			Assert.Equal(Nummer + 1, ((KopfzeileItem)Auftrag(1)).Verwaltungsnummer);
+			Assert.Equal(Nummer + 1, ((KopfzeileItem)NeuerAuftrag(1)).Verwaltungsnummer);
 
 			AuftragKopfzeile geladen = new AuftragKopfzeile(fd, false);
 			geladen.Refresh(Nummer, fd.Konstanten);
@@ -79,7 +79,7 @@ namespace GalleLin.Tests
 		[Fact]
 		public void AuftragsbestaetigungLieferscheinUndRechnungWerdenEinmalErstellt()
 		{
-			AuftragKopfzeile ak = Auftrag(10);
+			AuftragKopfzeile ak = NeuerAuftrag(10);
 			KopfzeileItem ki = ak;
 
 			Guid AB = ak.AuftragsbestätigungErstellen(true);
@@ -107,7 +107,7 @@ namespace GalleLin.Tests
 			Assert.Equal(Guid.Empty, ak.EinzelRechnungErstellen(DateTime.Today));
 			Assert.Equal(Guid.Empty, ak.AuftragsbestätigungErstellen(true));
 
-			AuftragKopfzeile ohneRechnung = Auftrag(1);
+			AuftragKopfzeile ohneRechnung = NeuerAuftrag(1);
 			((KopfzeileItem)ohneRechnung).Auftragsart = fd.Konstanten.Konstante(DAL.Konstante.KonstanteKennung.Auftragsart, 5);
 			Assert.Equal(Guid.Empty, ohneRechnung.EinzelRechnungErstellen(DateTime.Today));
 			Assert.Equal(0, ((KopfzeileItem)ohneRechnung).Rechnungsnummer);
@@ -117,7 +117,7 @@ namespace GalleLin.Tests
 		public void AbschlussBuchtJournalOffenenPostenKontoUndProvision()
 		{
 			Testdatenbank.Sql(fd, "INSERT INTO $VERTRETERPROVISIONEN$ VALUES (gen_random_uuid(), @p0, '2000-01-01', 0, 3)", Testdatenbank.Rohr);
-			AuftragKopfzeile ak = Auftrag(10);
+			AuftragKopfzeile ak = NeuerAuftrag(10);
 			KopfzeileItem ki = ak;
 			DateTime Rechnungsdatum = DateTime.Today.AddDays(-2);
 			ak.EinzelRechnungErstellen(Rechnungsdatum);
@@ -144,7 +144,7 @@ namespace GalleLin.Tests
 		[Fact]
 		public void SammelrechnungFasstZweiAuftraegeZusammen()
 		{
-			AuftragKopfzeile a1 = Auftrag(10), a2 = Auftrag(4);
+			AuftragKopfzeile a1 = NeuerAuftrag(10), a2 = NeuerAuftrag(4);
 			Guid RE = AuftragKopfzeile.SammelrechnungErstellen(fd, DateTime.Today, new ArrayList(new object[] { a1, a2 }), 0);
 
 			DataRow dr = Beleg(RE, 4);
@@ -158,7 +158,7 @@ namespace GalleLin.Tests
 		[Fact]
 		public void KopierenUndArchivieren()
 		{
-			AuftragKopfzeile ak = Auftrag(10);
+			AuftragKopfzeile ak = NeuerAuftrag(10);
 			PositionszeileItem Rohr = ak.NewPositionszeile(Artikel(Testdatenbank.Rohr));
 			Rohr.Bestellmenge = 5;
 			Rohr.Preis = 12.5;
@@ -223,7 +223,7 @@ namespace GalleLin.Tests
 		[Fact]
 		public void AuftragslistenNachKundeRechnungsartUndSortierung()
 		{
-			AuftragKopfzeile ak = Auftrag(2);
+			AuftragKopfzeile ak = NeuerAuftrag(2);
 			KopfzeileItem ki = ak;
 			Guid Rechnungsart = Guid.NewGuid();
 			Testdatenbank.Sql(fd, "UPDATE $AUFTRÄGE$ SET Rechnungsart = @p0 WHERE ID = @p1", Rechnungsart, ki.ID);
@@ -281,7 +281,7 @@ namespace GalleLin.Tests
 		[Fact]
 		public void FibuExportSchreibtKundenUndBuchungssaetze()
 		{
-			AuftragKopfzeile ak = Auftrag(10);
+			AuftragKopfzeile ak = NeuerAuftrag(10);
 			ak.EinzelRechnungErstellen(DateTime.Today);
 			int Rechnungsnummer = ((KopfzeileItem)ak).Rechnungsnummer;
 			Directory.CreateDirectory("c:");

@@ -45,7 +45,7 @@ namespace DAL.Common.Reports
 		protected static StringFormat sfCenter=new StringFormat();
 		protected static StringFormat sfLeft=new StringFormat();
 		protected static StringFormat sfLeftTrim=new StringFormat();
-		protected Graphics g=null;
+		protected Zeichenfläche g=null;
 		protected int PageCount{get{return pagecount;}}
 		protected int PageNumber{get{return pagenumber;}}
 		RectangleF margins=new RectangleF();
@@ -136,6 +136,33 @@ namespace DAL.Common.Reports
 			if(!bInit)InitReport();
 			bInit=true;
 			base.OnBeginPrint(e); 
+		}
+
+		/// <summary>
+		/// Lays out one page in millimetres within the page margins; the printer's unprintable
+		/// margins go into DeviceMargins. On the first page of a job the columns are scaled and
+		/// the page count is worked out in a dry run. An unlicensed copy carries the watermark,
+		/// a copy after the first carries KOPIE.
+		/// </summary>
+		protected override void OnPrintPage(PrintPageEventArgs e)
+		{
+			bool Vorschau=PrintController!=null && PrintController.IsPreview;
+			g=new Zeichenfläche(e.Graphics,!Vorschau);
+			margins=new RectangleF(e.MarginBounds.Left*0.254f,e.MarginBounds.Top*0.254f,e.MarginBounds.Width*0.254f,e.MarginBounds.Height*0.254f);
+			DeviceMargins.leftMargin=Vorschau?0:e.PageSettings.HardMarginX*0.254f;
+			DeviceMargins.topMargin=Vorschau?0:e.PageSettings.HardMarginY*0.254f;
+			if(pagecount==0)
+			{
+				Scale();
+				Items=null;
+				CalculatePageCount(e.Graphics);
+				Items=null;
+			}
+			else pagenumber++;
+			string Stempel=(Wasserzeichen+(Kopie?"\nKOPIE":"")).Trim();
+			if(Stempel!="")
+				g.DrawString(Stempel,WasserzeichenFont,WasserzeichenBrush,new PointF(e.PageBounds.Width*0.127f-DeviceMargins.leftMargin,e.PageBounds.Height*0.127f-DeviceMargins.topMargin),-50,WasserzeichenStringFormat);
+			e.HasMorePages=Print(pagenumber);
 		}
 
 		/// <summary>
@@ -553,19 +580,21 @@ namespace DAL.Common.Reports
 		/// <summary>
 		/// With PrintKopie, one original is printed first, then the remaining Copies-1 follow as a
 		/// single job with Kopie set. Copies 3 gives one original and a job of two copies, and
-		/// Copies 1 gives only the original. Kopie stays true after the call.
+		/// Copies 1 gives only the original. Kopie stays true after the call until the next one.
 		/// </summary>
 		public virtual void PrintToPrinter(PrinterSettings ps,int Copies,bool PrintKopie)
 		{
 			if (NoPrinting) return;
 			PrinterSettings=ps;
 			PrintController=new StandardPrintController();
+			Kopie=false;
 			if(!PrintKopie)
 			{
 				PrinterSettings.Copies=(short)Copies;
 				Print();
 			}else
 			{
+				PrinterSettings.Copies=1;
 				if((Copies--)>0)Print();
 				if(Copies<=0)return;
 				Kopie=true;

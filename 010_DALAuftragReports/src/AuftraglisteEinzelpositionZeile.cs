@@ -61,7 +61,7 @@ namespace DAL.Auftrag.Reports
 			iCount = i++;
 			Artikelnummer = rd.GetString(iCount);
 			Guid GuidArtikel = rd.GetGuid(i++);
-			Typ = Position.Typ(Artikelnummer, GuidArtikel);
+			Typ = Position.Typ(GuidArtikel, rd.GetGuid(i++));
 			// Biersteuer is read from fixed column 24, not from the running index.
 			Biersteuer = rd.GetDouble(24);
 		}

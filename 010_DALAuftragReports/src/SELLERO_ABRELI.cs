@@ -287,7 +287,7 @@ namespace DAL.Auftrag.Reports
             : this(dsBeleg, _Belegart, Drucker)
 		{
 			this.fd = fd;
-			Konfiguration _Konfiguration = new Konfiguration(
+			DAL.Konfiguration.Konfiguration _Konfiguration = new DAL.Konfiguration.Konfiguration(
 				fd.Database.ServerConnection, 
 				fd.Tabellennamen);
 			if (_Belegart == Belegart.Rechnung)
@@ -301,7 +301,7 @@ namespace DAL.Auftrag.Reports
 			BelegKonfigurationItem bki = new BelegKonfigurationItem(_Konfiguration);
 			FirmenLogoDrucken = bki[BelegKonfigId.FirmenLogoDrucken];
             // Kundennummer mitdrucken konfigurierbar
-            Kundennummer_andrucken = bki[BelegKonfigId.KundennummerMitdrucken];
+            Kundennummer_andrucken = bki[BelegKonfigId.KundennummerDrucken];
 		}
 
 		protected override void InitReport()

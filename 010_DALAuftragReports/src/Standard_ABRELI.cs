@@ -193,18 +193,18 @@ namespace DAL.Auftrag.Reports
 			
 			DAL.Konfiguration.Konfiguration konfiguration = new DAL.Konfiguration.Konfiguration(fd.Database.ServerConnection, fd.Tabellennamen);
 			if (_Belegart == DAL.Konfiguration.Belegart.Gutschrift)
-				konfiguration.Refresh(KonfigurationKennung.Gutschriftseinstellungen, 0);
+				konfiguration.Refresh(KonfigurationKennung.Gutschrift, 0);
 			else if (_Belegart == DAL.Konfiguration.Belegart.Rechnung)
-				konfiguration.Refresh(KonfigurationKennung.Rechnungseinstellungen, 0);
+				konfiguration.Refresh(KonfigurationKennung.Rechnung, 0);
 			else if (_Belegart == DAL.Konfiguration.Belegart.Lieferschein)
-				konfiguration.Refresh(KonfigurationKennung.LSEinstellungen, 0);
+				konfiguration.Refresh(KonfigurationKennung.Lieferschein, 0);
 			else 
-				konfiguration.Refresh(KonfigurationKennung.Rechnungseinstellungen, 0);
+				konfiguration.Refresh(KonfigurationKennung.Rechnung, 0);
 
 			BelegKonfigurationItem ki = new BelegKonfigurationItem(konfiguration);
 
 			FirmenLogoDrucken = ki[BelegKonfigId.FirmenLogoDrucken];
-			Kundennummer_andrucken = ki[BelegKonfigId.Kundennummer_drucken];
+			Kundennummer_andrucken = ki[BelegKonfigId.KundennummerDrucken];
 		}
 
 		/// <summary>

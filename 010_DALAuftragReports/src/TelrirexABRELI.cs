@@ -242,13 +242,13 @@ namespace DAL.Auftrag.Reports
             // The document type picks the configuration. Any type other than invoice or order uses
             // the delivery-note configuration.
             if (_Belegart == Belegart.Rechnung) Konfig.Refresh(KonfigurationKennung.Rechnung, 0);
-            else if (_Belegart == Belegart.Lieferschein) Konfig.Refresh(KonfigurationKennung.Ausgangslieferschein, 0);
+            else if (_Belegart == Belegart.Lieferschein) Konfig.Refresh(KonfigurationKennung.Lieferschein, 0);
             else if (_Belegart == Belegart.Bestellung) Konfig.Refresh(KonfigurationKennung.Bestellung, 0);
-            else Konfig.Refresh(KonfigurationKennung.Ausgangslieferschein, 0);
+            else Konfig.Refresh(KonfigurationKennung.Lieferschein, 0);
 
             BelegKonfigurationItem BelegKonfiguration = new BelegKonfigurationItem(Konfig);
-            this.FirmenLogoDrucken = BelegKonfiguration[BelegKonfigId.Firmenlogo];
-            this.Kundennummer_andrucken = BelegKonfiguration[BelegKonfigId.Kundennummer_andrucken];
+            this.FirmenLogoDrucken = BelegKonfiguration[BelegKonfigId.FirmenLogoDrucken];
+            this.Kundennummer_andrucken = BelegKonfiguration[BelegKonfigId.KundennummerDrucken];
         }
         public TelrirexABRELI(
             FirmenDaten fd,

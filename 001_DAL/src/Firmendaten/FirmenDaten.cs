@@ -12,6 +12,9 @@ namespace DAL.Firmendaten
 	/// </summary>
 	public class FirmenDaten : FirmenStammdaten
 	{
+		/// <summary> The company's logo for the documents; "" for none </summary>
+		public string FirmenLogoDatei = "";
+
 		public FirmenDaten(global::DBAL.Database Database, Tabellennamen Tabellennamen) : base(Database, Tabellennamen)
 		{
 		}

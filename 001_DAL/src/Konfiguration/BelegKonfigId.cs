@@ -3,5 +3,5 @@ namespace DAL.Konfiguration
 	/// <summary>
 	/// Switches of a document's settings; each is a boolean column of the settings table.
 	/// </summary>
-	public enum BelegKonfigId { AuftragsnummerJN, AuftragsdatumJN, BestelldatumJN, LieferdatumJN }
+	public enum BelegKonfigId { AuftragsnummerJN, AuftragsdatumJN, BestelldatumJN, LieferdatumJN, FirmenLogoDrucken, KundennummerDrucken }
 }

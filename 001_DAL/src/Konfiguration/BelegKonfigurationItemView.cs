@@ -22,6 +22,12 @@ namespace DAL.Konfiguration
 			get { return (int)_Row["LeerzeilenZwischenPositionen"]; }
 		}
 
+		/// <summary> The document layout: Standard, Selsatro, SELLERO or Telrirex </summary>
+		public string Layout
+		{
+			get { return (string)_Row["Layout"]; }
+		}
+
 		public bool this[BelegKonfigId Id]
 		{
 			get { return (bool)_Row[Id.ToString()]; }

@@ -13,6 +13,7 @@ namespace DAL.Konfiguration
 		Rechnungsnachweis = 5,
 		Materialerfassung = 6,
 		Angebot = 7,
-		Bestellung = 8
+		Bestellung = 8,
+		Gutschrift = 9
 	}
 }

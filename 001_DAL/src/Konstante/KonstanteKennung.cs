@@ -22,6 +22,9 @@ namespace DAL.Konstante
 		Erlöskontogruppe = 14,
 		Umsatzsteuergruppe = 15,
 		Umsatzsteuerbefreiungstext = 16,
-		Erlöskonto = 17
+		Erlöskonto = 17,
+		Branche = 18,
+		Kundengruppe = 19,
+		Verkaufsgebiet = 20
 	}
 }

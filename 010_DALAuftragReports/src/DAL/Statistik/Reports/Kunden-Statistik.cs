@@ -407,12 +407,11 @@ namespace DAL.Statistik.Reports
 
 			CurrY = DrawTableLine(Spalten, Daten, MLReport.StandardFont, CurrY);
 
-			// The sales area line shows the customer group bounds.
 			Daten[0] = "Von Verkaufsgebiet";
 			Daten[1] = ":";
-			Daten[2] = Kriterien.KundengruppeVon;
+			Daten[2] = Kriterien.VerkaufsgebietVon;
 			Daten[3] = "bis";
-			Daten[4] = Kriterien.KundengruppeBis;
+			Daten[4] = Kriterien.VerkaufsgebietBis;
 
 			CurrY = DrawTableLine(Spalten, Daten, MLReport.StandardFont, CurrY);
 

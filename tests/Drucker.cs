@@ -1,0 +1,55 @@
+using System;
+using System.Diagnostics;
+using System.Drawing.Printing;
+using System.IO;
+using System.Threading;
+using DAL.Common.Reports;
+
+namespace GalleLin.Tests
+{
+	/// <summary>
+	/// Prints reports to the cups-pdf printer and reads the text of the PDF it makes (pdftotext),
+	/// or lays them out in a preview to count their pages.
+	/// </summary>
+	internal static class Drucker
+	{
+		private static readonly string PdfOrdner = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+
+		public static string Drucken(MLReport Bericht, int Exemplare)
+		{
+			Directory.CreateDirectory(PdfOrdner);
+			int vorher = Directory.GetFiles(PdfOrdner, "*.pdf").Length;
+			Bericht.PrintToPrinter(Exemplare);
+			string[] Dateien = null;
+			for(int i = 0; i < 300; i++)
+			{
+				Dateien = Directory.GetFiles(PdfOrdner, "*.pdf");
+				if(Dateien.Length >= vorher + (Exemplare > 1 ? 2 : 1))
+					break;
+				Thread.Sleep(100);
+			}
+			Array.Sort(Dateien, delegate(string a, string b) { return File.GetLastWriteTime(a).CompareTo(File.GetLastWriteTime(b)); });
+			string Text = "";
+			for(int i = vorher; i < Dateien.Length; i++)
+				Text += Pdftotext(Dateien[i]);
+			return Text;
+		}
+
+		private static string Pdftotext(string Datei)
+		{
+			Thread.Sleep(300);
+			Process p = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + Datei + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+			string Text = p.StandardOutput.ReadToEnd();
+			p.WaitForExit();
+			return Text;
+		}
+
+		public static PreviewPageInfo[] Vorschau(MLReport Bericht)
+		{
+			PreviewPrintController pc = new PreviewPrintController();
+			Bericht.PrintController = pc;
+			Bericht.Print();
+			return pc.GetPreviewPageInfo();
+		}
+	}
+}
