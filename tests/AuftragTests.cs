@@ -18,14 +18,14 @@ namespace GalleLin.Tests
 	{
 		private readonly FirmenDaten fd = Testdatenbank.Firma();
 
-		private Kontakt Kontakt(Guid ID)
+		internal Kontakt Kontakt(Guid ID)
 		{
 			Kontakt k = new Kontakt(fd);
 			k.Refresh(ID);
 			return k;
 		}
 
-		private Artikel Artikel(Guid ID)
+		internal Artikel Artikel(Guid ID)
 		{
 			Artikel a = new Artikel(fd);
 			a.Refresh(ID);
@@ -85,7 +85,7 @@ namespace GalleLin.Tests
 			Guid AB = ak.AuftragsbestätigungErstellen(true);
 			int ABNummer = ki.Auftragsbestätigungsnummer;
 			DataRow dr = Beleg(AB, 2);
-			Assert.Equal("AUFTRAGSBESTÄTIGUNG", dr["Überschrift"]);
+			Assert.Equal("AUFTRAGSBESTÄTIGUNG Nr. " + ABNummer, dr["Überschrift"]);
 			Assert.Equal("Firma\nSchlosserei Berger\nAm Anger 7\n80331 München", dr["Anschrift"]);
 			Assert.StartsWith("Auftrags-Nummer\n" + ki.Verwaltungsnummer + "\nBelegdatum\n", (string)dr["Zusatzinformation"]);
 			Assert.Equal(175.0.ToString() + "\n19\n", dr["USTPositionen"]);
@@ -95,12 +95,12 @@ namespace GalleLin.Tests
 			Assert.Equal(ABNummer, ki.Auftragsbestätigungsnummer);
 			Assert.Equal(fd.Programmsteuerkonstanten.Auftragsbestätigung_gedruckt, ki.Status);
 
-			Assert.Equal("LIEFERSCHEIN", Beleg(ak.LieferscheinErstellen(false), 2)["Überschrift"]);
+			Assert.StartsWith("LIEFERSCHEIN Nr. ", (string)Beleg(ak.LieferscheinErstellen(false), 2)["Überschrift"]);
 			Assert.Equal(Guid.Empty, ak.LieferscheinErstellen(false));
 
 			Guid RE = ak.EinzelRechnungErstellen(DateTime.Today);
 			dr = Beleg(RE, 2);
-			Assert.Equal("RECHNUNG", dr["Überschrift"]);
+			Assert.Equal("RECHNUNG Nr. " + ki.Rechnungsnummer, dr["Überschrift"]);
 			Assert.Equal(33.25, dr["USTBetrag"]);
 			Assert.True(ki.Rechnungsnummer > 1000);
 			Assert.Equal(fd.Programmsteuerkonstanten.RechnungsJournalsatz_erstellt, ki.Status);
@@ -201,7 +201,7 @@ namespace GalleLin.Tests
 			an.Update();
 			KopfzeileItem ai = an;
 			DataRow dr = Beleg(an.AngebotErstellen(), 1);
-			Assert.Equal("ANGEBOT", dr["Überschrift"]);
+			Assert.Equal("ANGEBOT Nr. " + ai.Verwaltungsnummer, dr["Überschrift"]);
 			Assert.Equal(ai.Verwaltungsnummer, dr["Belegnummer"]);
 			Assert.Equal(fd.Programmsteuerkonstanten.Angebot_gedruckt, an.Status);
 
@@ -211,7 +211,7 @@ namespace GalleLin.Tests
 			be.Update();
 			Guid Bestellung = be.BestellungErstellen();
 			dr = Beleg(Bestellung, 1);
-			Assert.Equal("BESTELLUNG", dr["Überschrift"]);
+			Assert.StartsWith("BESTELLUNG Nr. ", (string)dr["Überschrift"]);
 			Assert.StartsWith("Firma\nStahlhandel Nord GmbH", (string)dr["Anschrift"]);
 			Assert.Equal(fd.Programmsteuerkonstanten.Bestellung_gedruckt, be.Status);
 			bool gefunden = false;

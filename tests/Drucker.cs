@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Threading;
@@ -42,6 +43,23 @@ namespace GalleLin.Tests
 			string Text = p.StandardOutput.ReadToEnd();
 			p.WaitForExit();
 			return Text;
+		}
+
+		/// <summary> Whether every page shows the watermark: light grey in the middle band of the page </summary>
+		public static bool Wasserzeichen(MLReport Bericht)
+		{
+			foreach(PreviewPageInfo Seite in Vorschau(Bericht))
+			{
+				Bitmap b = new Bitmap(Seite.Image);
+				int grau = 0;
+				for(int x = 0; x < b.Width; x += 3)
+					for(int y = b.Height / 3; y < b.Height * 2 / 3; y += 3)
+						if(b.GetPixel(x, y).ToArgb() == Color.LightGray.ToArgb())
+							grau++;
+				if(grau < 100)
+					return false;
+			}
+			return true;
 		}
 
 		public static PreviewPageInfo[] Vorschau(MLReport Bericht)

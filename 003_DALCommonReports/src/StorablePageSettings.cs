@@ -9,7 +9,7 @@ namespace DAL.Common.Reports
 	/// <summary>
 	/// The page and printer settings of each company and Drucker. The printer chosen for a pair
 	/// (PrinterSelectDialog) is kept in the user's GalleLin/Drucker.xml; a pair without one uses
-	/// the default printer.
+	/// the default printer. The margins are 1 cm, which leaves the documents their 18 cm of table.
 	/// </summary>
 	public class StorablePageSettings
 	{
@@ -26,6 +26,7 @@ namespace DAL.Common.Reports
 			if(!Einstellungen.ContainsKey(Schlüssel))
 			{
 				PageSettings ps = new PageSettings();
+				ps.Margins = new Margins(40, 40, 40, 40);
 				XmlElement e = Eintrag(Laden(), Schlüssel, false);
 				if(e != null)
 					ps.PrinterSettings.PrinterName = e.GetAttribute("Drucker");

@@ -18,6 +18,8 @@ namespace DAL.Auftrag.Reports
 		private readonly bool OhnePreise;
 		private readonly bool EinzelneBlätter;
 		private readonly Hashtable Positionen = new Hashtable();
+		/// <summary> The columns of the position lines, under those of the orders </summary>
+		private readonly Spalte[] Positionsspalten;
 		/// <summary> The next position of the order at iIndex to print; -1 for the order's own line </summary>
 		private int iPosition = -1;
 
@@ -32,14 +34,17 @@ namespace DAL.Auftrag.Reports
 
 			Spalten = new Spalte[9];
 			Spalten[0] = new Spalte(KopfzeileBezeichnung, 17, false, sfLeftTrim);
-			Spalten[1] = new Spalte(Datumsbezeichnung + "/Menge", 25, false, sfRight);
-			Spalten[2] = new Spalte("Status/ME", 25, false, sfLeftTrim);
-			Spalten[3] = new Spalte("Adr-Nr/Artikel", 25, false, sfRight);
-			Spalten[4] = new Spalte("Name/Text", 70, true, true, sfLeftTrim);
-			Spalten[5] = new Spalte("Ort/Preis", 40, true, sfRight);
+			Spalten[1] = new Spalte(Datumsbezeichnung, 25, false, sfRight);
+			Spalten[2] = new Spalte("Status", 25, false, sfLeftTrim);
+			Spalten[3] = new Spalte("Adr-Nr", 15, false, sfRight);
+			Spalten[4] = new Spalte("Name", 70, true, sfLeftTrim);
+			Spalten[5] = new Spalte("Ort", 70, true, sfLeftTrim);
 			Spalten[6] = new Spalte("", 10, false, sfLeftTrim);
 			Spalten[7] = new Spalte(KopfzeilewertBezeichnung, 25, false, sfRight);
 			Spalten[8] = new Spalte("", 3, false, sfLeftTrim);
+			Positionsspalten = new Spalte[] { new Spalte("", 17, false, sfLeftTrim), new Spalte("Menge", 20, false, sfRight), new Spalte("ME", 12, false, sfLeftTrim),
+				new Spalte("Artikel", 18, false, sfLeftTrim), new Spalte("Text", 0, true, true, sfLeftTrim), new Spalte("Preis", 25, false, sfRight),
+				new Spalte("Wert", 25, false, sfRight), new Spalte("", 3, false, sfLeftTrim) };
 
 			AuftragslisteSQLCommand cmd = new AuftragslisteSQLCommand(fd.Database.ServerConnection, fd.Tabellennamen, VerwaltungsnummerVon, VerwaltungsnummerBis,
 				KontaktnummerVon, KontaktnummerBis, PLZVon, PLZBis, DatumVon, DatumBis, bSortiertNachLieferdatum, true);
@@ -77,6 +82,7 @@ namespace DAL.Auftrag.Reports
 			{
 				iIndex = 0;
 				iPosition = -1;
+				Scale(Positionsspalten);
 			}
 			float Y = Margins.Top;
 			if (Pagenumber == 1)
@@ -91,6 +97,7 @@ namespace DAL.Auftrag.Reports
 				{
 					object[] items = new object[9];
 					Font font = StandardFont;
+					Spalte[] spalten = Spalten;
 					if (iPosition < 0)
 					{
 						items[0] = zeile.Auftragsnummer;
@@ -107,6 +114,7 @@ namespace DAL.Auftrag.Reports
 					else
 					{
 						AuftraglisteEinzelpositionZeile pos = (AuftraglisteEinzelpositionZeile)Zeilen[iPosition];
+						spalten = Positionsspalten;
 						items[1] = MengenString(pos.Bestellmenge, pos.Nachkommastellen);
 						items[2] = pos.Mengeneinheit;
 						items[3] = DAL.Artikel.ArtikelnummerConverter.ToView(pos.Artikelnummer);
@@ -114,13 +122,12 @@ namespace DAL.Auftrag.Reports
 						if (!OhnePreise)
 						{
 							items[5] = PreisString(pos.Preis, pos.Verrechnungsmenge);
-							items[7] = BetragString(Math.Abs(pos.Bestellwert));
-							items[8] = (pos.Bestellwert < 0) ? "-" : "";
+							items[6] = BetragString(pos.Bestellwert);
 						}
 					}
-					if (Y + TextHeight((string)(items[4] ?? "X"), Spalten[4].Width, font) > Margins.Bottom - 1)
+					if (Y + TextHeight((string)(items[4] ?? "X"), spalten[4].Width, font) > Margins.Bottom - 1)
 						return true;
-					Y = DrawItemsLine(items, font, Y);
+					Y = DrawItemsLine(spalten, items, font, Y);
 				}
 				Y += 2;
 				if (EinzelneBlätter && iIndex + 1 < Aufträge.Count)

@@ -516,6 +516,7 @@ namespace DAL.Auftrag.Reports
 
 				Y = Margins.Bottom - ZusatztextHeight - LizenznehmerHeight;
 				Y = this.DrawTextBlock(Zusatztext, SmallFont, Y, out _Outstring);
+				Y = this.DrawTextBlock(Lizenznehmer, StandardFont, Y, sfRight, out _Outstring);
 
 				return false;
 			}

@@ -10,7 +10,7 @@ namespace DAL.Auftrag.DBAL
 	/// <summary>
 	/// Stores a document with its positions (Pos elements under Root, as
 	/// Kopfzeile.SetupPositionszeileXML writes them) and the layout its settings give its kind;
-	/// ExecuteScalar returns its ID. The two address texts go to Adresse (RechnungsadresseText,
+	/// ExecuteScalar returns its ID. Its heading is that of its kind with its number. The two address texts go to Adresse (RechnungsadresseText,
 	/// the block under Adressbezeichnung) and Anschrift (LieferadresseText, the recipient).
 	/// MwStSatz, AuftragsWert, UST_Betrag and Verwaltungsnummer are the company's and are not
 	/// stored with the document.
@@ -30,7 +30,7 @@ namespace DAL.Auftrag.DBAL
 	Werbetext, FensterkuvertPosX, FensterkuvertPosY, AbstandVorÜberschrift)
 SELECT @ID, @Belegart, @Auftragsart, @Verwaltungsnummer, @Belegnummer, @Belegdatum, @Anschrift, @Adresse, @Zusatztext, @Zusatzinformation,
 	@Leerzeilen, @MitPreis, @Brutto, @Auftragsrabatt, @USTBetrag, @Waehrung, @USTBefreiungstext, @USTPositionen, @Bruttowerte,
-	k.Überschrift, k.Adressbezeichnung, k.Betragbezeichnung, k.Rabattbezeichnung, k.Werbetext, k.FensterkuvertPosX, k.FensterkuvertPosY, k.AbstandVorÜberschrift
+	k.Überschrift || ' Nr. ' || @Belegnummer, k.Adressbezeichnung, k.Betragbezeichnung, k.Rabattbezeichnung, k.Werbetext, k.FensterkuvertPosX, k.FensterkuvertPosY, k.AbstandVorÜberschrift
 FROM $BELEGKONFIGURATION$ AS k WHERE k.Belegart = @Belegart AND (k.Auftragsart = @Auftragsart OR k.Auftragsart IS NULL)
 ORDER BY k.Auftragsart NULLS LAST LIMIT 1
 RETURNING ID;
