@@ -14,6 +14,8 @@ CREATE TABLE f1_adressen (
 	ID uuid PRIMARY KEY,
 	Nummer integer NOT NULL,
 	Matchcode text NOT NULL,
+	Gruppe text NOT NULL DEFAULT '',
+	Gelöscht boolean NOT NULL DEFAULT false,
 	Anrede text NOT NULL DEFAULT '', Zuname text NOT NULL DEFAULT '', Vorname text NOT NULL DEFAULT '',
 	Name2 text NOT NULL DEFAULT '', Name3 text NOT NULL DEFAULT '', Strasse text NOT NULL DEFAULT '',
 	Land text NOT NULL DEFAULT '', PLZ text NOT NULL DEFAULT '', Ort text NOT NULL DEFAULT '', UID_Nr text NOT NULL DEFAULT '',
@@ -54,6 +56,7 @@ CREATE TABLE f1_artikel (
 	ID uuid PRIMARY KEY,
 	Artikelnummer text NOT NULL UNIQUE,
 	Bezeichnung text NOT NULL,
+	MatchCode text NOT NULL DEFAULT '',
 	Teilenummer text NOT NULL DEFAULT '',
 	Lagerplatz text NOT NULL DEFAULT '',
 	Lager uuid NOT NULL, Warengruppe uuid NOT NULL, Preiscode uuid NOT NULL, Umsatzsteuerschlüssel uuid NOT NULL,
@@ -278,4 +281,10 @@ CREATE TABLE f1_belegkonfiguration (
 	FirmenLogoDrucken boolean NOT NULL DEFAULT false,
 	KundennummerDrucken boolean NOT NULL DEFAULT true,
 	Layout text NOT NULL DEFAULT 'Standard'        -- Standard, Selsatro, SELLERO or Telrirex (ABRELI.Create)
+);
+
+-- What the company keeps of a contact that is its employee (sales reps among them)
+CREATE TABLE f1_mitarbeiter (
+	ID uuid PRIMARY KEY REFERENCES f1_adressen,
+	Kürzel text NOT NULL DEFAULT ''
 );

@@ -46,7 +46,8 @@ INSERT INTO f1_adressen (ID, Nummer, Matchcode, Anrede, Zuname, Vorname, Strasse
 	('a0000000-0000-0000-0000-000000000001', 70001, 'Stahlhandel Nord', 'Firma', 'Stahlhandel Nord GmbH', '', 'Hafenstraße 4', '20457', 'Hamburg'),
 	('a0000000-0000-0000-0000-000000000002', 10001, 'Schlosserei Berger', 'Firma', 'Schlosserei Berger', '', 'Am Anger 7', '80331', 'München'),
 	('a0000000-0000-0000-0000-000000000003', 90001, 'Huber', 'Herr', 'Huber', 'Franz', 'Lindenweg 2', '85221', 'Dachau');
--- Schlosserei Berger is a customer; Herr Huber is its sales rep.
+-- Schlosserei Berger is a customer; Herr Huber, an employee, is its sales rep.
+INSERT INTO f1_mitarbeiter (ID, Kürzel) VALUES ('a0000000-0000-0000-0000-000000000003', 'HU');
 INSERT INTO f1_kunden (ID, Vertreter1) VALUES
 	('a0000000-0000-0000-0000-000000000002', 'a0000000-0000-0000-0000-000000000003');
 INSERT INTO f1_lieferanten (ID, Wareneingangskontogruppe) VALUES

@@ -67,7 +67,7 @@ namespace GalleLin.Tests
 			Assert.Equal(2, geladen.PositionszeileList.Count);
 			Assert.Equal(175, geladen.NettoAuftragswert(Berechnungsgrundlage.Bestellmenge));
 			Assert.Equal(208.25, geladen.BruttoAuftragswert(Berechnungsgrundlage.Bestellmenge));
-			Assert.Equal("Schlosserei Berger", geladen.Kunde.Matchcode);
+			Assert.Equal("Schlosserei Berger", geladen.Kunde.MatchCode);
 
 			MaterialerfassungKopfzeile mk = new MaterialerfassungKopfzeile(fd);
 			mk.New(Kontakt(Testdatenbank.Berger));

@@ -37,7 +37,7 @@ namespace GalleLin.Tests
 		{
 			Guid ID = Guid.NewGuid();
 			SqlCommand cmd = new SqlCommand(fsd.Tabellennamen.ReplaceTablenames(
-				"INSERT INTO $ARTIKEL$ SELECT @ID, @Nummer, Bezeichnung, Teilenummer, Lagerplatz, Lager, Warengruppe, Preiscode, Umsatzsteuerschlüssel, Erlöskonto, " +
+				"INSERT INTO $ARTIKEL$ SELECT @ID, @Nummer, Bezeichnung, MatchCode, Teilenummer, Lagerplatz, Lager, Warengruppe, Preiscode, Umsatzsteuerschlüssel, Erlöskonto, " +
 				"Wareneinkaufskonto, Währung, VerrechnungsmengeEinheit, Verrechnungsmenge, VerpackungsmengeEinheit, Verpackungsmenge, Text, Rabatt, Nachkommastellen, " +
 				"Lagerartikel, Verkauf, Biersteuer, Einkaufspreis, Verkaufspreis, Einstandspreis, Nettopreis FROM $ARTIKEL$ WHERE ID = @Rohr"), fsd.Database.ServerConnection);
 			cmd.Parameters.Add(new SqlParameter("@ID", ID));

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Reports;
 using DAL.Common.Forms;
 using DAL.Stammdaten;
 

@@ -2,9 +2,7 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Teslab.Controls;
 using Teslab.YesNoControl;
-using Teslab.AllgemeineDialoge;
 using DAL.Statistik.Reports;
 using DAL.Common.Forms;
 
@@ -384,7 +382,7 @@ namespace DAL.Statistik.Forms
 			this.txtVertreterBis.Location = new System.Drawing.Point(360, 32);
 			this.txtVertreterBis.MaxLength = 6;
 			this.txtVertreterBis.Name = "txtVertreterBis";
-			this.txtVertreterBis.SearchColumn = DAL.Kontakt.KontaktViewListSortColumns.Name1;
+			this.txtVertreterBis.SearchColumn = DAL.Kontakt.KontaktViewListSortColumns.Nummer;
 			this.txtVertreterBis.TabIndex = 212;
 			this.txtVertreterBis.Text = "999999";
 			this.txtVertreterBis.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
@@ -396,7 +394,7 @@ namespace DAL.Statistik.Forms
 			this.txtVertreterVon.Location = new System.Drawing.Point(200, 32);
 			this.txtVertreterVon.MaxLength = 6;
 			this.txtVertreterVon.Name = "txtVertreterVon";
-			this.txtVertreterVon.SearchColumn = DAL.Kontakt.KontaktViewListSortColumns.Name1;
+			this.txtVertreterVon.SearchColumn = DAL.Kontakt.KontaktViewListSortColumns.Nummer;
 			this.txtVertreterVon.TabIndex = 211;
 			this.txtVertreterVon.Text = "0";
 			this.txtVertreterVon.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
@@ -426,7 +424,7 @@ namespace DAL.Statistik.Forms
 			this.TextBoxKontaktNummerBis.Location = new System.Drawing.Point(360, 8);
 			this.TextBoxKontaktNummerBis.MaxLength = 6;
 			this.TextBoxKontaktNummerBis.Name = "TextBoxKontaktNummerBis";
-			this.TextBoxKontaktNummerBis.SearchColumn = DAL.Kontakt.KontaktViewListSortColumns.Name1;
+			this.TextBoxKontaktNummerBis.SearchColumn = DAL.Kontakt.KontaktViewListSortColumns.Nummer;
 			this.TextBoxKontaktNummerBis.TabIndex = 2;
 			this.TextBoxKontaktNummerBis.Text = "999999";
 			this.TextBoxKontaktNummerBis.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
@@ -438,7 +436,7 @@ namespace DAL.Statistik.Forms
 			this.TextBoxKontaktNummerVon.Location = new System.Drawing.Point(200, 8);
 			this.TextBoxKontaktNummerVon.MaxLength = 6;
 			this.TextBoxKontaktNummerVon.Name = "TextBoxKontaktNummerVon";
-			this.TextBoxKontaktNummerVon.SearchColumn = DAL.Kontakt.KontaktViewListSortColumns.Name1;
+			this.TextBoxKontaktNummerVon.SearchColumn = DAL.Kontakt.KontaktViewListSortColumns.Nummer;
 			this.TextBoxKontaktNummerVon.TabIndex = 1;
 			this.TextBoxKontaktNummerVon.Text = "0";
 			this.TextBoxKontaktNummerVon.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;

@@ -15,6 +15,7 @@ namespace DAL.Artikel
 			: base(new DALItemViewReader(new DBAL.ArtikelViewDataAdapter(DbConnection, Tabellennamen)), typeof(ArtikelItemView))
 		{
 			Description = "Artikel";
+			SortColumn = ArtikelViewListSortColumns.Nummer;
 		}
 
 		/// <summary> The article with this ID, or KeinArtikel </summary>

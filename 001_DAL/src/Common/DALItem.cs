@@ -8,7 +8,7 @@ namespace DAL.Common
 	/// A record that is edited on its own: it holds the current row (_DALItem) of its table, is
 	/// Empty while no row is attached, and writes the row back with Update.
 	/// </summary>
-	public class DALItem
+	public class DALItem : DALItemBase
 	{
 		protected DALItemDataAdapter da;
 		protected DALItemRow _DALItem = null;

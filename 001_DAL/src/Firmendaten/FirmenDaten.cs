@@ -19,6 +19,18 @@ namespace DAL.Firmendaten
 		{
 		}
 
+		/// <summary> All contacts of the company </summary>
+		public KontaktViewList KontaktViewList
+		{
+			get { return new KontaktViewList(Database.ServerConnection, Tabellennamen); }
+		}
+
+		/// <summary> The contacts that are the company's employees, its sales reps among them </summary>
+		public KontaktViewList VertreterViewList
+		{
+			get { return new KontaktViewList(Database.ServerConnection, Tabellennamen, "$MITARBEITER$"); }
+		}
+
 		/// <summary> The headers of the kind, of every customer </summary>
 		public KopfzeileViewList KopfzeileViewList(Kopfzeilenart Kopfzeilenart)
 		{
@@ -55,6 +67,12 @@ namespace DAL.Firmendaten
 		public OffenePostenViewList OffenePostenViewList(bool Alle, KontaktItemView Kontakt)
 		{
 			return new OffenePostenViewList(Database.ServerConnection, Tabellennamen, Alle, Kontakt);
+		}
+
+		/// <summary> The customer's invoiced positions </summary>
+		public KundeninfoViewList Kundeninformationen(KontaktItemView Kunde)
+		{
+			return new KundeninfoViewList(Database.ServerConnection, Tabellennamen, Kunde);
 		}
 
 		public ProvisionViewList ProvisionViewList

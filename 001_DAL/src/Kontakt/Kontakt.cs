@@ -18,6 +18,21 @@ namespace DAL.Kontakt
 		}
 	}
 
+	/// <summary> What a company keeps of a contact that is its employee </summary>
+	public class MitarbeiterzusatzdatenItem : DALItemRow
+	{
+		public MitarbeiterzusatzdatenItem(DataRow drMitarbeiter) : base(drMitarbeiter)
+		{
+		}
+
+		/// <summary> The employee's short code </summary>
+		public string Kürzel
+		{
+			get { return (string)this["Kürzel"]; }
+			set { this["Kürzel"] = value; }
+		}
+	}
+
 	/// <summary> What a company keeps of a contact that is its customer </summary>
 	public class Kundenzusatzdaten
 	{
@@ -51,11 +66,15 @@ namespace DAL.Kontakt
 		private readonly FirmenStammdaten FirmenStammdaten;
 		public Kundenzusatzdaten Kundenzusatzdaten = null;
 		public Lieferantenzusatzdaten Lieferantenzusatzdaten = null;
+		public MitarbeiterzusatzdatenItem Mitarbeiterzusatzdaten = null;
+		private DataTable Mitarbeiter;
+		private DALItemDataAdapter daMitarbeiter;
 
 		public Kontakt(FirmenStammdaten FirmenStammdaten)
 			: base(new DALItemDataAdapter(FirmenStammdaten.Database.ServerConnection, FirmenStammdaten.Tabellennamen.ReplaceTablenames("$ADRESSEN$")))
 		{
 			this.FirmenStammdaten = FirmenStammdaten;
+			daMitarbeiter = new DALItemDataAdapter(FirmenStammdaten.Database.ServerConnection, FirmenStammdaten.Tabellennamen.ReplaceTablenames("$MITARBEITER$"));
 		}
 
 		/// <summary> Reads the contact with this ID; the object stays Empty if there is none </summary>
@@ -64,6 +83,7 @@ namespace DAL.Kontakt
 			DataRow dr = Load(ID);
 			Kundenzusatzdaten = null;
 			Lieferantenzusatzdaten = null;
+			Mitarbeiterzusatzdaten = null;
 			if(dr == null)
 				return;
 			Attach(new KontaktItem(dr));
@@ -74,6 +94,17 @@ namespace DAL.Kontakt
 			DataRow drLieferant = Zusatzdaten("$LIEFERANTEN$", ID);
 			if(drLieferant != null)
 				Lieferantenzusatzdaten = new Lieferantenzusatzdaten(FirmenStammdaten.Konstanten, drLieferant);
+			daMitarbeiter.Fill(Mitarbeiter = new DataTable(), ID);
+			if(Mitarbeiter.Rows.Count > 0)
+				Mitarbeiterzusatzdaten = new MitarbeiterzusatzdatenItem(Mitarbeiter.Rows[0]);
+		}
+
+		/// <summary> Writes the contact and its employee data </summary>
+		public override void Update()
+		{
+			base.Update();
+			if(Mitarbeiterzusatzdaten != null)
+				daMitarbeiter.Update(Mitarbeiter);
 		}
 
 		private DataRow Zusatzdaten(string Tabelle, Guid ID)

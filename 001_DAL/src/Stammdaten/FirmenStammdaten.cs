@@ -17,6 +17,18 @@ namespace DAL.Stammdaten
 		public readonly Programmsteuerkonstanten Programmsteuerkonstanten;
 		public readonly Konfigurationen Konfigurationen;
 
+		/// <summary> The contacts that are the company's customers </summary>
+		public Kontakt.KontaktViewList KundenViewList
+		{
+			get { return new Kontakt.KontaktViewList(Database.ServerConnection, Tabellennamen, "$KUNDEN$"); }
+		}
+
+		/// <summary> The contacts that are the company's suppliers </summary>
+		public Kontakt.KontaktViewList LieferantenViewList
+		{
+			get { return new Kontakt.KontaktViewList(Database.ServerConnection, Tabellennamen, "$LIEFERANTEN$"); }
+		}
+
 		public FirmenStammdaten(global::DBAL.Database Database, Tabellennamen Tabellennamen)
 		{
 			this.Database = Database;

@@ -12,11 +12,17 @@ namespace DAL.Stammdaten
 	{
 		public readonly KonstanteViewList Alle;
 		public readonly KonstanteViewList Währung;
+		public readonly KonstanteViewList Branche;
+		public readonly KonstanteViewList Kundengruppe;
+		public readonly KonstanteViewList Verkaufsgebiet;
 
 		public Konstanten(IDbConnection DbConnection, Tabellennamen Tabellennamen)
 		{
 			Alle = new KonstanteViewList(DbConnection, Tabellennamen);
 			Währung = new KonstanteViewList(DbConnection, Tabellennamen, KonstanteKennung.Waehrung);
+			Branche = new KonstanteViewList(DbConnection, Tabellennamen, KonstanteKennung.Branche);
+			Kundengruppe = new KonstanteViewList(DbConnection, Tabellennamen, KonstanteKennung.Kundengruppe);
+			Verkaufsgebiet = new KonstanteViewList(DbConnection, Tabellennamen, KonstanteKennung.Verkaufsgebiet);
 		}
 
 		/// <summary> The constant of this kind and number, or KonstanteItemView.Leer </summary>

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DAL.Common.Forms;
-using DAL.Stammdaten.Forms;
 using DAL.Stammdaten;
 using DAL.Auftrag;
 using DAL.Firmendaten;

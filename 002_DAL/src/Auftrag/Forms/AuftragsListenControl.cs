@@ -129,8 +129,8 @@ namespace DAL.Auftrag.Forms
       this.CheckBoxAuftragslisteNachWarengruppen = new System.Windows.Forms.CheckBox();
       this.CheckBoxAuftragslisteNachWGRPKundenArtikel = new System.Windows.Forms.CheckBox();
       this.CheckBoxSpeditionsliste = new System.Windows.Forms.CheckBox();
-      this.TextBoxVonVerwaltungsnummer = new DAL.Auftrag.Forms.TextBoxKopfzeile();
-      this.TextBoxBisVerwaltungsnummer = new DAL.Auftrag.Forms.TextBoxKopfzeile();
+      this.TextBoxVonVerwaltungsnummer = new DAL.Common.Forms.TextBoxKopfzeile();
+      this.TextBoxBisVerwaltungsnummer = new DAL.Common.Forms.TextBoxKopfzeile();
       this.Panel.SuspendLayout();
       this.SuspendLayout();
       // 
@@ -323,7 +323,7 @@ namespace DAL.Auftrag.Forms
       this.TextBoxVonKundennummer.Location = new System.Drawing.Point(192, 40);
       this.TextBoxVonKundennummer.MaxLength = 6;
       this.TextBoxVonKundennummer.Name = "TextBoxVonKundennummer";
-      this.TextBoxVonKundennummer.SearchColumn = DAL.Kontakt.KontaktViewListSortColumns.Kundennummer;
+      this.TextBoxVonKundennummer.SearchColumn = DAL.Kontakt.KontaktViewListSortColumns.Nummer;
       this.TextBoxVonKundennummer.TabIndex = 2;
       this.TextBoxVonKundennummer.Text = "0";
       this.TextBoxVonKundennummer.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
@@ -335,7 +335,7 @@ namespace DAL.Auftrag.Forms
       this.TextBoxBisKundennummer.Location = new System.Drawing.Point(432, 40);
       this.TextBoxBisKundennummer.MaxLength = 6;
       this.TextBoxBisKundennummer.Name = "TextBoxBisKundennummer";
-      this.TextBoxBisKundennummer.SearchColumn = DAL.Kontakt.KontaktViewListSortColumns.Kundennummer;
+      this.TextBoxBisKundennummer.SearchColumn = DAL.Kontakt.KontaktViewListSortColumns.Nummer;
       this.TextBoxBisKundennummer.TabIndex = 3;
       this.TextBoxBisKundennummer.Text = "999999";
       this.TextBoxBisKundennummer.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;

@@ -11,14 +11,13 @@ namespace DAL.Auftrag.Forms
 
     using DAL.Firmendaten;
 
-    using Galtaza.LogicalStringCompare;
 
     /// <summary>
     /// Turns the listed quotes into customer orders. Subclasses supply Kopfzeilen and GetKopfzeile.
     /// </summary>
     public class AuftragserstellungControl : ControlBaseFirmenDaten
     {
-        protected Galtaza.AutoScalePanel.AutoScalePanel Panel;
+        protected Teslab.AutoScalePanel.AutoScalePanel Panel;
         protected System.Windows.Forms.Label LabelVonAuftragsnummer;
         protected System.Windows.Forms.Label LabelBisAuftragsnummer;
         protected TextBoxKopfzeile TextBoxVonVerwaltungsnummer;
@@ -74,7 +73,7 @@ namespace DAL.Auftrag.Forms
         #region Komponenten Designer generierter Code
         private void InitializeComponent()
         {
-            this.Panel = new Galtaza.AutoScalePanel.AutoScalePanel();
+            this.Panel = new Teslab.AutoScalePanel.AutoScalePanel();
             this.LabelVonAuftragsnummer = new System.Windows.Forms.Label();
             this.LabelBisAuftragsnummer = new System.Windows.Forms.Label();
             this.TextBoxVonVerwaltungsnummer = new DAL.Common.Forms.TextBoxKopfzeile();

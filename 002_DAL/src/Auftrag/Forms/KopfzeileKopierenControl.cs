@@ -133,7 +133,7 @@ namespace DAL.Auftrag.Forms {
 			this.TextBoxKundennummerVon.Location = new System.Drawing.Point(200, 8);
 			this.TextBoxKundennummerVon.MaxLength = 6;
 			this.TextBoxKundennummerVon.Name = "TextBoxKundennummerVon";
-			this.TextBoxKundennummerVon.SearchColumn = DAL.Kontakt.KontaktViewListSortColumns.ID;
+			this.TextBoxKundennummerVon.SearchColumn = DAL.Kontakt.KontaktViewListSortColumns.Nummer;
 			this.TextBoxKundennummerVon.Size = new System.Drawing.Size(152, 22);
 			this.TextBoxKundennummerVon.TabIndex = 1;
 			this.TextBoxKundennummerVon.Text = "";
@@ -248,7 +248,7 @@ namespace DAL.Auftrag.Forms {
 			this.TextBoxKundennummerNach.Location = new System.Drawing.Point(200, 128);
 			this.TextBoxKundennummerNach.MaxLength = 6;
 			this.TextBoxKundennummerNach.Name = "TextBoxKundennummerNach";
-			this.TextBoxKundennummerNach.SearchColumn = DAL.Kontakt.KontaktViewListSortColumns.ID;
+			this.TextBoxKundennummerNach.SearchColumn = DAL.Kontakt.KontaktViewListSortColumns.Nummer;
 			this.TextBoxKundennummerNach.Size = new System.Drawing.Size(152, 22);
 			this.TextBoxKundennummerNach.TabIndex = 4;
 			this.TextBoxKundennummerNach.Text = "";
@@ -331,7 +331,7 @@ namespace DAL.Auftrag.Forms {
 			if (kziv == null) return;
 			
 			// Picking a header sets the source customer to the customer that header belongs to.
-			int i = this.KontaktTextBoxesVon.KontaktViewList.IndexOf(KontaktViewListSortColumns.ID, kziv.Kundennummer, true);
+			int i = this.KontaktTextBoxesVon.KontaktViewList.IndexOf(KontaktViewListSortColumns.Nummer, kziv.Kundennummer, true);
 			this.KontaktTextBoxesVon.KontaktView = (KontaktItemView)this.KontaktTextBoxesVon.KontaktViewList[i];
 		}
 

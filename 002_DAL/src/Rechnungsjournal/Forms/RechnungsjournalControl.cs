@@ -50,13 +50,13 @@ namespace DAL.Rechnungsjournal.Forms
 			// this is a very dirty, quick, boring way.
 			// self-adjusting to actual strings
 			String strItem = (String)ComboBoxVariante.SelectedItem;
-			RechnungsjournalVariante rechnungsjournalVariante = RechnungsjournalVariante.TaeglichB;
+			RechnungsjournalVariante rechnungsjournalVariante = RechnungsjournalVariante.Täglich;
 			// The variant is read from the item text: only text starting with "a" or "A" selects
 			// AlleB, and everything else, "Täglich" included, falls back to TaeglichB.
 			if ( strItem != "" && strItem.Substring(0, 1).ToLower() == "a" )
-				rechnungsjournalVariante = RechnungsjournalVariante.AlleB;
+				rechnungsjournalVariante = RechnungsjournalVariante.Alle;
 			else
-				rechnungsjournalVariante = RechnungsjournalVariante.TaeglichB;
+				rechnungsjournalVariante = RechnungsjournalVariante.Täglich;
 			// Both lookup lists cover the range 0 to 9999999, so a search offers every invoice of
 			// the chosen variant, whatever the boxes contain.
 			TextBoxVonRechnungsnummer.KopfzeileViewList = _FirmenDaten.RechnungsjournalViewList( 0, 9999999, rechnungsjournalVariante );
@@ -221,9 +221,9 @@ namespace DAL.Rechnungsjournal.Forms
 				// This must follow the same index rule as Print, so that the list printed is the
 				// list whose status gets set.
 				if ( ComboBoxVariante.SelectedIndex == 0 )
-					RechnungsInfo = _FirmenDaten.RechnungsjournalViewList( StartRechnungsnummer, EndeRechnungsnummer, RechnungsjournalVariante.TaeglichB );
+					RechnungsInfo = _FirmenDaten.RechnungsjournalViewList( StartRechnungsnummer, EndeRechnungsnummer, RechnungsjournalVariante.Täglich );
 				else
-					RechnungsInfo = _FirmenDaten.RechnungsjournalViewList( StartRechnungsnummer, EndeRechnungsnummer, RechnungsjournalVariante.AlleB );
+					RechnungsInfo = _FirmenDaten.RechnungsjournalViewList( StartRechnungsnummer, EndeRechnungsnummer, RechnungsjournalVariante.Alle );
 				// Each read runs a new query, so Print fetches the list twice: once for the report
 				// and once for the status update.
 				RechnungsInfo.SortColumn = RechnungsjournalViewListSortColumns.Rechnungsnummer;

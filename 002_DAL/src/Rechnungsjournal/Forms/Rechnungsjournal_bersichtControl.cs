@@ -8,7 +8,6 @@ using DAL.Common.Forms;
 using DAL.Firmendaten;
 using DAL.Kontakt;
 using DAL.Kontakt.Forms;
-using DAL.Payment;
 
 namespace DAL.Rechnungsjournal.Forms
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DAL.Common;
 using DAL.Common.Forms;
-using DAL.Common.Forms.Treeview;
 using DAL.Stammdaten;
 
 namespace DAL.Kontakt.Forms

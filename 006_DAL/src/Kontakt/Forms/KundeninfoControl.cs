@@ -4,7 +4,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using DAL.Common;
 using DAL.Common.Forms;
-using DAL.Firmendaten.Forms;
 using DAL.Firmendaten;
 
 namespace DAL.Kontakt.Forms
