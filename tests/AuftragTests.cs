@@ -232,7 +232,7 @@ namespace GalleLin.Tests
 			Assert.True(Berger.Count > 0);
 			foreach(KopfzeileItemView v in Berger)
 				Assert.Equal(10001, v.Kundennummer);
-			Assert.Equal(0, fd.AuftragViewList(new KontaktItemView(Kontakt(Testdatenbank.Lieferant)), false).Count);
+			Assert.Equal(0, fd.AuftragViewList(new KontaktItemView(Kontakt(Testdatenbank.Huber)), false).Count);
 			Assert.Equal(fd.AuftragViewList(KontaktItemView.AlleAdressen, false).Count, fd.KopfzeileViewList(Kopfzeilenart.Auftrag).Count);
 
 			KopfzeileViewList nachArt = new KopfzeileViewList(fd.Database.ServerConnection, fd.Tabellennamen, Kopfzeilenart.Auftrag, Guid.Empty, Rechnungsart);

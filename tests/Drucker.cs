@@ -18,21 +18,27 @@ namespace GalleLin.Tests
 
 		public static string Drucken(MLReport Bericht, int Exemplare)
 		{
+			return Drucken(delegate { Bericht.PrintToPrinter(Exemplare); }, Exemplare > 1 ? 2 : 1);
+		}
+
+		/// <summary> Runs the action and reads the PDFs it prints, waiting for the number expected </summary>
+		public static string Drucken(System.Windows.Forms.MethodInvoker Aktion, int Dateien)
+		{
 			Directory.CreateDirectory(PdfOrdner);
 			int vorher = Directory.GetFiles(PdfOrdner, "*.pdf").Length;
-			Bericht.PrintToPrinter(Exemplare);
-			string[] Dateien = null;
+			Aktion();
+			string[] Neu = null;
 			for(int i = 0; i < 300; i++)
 			{
-				Dateien = Directory.GetFiles(PdfOrdner, "*.pdf");
-				if(Dateien.Length >= vorher + (Exemplare > 1 ? 2 : 1))
+				Neu = Directory.GetFiles(PdfOrdner, "*.pdf");
+				if(Neu.Length >= vorher + Dateien)
 					break;
 				Thread.Sleep(100);
 			}
-			Array.Sort(Dateien, delegate(string a, string b) { return File.GetLastWriteTime(a).CompareTo(File.GetLastWriteTime(b)); });
+			Array.Sort(Neu, delegate(string a, string b) { return File.GetLastWriteTime(a).CompareTo(File.GetLastWriteTime(b)); });
 			string Text = "";
-			for(int i = vorher; i < Dateien.Length; i++)
-				Text += Pdftotext(Dateien[i]);
+			for(int i = vorher; i < Neu.Length; i++)
+				Text += Pdftotext(Neu[i]);
 			return Text;
 		}
 

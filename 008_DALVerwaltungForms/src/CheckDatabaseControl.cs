@@ -251,6 +251,7 @@ namespace DAL.Verwaltung.Forms
                         da.UpdateCommand.Parameters.Add(new SqlParameter("@Beleg_Datum",pBelegdatum));
                         da.UpdateCommand.Parameters.Add(new SqlParameter("@RENR",Convert.ToInt32(row["Rechnungsnummer"])));
                         da.UpdateCommand.Parameters.Add(new SqlParameter("@KUNDENID",Convert.ToString(row["KundenID"])));								   
+                        da.UpdateCommand.ExecuteNonQuery();
 					}
 				}
 			}
@@ -380,7 +381,7 @@ namespace DAL.Verwaltung.Forms
                         daKundenInfo.UpdateCommand.Parameters.Add(new SqlParameter("@Beleg_Datum",BelegDatum));
                         daKundenInfo.UpdateCommand.Parameters.Add(new SqlParameter("@RENR",Convert.ToInt32(row["Rechnungsnummer"])));
                         daKundenInfo.UpdateCommand.Parameters.Add(new SqlParameter("@KUNDENID",Convert.ToString(row["KundenID"])));
-											
+                        daKundenInfo.UpdateCommand.ExecuteNonQuery();
 					}
 				}
 				#endregion KUnden_Info

@@ -42,13 +42,7 @@ namespace DAL.Kontakt
 		/// </summary>
 		public int IndexOf(KontaktViewListSortColumns Spalte, object Wert, bool Genau)
 		{
-			if(Spalte == KontaktViewListSortColumns.Nummer && !(Wert is int))
-			{
-				int n;
-				if(!int.TryParse(Convert.ToString(Wert), out n))
-					return -1;
-				Wert = n;
-			}
+			Wert = Vergleichswert(Spalte, Wert);
 			for(int i = 0; i < Count; i++)
 				if(Passt(((KontaktItemView)this[i]).Wert(Spalte), Wert))
 					return i;
@@ -64,15 +58,24 @@ namespace DAL.Kontakt
 		{
 			int Treffer = 0;
 			foreach(KontaktItemView v in this)
-				if(Passt(v.Wert(Spalte), Wert))
+				if(Passt(v.Wert(Spalte), Vergleichswert(Spalte, Wert)))
 					Treffer++;
 			return Treffer == 1;
+		}
+
+		/// <summary> A number for the number column (-1 for text that is none), else the text </summary>
+		private static object Vergleichswert(KontaktViewListSortColumns Spalte, object Wert)
+		{
+			int n;
+			if(Spalte != KontaktViewListSortColumns.Nummer || Wert is int)
+				return Wert;
+			return int.TryParse(Convert.ToString(Wert), out n) ? n : -1;
 		}
 
 		private static bool Passt(object Spaltenwert, object Wert)
 		{
 			if(Spaltenwert is int)
-				return Spaltenwert.Equals(Wert is int ? Wert : (object)Convert.ToString(Wert));
+				return Spaltenwert.Equals(Wert);
 			return ((string)Spaltenwert).StartsWith(Convert.ToString(Wert), StringComparison.OrdinalIgnoreCase);
 		}
 	}
