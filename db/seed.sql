@@ -40,7 +40,10 @@ INSERT INTO f1_konstanten (ID, Kennung, Nummer, Bezeichnung, Wert) VALUES
 	('0000000f-0000-0000-0000-000000000002', 15, 2, 'EU', 'EU'),
 	('00000010-0000-0000-0000-000000000001', 16, 1, 'keine', ''),
 	('00000010-0000-0000-0000-000000000002', 16, 2, 'innergemeinschaftliche Lieferung', 'Steuerfreie innergemeinschaftliche Lieferung'),
-	('00000011-0000-0000-0000-000000000001', 17, 1, 'Erlöse', '1=8400;2=8125');
+	('00000011-0000-0000-0000-000000000001', 17, 1, 'Erlöse', '1=8400;2=8125'),
+	('00000012-0000-0000-0000-000000000001', 18, 1, 'Metallbau', ''),
+	('00000013-0000-0000-0000-000000000001', 19, 1, 'Handwerk', ''),
+	('00000014-0000-0000-0000-000000000001', 20, 1, 'Süd', '');
 
 INSERT INTO f1_adressen (ID, Nummer, Matchcode, Anrede, Zuname, Vorname, Strasse, PLZ, Ort) VALUES
 	('a0000000-0000-0000-0000-000000000001', 70001, 'Stahlhandel Nord', 'Firma', 'Stahlhandel Nord GmbH', '', 'Hafenstraße 4', '20457', 'Hamburg'),

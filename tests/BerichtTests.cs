@@ -48,11 +48,11 @@ namespace GalleLin.Tests
 			{
 				Assert.Contains(n[0].ToString(), Liste);
 				Assert.Contains(n[1].ToString(), Liste);
-				Assert.Contains("137.50", Liste);
+				Assert.Contains("137,50", Liste);
 				Assert.Contains("unrechtsmäßig erworben!", Liste);
 			}
 			Assert.True(Drucker.Wasserzeichen(new AuftragslisteGesamt(fd, n[0], n[1], 0, 999999, 0, 99999, heute, heute, false)));
-			Assert.Contains("62.50", Listen[0]);
+			Assert.Contains("62,50", Listen[0]);
 			Assert.Contains("Montage vor Ort", Listen[3]);
 			Assert.Contains("4711", Listen[3]);
 
@@ -66,7 +66,7 @@ namespace GalleLin.Tests
 			int a = ((KopfzeileItem)an).Verwaltungsnummer;
 			string Angebote = Drucker.Drucken(new AngebotslisteGesamt(fd, a, a, 0, 999999, heute, heute), 1);
 			Assert.Contains("Angebotsliste gesamt", Angebote);
-			Assert.Contains("40.00", Angebote);
+			Assert.Contains("40,00", Angebote);
 		}
 
 		[Fact]
@@ -106,7 +106,7 @@ namespace GalleLin.Tests
 				Assert.Contains("RECHNUNG", Text);
 				Assert.Contains(" " + Rechnungsnummer, Text);
 				Assert.Contains("Montage vor Ort", Text);
-				Assert.Contains("208.25", Text);
+				Assert.Contains("208,25", Text);
 				Assert.True(Drucker.Wasserzeichen(Beleg(RE, Belegart.Rechnung)));
 			}
 
@@ -175,7 +175,7 @@ namespace GalleLin.Tests
 			string Text = Drucker.Drucken(new DAL.Rechnungsjournal.Reports.Rechnungsjournal(fd, Täglich), 1);
 			Assert.Contains("Rechnungsjournal", Text);
 			Assert.Contains(nr + " ", Text);
-			Assert.Contains("208.25", Text);
+			Assert.Contains("208,25", Text);
 
 			DAL.Rechnungsjournal.Reports.Rechnungsjournal.SetJournalEintragStatus(fd.Database.ServerConnection, fd.Tabellennamen, Täglich, 'T');
 			Assert.Equal(0, fd.RechnungsjournalViewList(nr, nr, RechnungsjournalVariante.Täglich).Count);

@@ -25,6 +25,7 @@ namespace GalleLin.Tests
 		public static string Drucken(System.Windows.Forms.MethodInvoker Aktion, int Dateien)
 		{
 			Directory.CreateDirectory(PdfOrdner);
+			Warteschlange_leer();
 			int vorher = Directory.GetFiles(PdfOrdner, "*.pdf").Length;
 			Aktion();
 			string[] Neu = null;
@@ -35,6 +36,7 @@ namespace GalleLin.Tests
 					break;
 				Thread.Sleep(100);
 			}
+			Warteschlange_leer();
 			Array.Sort(Neu, delegate(string a, string b) { return File.GetLastWriteTime(a).CompareTo(File.GetLastWriteTime(b)); });
 			string Text = "";
 			for(int i = vorher; i < Neu.Length; i++)
@@ -42,10 +44,24 @@ namespace GalleLin.Tests
 			return Text;
 		}
 
+		/// <summary> Waits until CUPS has no job left </summary>
+		private static void Warteschlange_leer()
+		{
+			for(int i = 0; i < 300; i++)
+			{
+				Process p = Process.Start(new ProcessStartInfo("lpstat", "-o") { UseShellExecute = false, RedirectStandardOutput = true });
+				string Aufträge = p.StandardOutput.ReadToEnd();
+				p.WaitForExit();
+				if(Aufträge.Trim() == "")
+					return;
+				Thread.Sleep(100);
+			}
+		}
+
 		private static string Pdftotext(string Datei)
 		{
 			Thread.Sleep(300);
-			Process p = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + Datei + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+			Process p = Process.Start(new ProcessStartInfo("pdftotext", "-enc UTF-8 -layout \"" + Datei + "\" -") { UseShellExecute = false, RedirectStandardOutput = true, StandardOutputEncoding = System.Text.Encoding.UTF8 });
 			string Text = p.StandardOutput.ReadToEnd();
 			p.WaitForExit();
 			return Text;

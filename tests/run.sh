@@ -11,7 +11,7 @@ packages=$(dotnet msbuild tests/tests.csproj -nologo -getProperty:NuGetPackageRo
 runner="${packages%/}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 
 export GALLELIN_TEST_DB="Host=127.0.0.1;Port=5432;Database=gallelin_test;Username=gallelin;Password=gallelin"
-export MONO_IOMAP=all
+export MONO_IOMAP=all LANG=de_DE.UTF-8
 log=$(mktemp)
 set +e
 xvfb-run -a mono "$runner" tests/bin/Release/net48/GalleLin.Tests.dll -nologo -noshadow -parallel none 2>&1 | tee "$log"
