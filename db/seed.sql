@@ -51,8 +51,9 @@ INSERT INTO f1_adressen (ID, Nummer, Matchcode, Anrede, Zuname, Vorname, Strasse
 	('a0000000-0000-0000-0000-000000000003', 90001, 'Huber', 'Herr', 'Huber', 'Franz', 'Lindenweg 2', '85221', 'Dachau');
 -- Schlosserei Berger is a customer; Herr Huber, an employee, is its sales rep.
 INSERT INTO f1_mitarbeiter (ID, Kürzel) VALUES ('a0000000-0000-0000-0000-000000000003', 'HU');
-INSERT INTO f1_kunden (ID, Vertreter1) VALUES
-	('a0000000-0000-0000-0000-000000000002', 'a0000000-0000-0000-0000-000000000003');
+INSERT INTO f1_kunden (ID, Vertreter1, Branche, Kundengruppe, Verkaufsgebiet) VALUES
+	('a0000000-0000-0000-0000-000000000002', 'a0000000-0000-0000-0000-000000000003', '00000012-0000-0000-0000-000000000001',
+		'00000013-0000-0000-0000-000000000001', '00000014-0000-0000-0000-000000000001');
 INSERT INTO f1_lieferanten (ID, Wareneingangskontogruppe) VALUES
 	('a0000000-0000-0000-0000-000000000001', '0000000a-0000-0000-0000-000000000001');
 

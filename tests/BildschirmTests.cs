@@ -153,5 +153,85 @@ namespace GalleLin.Tests
 			pc.InitViewLists();
 			Testdatenbank.Sql(fd, "DELETE FROM $VERTRETERPROVISIONEN$");
 		}
+	
+		[Fact]
+		public void KundenstatistikDruckenUndVorschau()
+		{
+			Aufträge.NeuerAuftrag(2).EinzelRechnungErstellen(DateTime.Today);
+			Kundenstatistik c = new Kundenstatistik(fd);
+			c.InitViewLists();
+			((RadioButton)Bildschirm.Feld(c, "rbKundennummer")).Checked = true;
+			string Text = Drucker.Drucken(delegate { Bildschirm.Menü(c, "Drucken"); }, 1);
+			Assert.Contains("Kunden - Statistik", Text);
+			Assert.Contains("Schlosserei", Text);
+			Assert.Single(Bildschirm.MitDialogen(delegate { Bildschirm.Menü(c, "Druckvorschau"); }));
+		}
+
+		[Fact]
+		public void DatenbankpruefungRichtetDatenUndZahlungenAus()
+		{
+			AuftragKopfzeile ak = Aufträge.NeuerAuftrag(1);
+			ak.EinzelRechnungErstellen(DateTime.Today);
+			int nr = ((KopfzeileItem)ak).Rechnungsnummer;
+			Testdatenbank.Sql(fd, "UPDATE $OFFENEPOSTEN$ SET Beleg_Datum = '2000-01-01', Zahlung = 50, Bezahlt = '2026-01-02' WHERE Beleg_Nummer = @p0", nr);
+			Testdatenbank.Sql(fd, "UPDATE $KUNDENINFO$ SET Rechnungsdatum = '2000-01-01' WHERE Rechnungsnummer = @p0", nr);
+			CheckDatabaseControl c = new CheckDatabaseControl(fd);
+			c.InitViewLists();
+			ArrayList Meldungen = Bildschirm.MitDialogen(delegate { ((Button)Bildschirm.Feld(c, "btnCheckDatabase")).PerformClick(); });
+			Assert.Equal("Datenbankprüfung", Meldungen[0]);
+			Assert.Equal(DateTime.Today, Testdatenbank.Sql(fd, "SELECT Beleg_Datum FROM $OFFENEPOSTEN$ WHERE Beleg_Nummer = @p0", nr));
+			Assert.Equal(DateTime.Today.AddDays(30), Testdatenbank.Sql(fd, "SELECT Fällig FROM $OFFENEPOSTEN$ WHERE Beleg_Nummer = @p0", nr));
+			Assert.Equal(DateTime.Today, Testdatenbank.Sql(fd, "SELECT max(Rechnungsdatum) FROM $KUNDENINFO$ WHERE Rechnungsnummer = @p0", nr));
+			Assert.Equal(DateTime.Today, Testdatenbank.Sql(fd, "SELECT Beleg_Datum FROM $KUNDENKONTEN$ WHERE Beleg_Nummer = @p0", nr));
+			Assert.Equal(50.0, Testdatenbank.Sql(fd, "SELECT Zahlung FROM $RECHNUNGSJOURNAL$ WHERE Rechnungsnummer = @p0", nr));
+		}
+
+		[Fact]
+		public void KontaktSuchenRechnungenMitarbeiterkuerzelUndArtikelauswahl()
+		{
+			KontakteControl kc = new KontakteControl(fd);
+			TextBoxKontakt Suche = new TextBoxKontakt();
+			Suche.KontaktViewList = fd.KundenViewList;
+			Bildschirm.Eingabe(Suche, "10001");
+			Assert.Equal("Schlosserei Berger", Suche.KontaktView.MatchCode);
+			Suche.SearchColumn = KontaktViewListSortColumns.Matchcode;
+			Suche.KontaktView = null;
+			Suche.Text = "SCHLO";
+			foreach(string Ereignis in new string[] { "OnGotFocus", "OnLostFocus" })
+				typeof(TextBoxKontakt).GetMethod(Ereignis, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Suche, new object[] { EventArgs.Empty });
+			Assert.Equal(10001, Suche.KontaktView.Nummer);
+			Assert.Equal("Kontakt suchen", Bildschirm.MitDialogen(delegate { Suche.MenuItemSearch.PerformClick(); })[0]);
+
+			AuftragKopfzeile ak = Aufträge.NeuerAuftrag(3);
+			ak.EinzelRechnungErstellen(DateTime.Today);
+			kc._AktuellerKontakt = Aufträge.Kontakt(Testdatenbank.Berger);
+			KundeninfoControl ki = new KundeninfoControl(kc);
+			ki.UpdateView();
+			KundeninfoViewList Infos = (KundeninfoViewList)Bildschirm.Feld(ki, "KundenInfos");
+			Assert.Equal(((KopfzeileItem)ak).Rechnungsnummer, ((KundeninfoItemView)Infos[0]).Rechnungsnummer);
+			ki.DrawToBitmap(new System.Drawing.Bitmap(ki.Width, ki.Height), new System.Drawing.Rectangle(0, 0, ki.Width, ki.Height));
+
+			kc._AktuellerKontakt = Aufträge.Kontakt(Testdatenbank.Huber);
+			KontaktMitarbeiterzusatzdatenControl mz = new KontaktMitarbeiterzusatzdatenControl(kc);
+			Form Fenster = new Form();
+			Fenster.Controls.Add(mz);
+			Fenster.Show();
+			mz.BindToData();
+			TextBox Kürzel = Box(mz, "TextBoxMitarbeiterKürzel");
+			Assert.Equal("HU", Kürzel.Text);
+			Kürzel.Text = "FH";
+			Kürzel.DataBindings[0].WriteValue();
+			Fenster.Close();
+			kc._AktuellerKontakt.Update();
+			Assert.Equal("FH", Testdatenbank.Sql(fd, "SELECT Kürzel FROM $MITARBEITER$ WHERE ID = @p0", Testdatenbank.Huber));
+
+			ArtikelSelectDialog d = new ArtikelSelectDialog();
+			d.ArtikelViewList = new DAL.Artikel.ArtikelViewList(fd.Database.ServerConnection, fd.Tabellennamen);
+			d.Show();
+			d.DALItemListView.SelectedItem = 0;
+			d.DALItemListView.FireDALItemDblClick(EventArgs.Empty);
+			Assert.Equal(DialogResult.OK, d.DialogResult);
+			Assert.Equal("4711", d.SelectedArtikelView.ArtikelnummerView);
+		}
 	}
 }

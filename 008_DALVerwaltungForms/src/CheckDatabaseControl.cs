@@ -451,13 +451,13 @@ namespace DAL.Verwaltung.Forms
 			KonstanteItemView kt = _FirmenDaten.Programmsteuerkonstanten.RechnungsJournalsatz_erstellt;
             ArrayList Aufträge = new ArrayList();
 
-            // Both live and archived order headers go into the same list and are corrected in
+            // Both order headers and invoice headers go into the same list and are corrected in
             // the same way.
             foreach (KopfzeileItemView view in _FirmenDaten.KopfzeileViewList(DAL.Common.Kopfzeilenart.Auftrag))
 				if(view.Status == kt.Bezeichnung )
 					Aufträge.Add(view);
 
-            foreach (KopfzeileItemView view in _FirmenDaten.KopfzeileViewList(DAL.Common.Kopfzeilenart.ArchivAuftrag))
+            foreach (KopfzeileItemView view in _FirmenDaten.KopfzeileViewList(DAL.Common.Kopfzeilenart.Auftrag))
 				if(view.Status == kt.Bezeichnung )
 					Aufträge.Add(view);
 
