@@ -283,6 +283,13 @@ CREATE TABLE f1_belegkonfiguration (
 	Layout text NOT NULL DEFAULT 'Standard'        -- Standard, Selsatro, SELLERO or Telrirex (ABRELI.Create)
 );
 
+-- Activities: what was done or is due with a contact
+CREATE TABLE f1_aktivitäten (
+	ID uuid PRIMARY KEY, Datum timestamp NOT NULL, KontaktID uuid NOT NULL, Zeichen text NOT NULL DEFAULT '',
+	Termin timestamp, Nummer1 integer NOT NULL DEFAULT 0, Nummer2 integer NOT NULL DEFAULT 0,
+	Arbeitsschritt integer NOT NULL DEFAULT 0, Text text NOT NULL DEFAULT ''
+);
+
 -- What the company keeps of a contact that is its employee (sales reps among them)
 CREATE TABLE f1_mitarbeiter (
 	ID uuid PRIMARY KEY REFERENCES f1_adressen,

@@ -25,6 +25,28 @@ namespace DAL.Konstante
 		Erlöskonto = 17,
 		Branche = 18,
 		Kundengruppe = 19,
-		Verkaufsgebiet = 20
+		Verkaufsgebiet = 20,
+		// The kinds that the layouts of the export (DAL.ImportExport.Export) name
+		Anredeschluesselzeile = 21,
+		Adresskonditionsgruppe = 22,
+		Rabattstargruppe = 23,
+		Preisstargruppe = 24,
+		Liefervorschrift = 25,
+		Versandart = 26,
+		Ansprechpartneradresse = 27,
+		Kundenkontaktart = 28,
+		Umsatzsteueridentifikationslaendercode = 29,
+		Umsatzsteuerausweis = 30,
+		Mehrwertsteuersatz = 31,
+		Pauschalkunde = 32,
+		Lieferantenkonditionsgruppe = 33,
+		BesondereZeichnungen = 34,
+		Artikelhauptgruppe = 35,
+		Artikelgruppe = 36,
+		ArtikelausweisMWSt = 37,
+		ArtikelausweisStatistikcode = 38,
+		ArtikelausweisKennzeichen = 39,
+		Artikelherstellerschluesselzeile = 40,
+		ArtikelausweisArtikelart = 41
 	}
 }
