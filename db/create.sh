@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Creates (drops first) the PostgreSQL database DBNAME on 127.0.0.1:5432, owned by user gallelin,
-# and loads db/schema.sql and db/seed.sql into it.   Usage: db/create.sh DBNAME
+# loads db/schema.sql and db/seed.sql into it once per company (table prefixes f1_, f2_, f3_), then
+# db/masterdaten.sql.   Usage: db/create.sh DBNAME
 set -euo pipefail
 db=${1:?usage: db/create.sh DBNAME}
 here=$(cd "$(dirname "$0")" && pwd)
@@ -16,6 +17,7 @@ as_postgres -c "DROP DATABASE IF EXISTS \"$db\" WITH (FORCE)"
 as_postgres -c "CREATE DATABASE \"$db\" OWNER gallelin TEMPLATE template0 ENCODING 'UTF8' LC_COLLATE 'C.UTF-8' LC_CTYPE 'C.UTF-8'"
 
 export PGPASSWORD=gallelin PGCLIENTENCODING=UTF8
-for f in schema.sql seed.sql; do
-  psql -X -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -p 5432 -U gallelin -d "$db" -f "$here/$f"
+for firma in f1_ f2_ f3_; do
+  sed "s/f1_/$firma/g" "$here/schema.sql" "$here/seed.sql" | psql -X -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -p 5432 -U gallelin -d "$db"
 done
+psql -X -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -p 5432 -U gallelin -d "$db" -f "$here/masterdaten.sql"

@@ -1,5 +1,5 @@
--- Seed data of GalleLin: company 1's constants that the program asks for by kind and number,
--- and a supplier, an article and its cut lengths to work with.
+-- Seed data of GalleLin: a company's constants that the program asks for by kind and number (create.sh
+-- loads it for each company), and a supplier, an article and its cut lengths to work with.
 
 INSERT INTO f1_konstanten (ID, Kennung, Nummer, Bezeichnung, Wert) VALUES
 	('00000001-0000-0000-0000-000000000001', 1, 1, 'EUR', 'EUR 1'),

@@ -1,7 +1,9 @@
 using System;
 using DAL.Auftrag;
+using DAL.Berechtigung;
 using DAL.Common;
 using DAL.Kontakt;
+using DAL.Masterdaten;
 using DAL.Rechnungsjournal;
 using DAL.Stammdaten;
 
@@ -15,8 +17,27 @@ namespace DAL.Firmendaten
 		/// <summary> The company's logo for the documents; "" for none </summary>
 		public string FirmenLogoDatei = "";
 
+		public readonly string Bezeichnung = "";
+		public readonly Benutzerrolle Benutzerrolle = Benutzerrolle.Sachbearbeiter;
+		public readonly Lizenz Lizenz = new Lizenz("");
+		/// <summary> The user's own contact in the company </summary>
+		public readonly KontaktItemView Benutzer = KontaktItemView.KeineAdresse;
+		/// <summary> Whose activities are shown: the user's (Benutzer) or those of every address (AlleAdressen) </summary>
+		public KontaktItemView Benutzerfilter = KontaktItemView.KeineAdresse;
+
 		public FirmenDaten(global::DBAL.Database Database, Tabellennamen Tabellennamen) : base(Database, Tabellennamen)
 		{
+		}
+
+		/// <summary> The company as the user works in it: with the user's role and own contact </summary>
+		public FirmenDaten(global::DBAL.Database Database, FirmaItemView Firma, Tabellennamen Tabellennamen, MasterDaten MasterDaten, string Benutzername)
+			: this(Database, Tabellennamen)
+		{
+			Bezeichnung = Firma.Bezeichnung;
+			Benutzerrolle = MasterDaten.Benutzerrolle(Firma, Benutzername);
+			Lizenz = new Lizenz(Firma.Bezeichnung);
+			Benutzer = KontaktViewList[MasterDaten.Kontakt(Firma, Benutzername)];
+			Benutzerfilter = Benutzer;
 		}
 
 		/// <summary> All contacts of the company </summary>

@@ -12,7 +12,17 @@ namespace DAL.Kontakt.Forms
 	{
 		public Kontakt _AktuellerKontakt = null;
 
+		/// <summary> The embedded activity pane of the contact </summary>
+		public DAL.Aktivität.Forms.AktivitätenControl AktivitätenControl;
+
 		public KontakteControl(FirmenDaten fd) : base(fd)
+		{
+			HeaderText = "Kontakte";
+			AktivitätenControl = new DAL.Aktivität.Forms.AktivitätenControl(fd);
+		}
+
+		/// <summary> Called when an activity is chosen in the activities screen </summary>
+		public void AktivitätSelected(object sender, EventArgs e)
 		{
 		}
 	}
