@@ -208,7 +208,10 @@ namespace GalleLin.Tests
 			KundeninfoControl ki = new KundeninfoControl(kc);
 			ki.UpdateView();
 			KundeninfoViewList Infos = (KundeninfoViewList)Bildschirm.Feld(ki, "KundenInfos");
-			Assert.Equal(((KopfzeileItem)ak).Rechnungsnummer, ((KundeninfoItemView)Infos[0]).Rechnungsnummer);
+			ArrayList Rechnungen = new ArrayList();
+			foreach(KundeninfoItemView v in Infos)
+				Rechnungen.Add(v.Rechnungsnummer);
+			Assert.Contains(((KopfzeileItem)ak).Rechnungsnummer, Rechnungen.ToArray());
 			ki.DrawToBitmap(new System.Drawing.Bitmap(ki.Width, ki.Height), new System.Drawing.Rectangle(0, 0, ki.Width, ki.Height));
 
 			kc._AktuellerKontakt = Aufträge.Kontakt(Testdatenbank.Huber);

@@ -27,7 +27,7 @@ namespace GalleLin.Tests
 		public void ExportSchreibtJedeArtZeilenweiseInIhreDatei()
 		{
 			// one row of each kind the seed lacks, on an article of the test's own; two sales of one article to Berger
-			Guid Artikel = Testdatenbank.NeuerArtikel(fd, "0000000816");
+			Guid Artikel = Testdatenbank.NeuerArtikel(fd, "0000047110");
 			Testdatenbank.Sql(fd,
 				"UPDATE $ADRESSEN$ SET Gruppe = '12 7 x' WHERE ID = @p0; " +
 				"INSERT INTO $EINKAUFSPREISE$ VALUES (gen_random_uuid(), @p1, @p2, 'Rohr', 'R-40', 3.5, 1, '00000001-0000-0000-0000-000000000001', 1, @p3, 1, now()); " +

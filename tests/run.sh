@@ -14,7 +14,7 @@ export GALLELIN_TEST_DB="Host=127.0.0.1;Port=5432;Database=gallelin_test;Usernam
 export MONO_IOMAP=all LANG=de_DE.UTF-8
 log=$(mktemp)
 set +e
-xvfb-run -a mono "$runner" tests/bin/Release/net48/GalleLin.Tests.dll -nologo -noshadow -parallel none 2>&1 | tee "$log"
+xvfb-run -a mono "$runner" tests/bin/Release/net48/GalleLin.Tests.dll -nologo -noshadow -parallel none -appdomains denied 2>&1 | tee "$log"
 rc=${PIPESTATUS[0]}
 set -e
 total=$(sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$log" | tail -n 1)
