@@ -280,6 +280,9 @@ CREATE TABLE f1_belegkonfiguration (
 	LieferdatumJN boolean NOT NULL DEFAULT true,
 	FirmenLogoDrucken boolean NOT NULL DEFAULT false,
 	KundennummerDrucken boolean NOT NULL DEFAULT true,
+	-- the last of several delivery-note copies as a document copy; invoices printed as copies after the original
+	Auftragsbearbeitung_Faktura_FIBU_Lieferscheinkonfiguration_BelegkopieMit boolean NOT NULL DEFAULT false,
+	Auftragsbearbeitung_Faktura_FIBU_RechnungMitEUBeschreibung boolean NOT NULL DEFAULT false,
 	Layout text NOT NULL DEFAULT 'Standard'        -- Standard, Selsatro, SELLERO or Telrirex (ABRELI.Create)
 );
 

@@ -24,6 +24,12 @@ namespace DAL.Common
 			get { return _DALItem == null; }
 		}
 
+		/// <summary> Whether the record is new, changed or unchanged </summary>
+		public DALItemState ItemState
+		{
+			get { return _DALItem.ItemState; }
+		}
+
 		public DataTable DefaultTable
 		{
 			get { return _DefaultTable; }

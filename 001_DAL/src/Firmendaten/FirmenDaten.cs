@@ -2,6 +2,7 @@ using System;
 using DAL.Auftrag;
 using DAL.Berechtigung;
 using DAL.Common;
+using DAL.Konstante;
 using DAL.Kontakt;
 using DAL.Masterdaten;
 using DAL.Rechnungsjournal;
@@ -38,6 +39,12 @@ namespace DAL.Firmendaten
 			Lizenz = new Lizenz(Firma.Bezeichnung);
 			Benutzer = KontaktViewList[MasterDaten.Kontakt(Firma, Benutzername)];
 			Benutzerfilter = Benutzer;
+		}
+
+		/// <summary> Whether the company has the feature switched on </summary>
+		public bool Projektschalter(ProjektschalterID Schalter)
+		{
+			return Konstanten.Konstante(KonstanteKennung.Projektschalter, (int)Schalter).Wert == "1";
 		}
 
 		/// <summary> All contacts of the company </summary>

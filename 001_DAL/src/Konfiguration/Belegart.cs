@@ -14,6 +14,8 @@ namespace DAL.Konfiguration
 		Materialerfassung = 6,
 		Angebot = 7,
 		Bestellung = 8,
-		Gutschrift = 9
+		Gutschrift = 9,
+		/// <summary> The offer as the header mask prints it </summary>
+		Angebot_gedruckt = Angebot
 	}
 }

@@ -47,6 +47,8 @@ namespace DAL.Konstante
 		ArtikelausweisStatistikcode = 38,
 		ArtikelausweisKennzeichen = 39,
 		Artikelherstellerschluesselzeile = 40,
-		ArtikelausweisArtikelart = 41
+		ArtikelausweisArtikelart = 41,
+		/// <summary> A company's switch of a program feature: Nummer is the ProjektschalterID, Wert "1" is on </summary>
+		Projektschalter = 42
 	}
 }

@@ -4,16 +4,13 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Reports;
 using Teslab.AuswahlControl;
 using DAL.Common;
 using DAL.Common.Forms;
 using DAL.Common.Reports;
-using DAL.Common.Resources;
 using DAL.Konfiguration; 
 using DAL.Konstante;
 using DAL.Stammdaten;
-using DAL.Stammdaten.Forms;
 using DAL.Auftrag;
 using DAL.Auftrag.Reports;
 
@@ -65,7 +62,7 @@ namespace DAL.Auftrag.Forms
 
             // VAT exemption fields need zero VAT but a nonzero net value, so an empty order shows
             // none.
-            bool bUSTbefreit = _AuftragControl._AktuelleKopfzeile.USTBetrag(Berechnungsgrundlage.Netto) == 0 && _AuftragControl._AktuelleKopfzeile.NettoAuftragswert(Berechnungsgrundlage.Netto) != 0;
+            bool bUSTbefreit = _AuftragControl._AktuelleKopfzeile.USTBetrag(Berechnungsgrundlage.Bestellmenge) == 0 && _AuftragControl._AktuelleKopfzeile.NettoAuftragswert(Berechnungsgrundlage.Bestellmenge) != 0;
             LabelUSTBefreiungstext.Visible = bUSTbefreit;
             ComboBoxUSTBefreiungstext.Visible = bUSTbefreit;
 

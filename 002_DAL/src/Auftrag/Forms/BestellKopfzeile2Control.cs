@@ -6,7 +6,7 @@ namespace DAL.Auftrag.Forms
     using System.Drawing;
     using System.Windows.Forms;
 
-    using Galtaza.AuswahlControl;
+    using Teslab.AuswahlControl;
     using Stammdaten=DAL.Stammdaten;
     using Konstante=DAL.Konstante;
 

@@ -49,7 +49,7 @@ namespace DAL.Auftrag.Forms
         }
         public BestellPositionszeilenControl()
         {
-          
+            InitializeComponent();
         }
         #endregion      
     }

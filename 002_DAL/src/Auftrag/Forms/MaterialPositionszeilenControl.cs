@@ -21,7 +21,7 @@ namespace DAL.Auftrag.Forms
 		protected System.Windows.Forms.Label LabelTeilprojekt;
 		private System.Windows.Forms.TextBox TextBoxTeilprojekt;
 		protected System.Windows.Forms.Label LabeRegieleistung;
-		private Galtaza.YesNoControl.YesNoControl YesNoRegieleistung;
+		private Teslab.YesNoControl.YesNoControl YesNoRegieleistung;
 		protected System.Windows.Forms.Label LabelVerkaufspreis;
         protected System.Windows.Forms.Label LabelLieferant;
         private DAL.Kontakt.Forms.TextBoxKontakt TextBoxLieferant;
@@ -157,7 +157,7 @@ namespace DAL.Auftrag.Forms
 			LabelTeilprojekt = new System.Windows.Forms.Label();
 			TextBoxTeilprojekt = new System.Windows.Forms.TextBox();
 			LabeRegieleistung = new System.Windows.Forms.Label();
-			YesNoRegieleistung = new Galtaza.YesNoControl.YesNoControl();
+			YesNoRegieleistung = new Teslab.YesNoControl.YesNoControl();
 			LabelVerkaufspreis = new System.Windows.Forms.Label();
 			LabelLieferant = new System.Windows.Forms.Label();
 			TextBoxLieferant = new DAL.Kontakt.Forms.TextBoxKontakt();
@@ -576,7 +576,7 @@ namespace DAL.Auftrag.Forms
 			this.TextBoxLieferant.Location = new System.Drawing.Point(136, 48);
 			this.TextBoxLieferant.MaxLength = 6;
 			this.TextBoxLieferant.Name = "TextBoxLieferant";
-			this.TextBoxLieferant.SearchColumn = DAL.Kontakt.KontaktViewListSortColumns.Kontaktnummer;
+			this.TextBoxLieferant.SearchColumn = DAL.Kontakt.KontaktViewListSortColumns.Nummer;
 			this.TextBoxLieferant.Size = new System.Drawing.Size(184, 20);
 			this.TextBoxLieferant.TabIndex = 75;
 			this.TextBoxLieferant.Text = "";
