@@ -52,5 +52,62 @@ namespace GalleLin.Tests
 
 			Assert.Equal(50.0, (double)Testdatenbank.Sql(fd, "SELECT sum(Bestellmenge * Preis) FROM $AUFTRAGSPOSITIONEN$ WHERE Auftrag = @p0", ((KopfzeileItem)ac._AktuelleKopfzeile).ID));
 		}
+
+		private int Positionen(AuftragControl ac)
+		{
+			return Convert.ToInt32(Testdatenbank.Sql(fd, "SELECT count(*) FROM $AUFTRAGSPOSITIONEN$ WHERE Auftrag = @p0", ((KopfzeileItem)ac._AktuelleKopfzeile).ID));
+		}
+
+		/// <summary> Back to the choice, the header chosen again, its header mask </summary>
+		private ControlBase Kopfmaske(AuftragControl ac)
+		{
+			Guid ID = ((KopfzeileItem)ac._AktuelleKopfzeile).ID;
+			Bildschirm.Menü((ControlBase)ac.CurrentMaskeControl, "Zurück");
+			KopfzeileListView Liste = (KopfzeileListView)Bildschirm.Feld(ac, "Kopfzeilen");
+			for(int i = 0; i < Liste.Items.Count; i++)
+				if(((KopfzeileItemView)Liste.KopfzeileViewList[i]).ID == ID)
+					Liste.SelectedItem = i;
+			Bildschirm.Menü(ac, "Bearbeiten");
+			return (ControlBase)ac.CurrentMaskeControl;
+		}
+
+		[Fact]
+		public void PositionenAendernLoeschenUndBelegeAusDemKopfDrucken()
+		{
+			AuftragControl ac = Öffnen(Kopfzeilenart.Auftrag, "10001");
+			Bildschirm.Menü(ac, "Neu");
+			Bildschirm.MitDialogen(delegate { Bildschirm.Menü((ControlBase)ac.CurrentMaskeControl, "Speichern"); });
+			ControlBase Maske = (ControlBase)ac.CurrentMaskeControl;
+			// an unknown number is answered with a message and makes no position
+			((TextBox)Bildschirm.Feld(Maske, "TextBoxArtikelnummer")).Text = "999";
+			Assert.Single(Bildschirm.MitDialogen(delegate { Bildschirm.Menü(Maske, "Neue Position"); }));
+			foreach(string Nummer in new string[] { "4711", "MONTAGE" })
+			{
+				((TextBox)Bildschirm.Feld(Maske, "TextBoxArtikelnummer")).Text = Nummer;
+				Bildschirm.Menü(Maske, "Neue Position");
+				((TextBox)Bildschirm.Feld(Maske, "TextBoxBestellmenge")).Text = "2";
+				((TextBox)Bildschirm.Feld(Maske, "TextBoxPreisPro1")).Text = "10";
+			}
+			Bildschirm.Menü(Maske, "Speichern");
+			Assert.Equal(2, Positionen(ac));
+			// the text line is chosen in the list and deleted
+			ListView Liste = (ListView)Bildschirm.Feld(Maske, "PositionszeileListView");
+			Liste.Items[1].Selected = true;
+			typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Liste, new object[] { EventArgs.Empty });
+			Assert.Single(Bildschirm.MitDialogen(delegate { Bildschirm.Menü(Maske, "Position löschen"); }, DialogResult.Yes));
+			Bildschirm.Menü(Maske, "Speichern");
+			Assert.Equal(1, Positionen(ac));
+
+			// each save in the header mask with immediate print prints the next document
+			foreach(string Beleg in new string[] { "AUFTRAGSBESTÄTIGUNG", "LIEFERSCHEIN", "RECHNUNG" })
+			{
+				ControlBase Kopf = Kopfmaske(ac);
+				((Teslab.YesNoControl.YesNoControl)Bildschirm.Feld(Kopf, "YesNoSofortdruck")).Value = true;
+				string Text = "";
+				Assert.Empty(Bildschirm.MitDialogen(delegate { Text = Drucker.Drucken(delegate { Bildschirm.Menü(Kopf, "Speichern"); }, 1); }));
+				Assert.Contains(Beleg, Text);
+			}
+			Assert.Equal(fd.Programmsteuerkonstanten.RechnungsJournalsatz_erstellt.Bezeichnung, new KopfzeileItemView((KopfzeileItem)ac._AktuelleKopfzeile).Status);
+		}
 	}
 }

@@ -42,8 +42,8 @@ namespace GalleLin.Tests
 			typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Box, new object[] { Keys.Enter });
 		}
 
-		/// <summary> Runs the action and closes each dialog it opens; returns their titles </summary>
-		public static ArrayList MitDialogen(MethodInvoker Aktion)
+		/// <summary> Runs the action and closes each dialog it opens, with the answer if one is given; returns their titles </summary>
+		public static ArrayList MitDialogen(MethodInvoker Aktion, DialogResult Antwort = DialogResult.None)
 		{
 			ArrayList Titel = new ArrayList();
 			Timer t = new Timer();
@@ -54,7 +54,10 @@ namespace GalleLin.Tests
 					if(f.Modal)
 					{
 						Titel.Add(f.Text);
-						f.Close();
+						if(Antwort == DialogResult.None)
+							f.Close();
+						else
+							f.DialogResult = Antwort;
 					}
 			};
 			t.Start();

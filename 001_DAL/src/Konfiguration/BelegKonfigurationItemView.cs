@@ -30,7 +30,8 @@ namespace DAL.Konfiguration
 
 		public bool this[BelegKonfigId Id]
 		{
-			get { return (bool)_Row[Id.ToString()]; }
+			// PostgreSQL keeps the first 63 characters of a longer column name
+			get { return (bool)_Row[Id.ToString().Length > 63 ? Id.ToString().Substring(0, 63) : Id.ToString()]; }
 		}
 	}
 }
