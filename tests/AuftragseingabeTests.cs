@@ -51,6 +51,19 @@ namespace GalleLin.Tests
 			Bildschirm.Menü(Positionen, "Speichern");
 
 			Assert.Equal(50.0, (double)Testdatenbank.Sql(fd, "SELECT sum(Bestellmenge * Preis) FROM $AUFTRAGSPOSITIONEN$ WHERE Auftrag = @p0", ((KopfzeileItem)ac._AktuelleKopfzeile).ID));
+
+			// 10 percent order discount in the header; the order lists show the order with its value
+			ControlBase Kopf2 = Kopfmaske(ac);
+			((TextBox)Bildschirm.Feld(Kopf2, "TextBoxAuftragsrabatt")).Text = "10";
+			((ComboBox)Bildschirm.Feld(Kopf2, "ComboBoxAuftragsrabattInProzent")).SelectedIndex = 1;
+			Bildschirm.Menü(Kopf2, "Speichern");
+			KopfzeileItem ki = (KopfzeileItem)ac._AktuelleKopfzeile;
+			Assert.Equal(-10.0, (double)Testdatenbank.Sql(fd, "SELECT Auftragsrabatt FROM $AUFTRÄGE$ WHERE ID = @p0", ki.ID));
+			KopfzeileItemView Liste = null;
+			foreach(KopfzeileItemView v in fd.KopfzeileViewList(Kopfzeilenart.Auftrag))
+				if(v.ID == ki.ID)
+					Liste = v;
+			Assert.Equal(45.0, Liste.Auftragswert, 2);
 		}
 
 		private int Positionen(AuftragControl ac)
@@ -108,6 +121,56 @@ namespace GalleLin.Tests
 				Assert.Contains(Beleg, Text);
 			}
 			Assert.Equal(fd.Programmsteuerkonstanten.RechnungsJournalsatz_erstellt.Bezeichnung, new KopfzeileItemView((KopfzeileItem)ac._AktuelleKopfzeile).Status);
+		}
+	
+		/// <summary> A new header of the kind with one article position, printed at once from its header mask </summary>
+		private string ErfassenUndDrucken(Kopfzeilenart Art, string Kontakt)
+		{
+			AuftragControl ac = Öffnen(Art, Kontakt);
+			Bildschirm.Menü(ac, "Neu");
+			Bildschirm.MitDialogen(delegate { Bildschirm.Menü((ControlBase)ac.CurrentMaskeControl, "Speichern"); });
+			ControlBase Maske = (ControlBase)ac.CurrentMaskeControl;
+			((TextBox)Bildschirm.Feld(Maske, "TextBoxArtikelnummer")).Text = "4711";
+			Bildschirm.Menü(Maske, "Neue Position");
+			((TextBox)Bildschirm.Feld(Maske, "TextBoxBestellmenge")).Text = "3";
+			((TextBox)Bildschirm.Feld(Maske, "TextBoxPreisPro1")).Text = "10";
+			Bildschirm.Menü(Maske, "Speichern");
+			ControlBase Kopf = Kopfmaske(ac);
+			((Teslab.YesNoControl.YesNoControl)Bildschirm.Feld(Kopf, "YesNoSofortdruck")).Value = true;
+			string Text = "";
+			Assert.Empty(Bildschirm.MitDialogen(delegate { Text = Drucker.Drucken(delegate { Bildschirm.Menü(Kopf, "Speichern"); }, 1); }));
+			return Text;
+		}
+
+		[Fact]
+		public void AngebotUndBestellungErfassenUndDrucken()
+		{
+			string Angebot = ErfassenUndDrucken(Kopfzeilenart.Angebot, "10001");
+			Assert.Contains("ANGEBOT", Angebot.ToUpper());
+			Assert.Contains("Schlosserei Berger", Angebot);
+			string Bestellung = ErfassenUndDrucken(Kopfzeilenart.Bestellung, "70001");
+			Assert.Contains("BESTELLUNG", Bestellung.ToUpper());
+			Assert.Contains("Stahlhandel Nord", Bestellung);
+		}
+
+		[Fact]
+		public void MaterialscheinMitDatumJePosition()
+		{
+			AuftragControl ac = Öffnen(Kopfzeilenart.Materialschein, "10001");
+			Bildschirm.Menü(ac, "Neu");
+			ControlBase Maske = (ControlBase)ac.CurrentMaskeControl;
+			Assert.IsType<MaterialPositionszeilenControl>(Maske);
+			DateTimePicker Datum = (DateTimePicker)Bildschirm.Feld(Maske, "DateTimeDatum");
+			Assert.True(Datum.Visible);
+			foreach(DateTime Tag in new DateTime[] { new DateTime(2026, 12, 1), new DateTime(2026, 12, 3) })
+			{
+				Datum.Value = Tag;
+				((TextBox)Bildschirm.Feld(Maske, "TextBoxArtikelnummer")).Text = "4711";
+				Bildschirm.Menü(Maske, "Neue Position");
+				((TextBox)Bildschirm.Feld(Maske, "TextBoxBestellmenge")).Text = "1";
+			}
+			Bildschirm.Menü(Maske, "Speichern");
+			Assert.Equal(2L, Testdatenbank.Sql(fd, "SELECT count(DISTINCT Datum) FROM $MATERIALPOSITIONEN$ WHERE Auftrag = @p0", ((KopfzeileItem)ac._AktuelleKopfzeile).ID));
 		}
 	}
 }
