@@ -172,5 +172,30 @@ namespace GalleLin.Tests
 			Bildschirm.Menü(Maske, "Speichern");
 			Assert.Equal(2L, Testdatenbank.Sql(fd, "SELECT count(DISTINCT Datum) FROM $MATERIALPOSITIONEN$ WHERE Auftrag = @p0", ((KopfzeileItem)ac._AktuelleKopfzeile).ID));
 		}
+	
+		[Fact]
+		public void ArtikelNachMatchcodeMitPreisAusKonditionUndBestaetigungOhnePreise()
+		{
+			Guid ID = Testdatenbank.NeuerArtikel(fd, "0000200002");
+			Testdatenbank.Sql(fd, "UPDATE $ARTIKEL$ SET MatchCode = 'WINKEL', Bezeichnung = 'Winkel 50' WHERE ID = @p0; " +
+				"INSERT INTO $VERKAUFSKONDITIONEN$ VALUES (gen_random_uuid(), @p0, '2000-01-01', 1, 7.25, 0)", ID);
+			AuftragControl ac = Öffnen(Kopfzeilenart.Auftrag, "10001");
+			Bildschirm.Menü(ac, "Neu");
+			Bildschirm.MitDialogen(delegate { Bildschirm.Menü((ControlBase)ac.CurrentMaskeControl, "Speichern"); });
+			ControlBase Maske = (ControlBase)ac.CurrentMaskeControl;
+			((TextBox)Bildschirm.Feld(Maske, "TextBoxArtikelnummer")).Text = "winkel";
+			Bildschirm.Menü(Maske, "Neue Position");
+			((TextBox)Bildschirm.Feld(Maske, "TextBoxBestellmenge")).Text = "2";
+			Bildschirm.Menü(Maske, "Speichern");
+			Assert.Equal(7.25, (double)Testdatenbank.Sql(fd, "SELECT Preis FROM $AUFTRAGSPOSITIONEN$ WHERE Auftrag = @p0", ((KopfzeileItem)ac._AktuelleKopfzeile).ID));
+
+			ControlBase Kopf = Kopfmaske(ac);
+			((Teslab.YesNoControl.YesNoControl)Bildschirm.Feld(Kopf, "YesNoSofortdruck")).Value = true;
+			((Teslab.YesNoControl.YesNoControl)Bildschirm.Feld(Kopf, "YesNoAuftragsbestätigungMitPreis")).Value = false;
+			string Text = "";
+			Assert.Empty(Bildschirm.MitDialogen(delegate { Text = Drucker.Drucken(delegate { Bildschirm.Menü(Kopf, "Speichern"); }, 1); }));
+			Assert.Contains("Winkel 50", Text);
+			Assert.DoesNotContain("7,25", Text);
+		}
 	}
 }

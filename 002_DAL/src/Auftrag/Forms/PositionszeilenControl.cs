@@ -880,7 +880,7 @@ namespace DAL.Auftrag.Forms
 			if(Nummer.Length > 0)
 			{
 				foreach(ArtikelItemView aiv in new ArtikelViewList(fsd.Database.ServerConnection, fsd.Tabellennamen))
-					if((aiv.Artikelnummer == Nummer) || (aiv.ArtikelnummerView == Nummer))
+					if((aiv.Artikelnummer == Nummer) || (aiv.ArtikelnummerView == Nummer) || (String.Compare(aiv.MatchCode, Nummer, true) == 0))
 					{
 						DAL.Artikel.Artikel a = new DAL.Artikel.Artikel(fsd);
 						a.Refresh(aiv.ID);
