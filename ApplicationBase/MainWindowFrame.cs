@@ -183,11 +183,20 @@ namespace ApplicationBase
 			if(c.ContextMenu != null)
 			{
 				Befehle = new MenuItem("&Befehle");
-				foreach(MenuItem m in c.ContextMenu.MenuItems)
-					Befehle.MenuItems.Add(m.CloneMenu());
+				Befehle.Tag = c;
+				Befehle.Popup += new EventHandler(Befehle_Popup);
+				Befehle_Popup(Befehle, EventArgs.Empty);
 				Menu.MenuItems.Add(Befehle);
 			}
 			UpdateStatusToolBar(c, e);
+		}
+
+		/// <summary> The commands of the screen as they are now; a screen's mask may bring its own </summary>
+		private void Befehle_Popup(object sender, EventArgs e)
+		{
+			Befehle.MenuItems.Clear();
+			foreach(MenuItem m in ((ControlBase)Befehle.Tag).ContextMenu.MenuItems)
+				Befehle.MenuItems.Add(m.CloneMenu());
 		}
 	}
 }
