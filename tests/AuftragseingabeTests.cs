@@ -110,6 +110,12 @@ namespace GalleLin.Tests
 			Assert.Single(Bildschirm.MitDialogen(delegate { Bildschirm.Menü(Maske, "Position löschen"); }, DialogResult.Yes));
 			Bildschirm.Menü(Maske, "Speichern");
 			Assert.Equal(1, Positionen(ac));
+			// the saved article line is chosen and its quantity changed
+			Liste.Items[0].Selected = true;
+			typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Liste, new object[] { EventArgs.Empty });
+			((TextBox)Bildschirm.Feld(Maske, "TextBoxBestellmenge")).Text = "5";
+			Bildschirm.Menü(Maske, "Speichern");
+			Assert.Equal(5.0, (double)Testdatenbank.Sql(fd, "SELECT Bestellmenge FROM $AUFTRAGSPOSITIONEN$ WHERE Auftrag = @p0", ((KopfzeileItem)ac._AktuelleKopfzeile).ID));
 
 			// each save in the header mask with immediate print prints the next document
 			foreach(string Beleg in new string[] { "AUFTRAGSBESTÄTIGUNG", "LIEFERSCHEIN", "RECHNUNG" })
