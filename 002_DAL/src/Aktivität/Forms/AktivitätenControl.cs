@@ -7,14 +7,12 @@ namespace DAL.Aktivität.Forms
 	public delegate void AktivitätSelectedEventHandler(object sender, EventArgs e);
 
 	/// <summary>
-	/// The activities screen (Aktivitätenverwaltung); it comes with a later issue. The contacts
-	/// screen embeds one as its activity pane.
+	/// The activities screen (Aktivitätenverwaltung); it comes with a later issue. It raises
+	/// AktivitätSelected with AktivitätEventArgs.
 	/// </summary>
 	public class AktivitätenControl : ControlBaseFirmenDaten
 	{
 		public event AktivitätSelectedEventHandler AktivitätSelected;
-		public event EventHandler ForwardActivity;
-		public event EventHandler BackwardActivity;
 
 		public AktivitätenControl(FirmenDaten fd) : base(fd)
 		{

@@ -13,12 +13,12 @@ namespace DAL.Kontakt.Forms
 		public Kontakt _AktuellerKontakt = null;
 
 		/// <summary> The embedded activity pane of the contact </summary>
-		public DAL.Aktivität.Forms.AktivitätenControl AktivitätenControl;
+		public DAL.Aktivität.Forms.AktivitätenPane AktivitätenControl;
 
 		public KontakteControl(FirmenDaten fd) : base(fd)
 		{
 			HeaderText = "Kontakte";
-			AktivitätenControl = new DAL.Aktivität.Forms.AktivitätenControl(fd);
+			AktivitätenControl = new DAL.Aktivität.Forms.AktivitätenPane();
 		}
 
 		/// <summary> Called when an activity is chosen in the activities screen </summary>
