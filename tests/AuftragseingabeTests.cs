@@ -22,7 +22,7 @@ namespace GalleLin.Tests
 			Fenster.Dispose();
 		}
 
-		private AuftragControl Öffnen(Kopfzeilenart Art, string Kunde)
+		internal AuftragControl Öffnen(Kopfzeilenart Art, string Kunde)
 		{
 			AuftragControl ac = new AuftragControl(fd, Art);
 			ac.Dock = DockStyle.Fill;
@@ -72,7 +72,7 @@ namespace GalleLin.Tests
 		}
 
 		/// <summary> Back to the choice, the header chosen again, its header mask </summary>
-		private ControlBase Kopfmaske(AuftragControl ac)
+		internal ControlBase Kopfmaske(AuftragControl ac)
 		{
 			Guid ID = ((KopfzeileItem)ac._AktuelleKopfzeile).ID;
 			Bildschirm.Menü((ControlBase)ac.CurrentMaskeControl, "Zurück");

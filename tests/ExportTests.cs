@@ -35,11 +35,11 @@ namespace GalleLin.Tests
 				"INSERT INTO $EINKAUFSKONDITIONEN$ VALUES (gen_random_uuid(), @p1, now(), 10, 3, 2); " +
 				"INSERT INTO $VERTRETERPROVISIONEN$ VALUES (gen_random_uuid(), @p1, now(), 0, 4); " +
 				"INSERT INTO $PREISLISTEN$ VALUES (gen_random_uuid(), @p1, now(), 6.5); " +
-				"INSERT INTO $RECHNUNGSANSCHRIFTEN$ VALUES (@p0, 'Firma', 'Berger Buchhaltung', '', '', '', 'Am Anger 9', 'D', '80331', 'München', ''); " +
+				"INSERT INTO $RECHNUNGSANSCHRIFTEN$ VALUES (@p4, 'Herr', 'Huber privat', '', '', '', 'Am Anger 9', 'D', '80331', 'München', ''); " +
 				"INSERT INTO $AKTIVITÄTEN$ (ID, Datum, KontaktID, Text) VALUES (gen_random_uuid(), '2026-12-01', @p0, 'Angebot besprochen'); " +
 				"INSERT INTO $KUNDENINFO$ VALUES (gen_random_uuid(), @p0, @p0, 1, '2026-11-02', 1, '0000000815', 'Winkel', 2, 'EUR', 4, 8), " +
 				"(gen_random_uuid(), @p0, @p0, 2, '2026-12-02', 1, '0000000815', 'Winkel', 3, 'EUR', 5, 15)",
-				Testdatenbank.Berger, Artikel, Testdatenbank.Lieferant, new Guid("00000006-0000-0000-0000-000000000001"));
+				Testdatenbank.Berger, Artikel, Testdatenbank.Lieferant, new Guid("00000006-0000-0000-0000-000000000001"), Testdatenbank.Huber);
 
 			Export ex = new Export(Ordner, fd);
 			Hashtable Anzahl = new Hashtable(), Geschrieben = new Hashtable();

@@ -77,6 +77,11 @@ namespace DAL.Auftrag
 			foreach(string Spalte in new string[] { "Anrede", "Zuname", "Vorname", "Name2", "Name3", "Strasse", "Land", "PLZ", "Ort", "UID_Nr" })
 				dr[Spalte] = k.Row[Spalte];
 			dr["KundenID"] = k.ID;
+			// A customer with a separate invoice address (kept under the customer's ID) is its own invoice recipient
+			Rechnungsanschrift.Rechnungsanschrift ra = new Rechnungsanschrift.Rechnungsanschrift(fsd.Database.ServerConnection, fsd.Tabellennamen);
+			ra.Refresh(k.ID);
+			if(!ra.Empty)
+				dr["Rechnungsempfänger"] = k.ID;
 			if(Kopfzeilenart == Kopfzeilenart.Angebot)
 				dr["Status"] = fsd.Programmsteuerkonstanten.Angebot_erfasst.ID;
 			else if(Kopfzeilenart == Kopfzeilenart.Bestellung)

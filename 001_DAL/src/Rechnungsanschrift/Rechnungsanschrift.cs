@@ -14,16 +14,16 @@ namespace DAL.Rechnungsanschrift
 		{
 		}
 
-		public string Anrede { get { return (string)this["Anrede"]; } }
-		public string Zuname { get { return (string)this["Zuname"]; } }
-		public string Vorname { get { return (string)this["Vorname"]; } }
-		public string Name2 { get { return (string)this["Name2"]; } }
-		public string Name3 { get { return (string)this["Name3"]; } }
-		public string Strasse { get { return (string)this["Strasse"]; } }
-		public string Land { get { return (string)this["Land"]; } }
-		public string PLZ { get { return (string)this["PLZ"]; } }
-		public string Ort { get { return (string)this["Ort"]; } }
-		public string UID_Nr { get { return (string)this["UID_Nr"]; } }
+		public string Anrede { get { return (string)this["Anrede"]; } set { this["Anrede"] = value; } }
+		public string Zuname { get { return (string)this["Zuname"]; } set { this["Zuname"] = value; } }
+		public string Vorname { get { return (string)this["Vorname"]; } set { this["Vorname"] = value; } }
+		public string Name2 { get { return (string)this["Name2"]; } set { this["Name2"] = value; } }
+		public string Name3 { get { return (string)this["Name3"]; } set { this["Name3"] = value; } }
+		public string Strasse { get { return (string)this["Strasse"]; } set { this["Strasse"] = value; } }
+		public string Land { get { return (string)this["Land"]; } set { this["Land"] = value; } }
+		public string PLZ { get { return (string)this["PLZ"]; } set { this["PLZ"] = value; } }
+		public string Ort { get { return (string)this["Ort"]; } set { this["Ort"] = value; } }
+		public string UID_Nr { get { return (string)this["UID_Nr"]; } set { this["UID_Nr"] = value; } }
 	}
 
 	/// <summary>
@@ -42,6 +42,26 @@ namespace DAL.Rechnungsanschrift
 			DataRow dr = Load(ID);
 			if(dr != null)
 				Attach(new RechnungsanschriftItem(dr));
+		}
+
+		/// <summary> A new invoice address for the recipient with this ID, empty but for the ID </summary>
+		public void New(Guid ID)
+		{
+			Clear();
+			FillSchema();
+			DataRow dr = NeueZeile(DefaultTable);
+			dr["ID"] = ID;
+			Attach(new RechnungsanschriftItem(dr));
+		}
+
+		/// <summary> Deletes the invoice address </summary>
+		public void Delete()
+		{
+			if(Empty)
+				return;
+			_DALItem.Row.Delete();
+			da.Update(DefaultTable);
+			Clear();
 		}
 
 		public static explicit operator RechnungsanschriftItem(Rechnungsanschrift obj)
