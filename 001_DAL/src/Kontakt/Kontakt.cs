@@ -107,6 +107,54 @@ namespace DAL.Kontakt
 				daMitarbeiter.Update(Mitarbeiter);
 		}
 
+		/// <summary> A new contact with the next free number, not yet written </summary>
+		public void New()
+		{
+			Clear();
+			FillSchema();
+			DataRow dr = NeueZeile(DefaultTable);
+			SqlCommand cmd = new SqlCommand(FirmenStammdaten.Tabellennamen.ReplaceTablenames("SELECT COALESCE(MAX(Nummer), 0) + 1 FROM $ADRESSEN$"), FirmenStammdaten.Database.ServerConnection);
+			dr["Nummer"] = Convert.ToInt32(cmd.ExecuteScalar());
+			Attach(new KontaktItem(dr));
+			Kundenzusatzdaten = null;
+			Lieferantenzusatzdaten = null;
+			Mitarbeiterzusatzdaten = null;
+		}
+
+		/// <summary> Makes the written contact a customer or supplier (if it is not one yet) and reads it again </summary>
+		public void ZusatzdatenAnlegen(bool Kunde, bool Lieferant)
+		{
+			Guid ID = ((KontaktItem)this).ID;
+			if(Kunde && Kundenzusatzdaten == null)
+				Ausführen("INSERT INTO $KUNDEN$ (ID) VALUES (@ID)", ID);
+			if(Lieferant && Lieferantenzusatzdaten == null)
+				Ausführen("INSERT INTO $LIEFERANTEN$ (ID, Wareneingangskontogruppe) SELECT @ID, ID FROM $KONSTANTEN$ WHERE Kennung = " + (int)KonstanteKennung.Wareneingangskontogruppe + " ORDER BY Nummer LIMIT 1", ID);
+			Refresh(ID);
+		}
+
+		/// <summary> Deletes the contact with its customer, supplier and employee data </summary>
+		public void Delete()
+		{
+			if(Empty)
+				return;
+			Guid ID = ((KontaktItem)this).ID;
+			Ausführen("DELETE FROM $KUNDEN$ WHERE ID = @ID", ID);
+			Ausführen("DELETE FROM $LIEFERANTEN$ WHERE ID = @ID", ID);
+			Ausführen("DELETE FROM $MITARBEITER$ WHERE ID = @ID", ID);
+			Ausführen("DELETE FROM $ADRESSEN$ WHERE ID = @ID", ID);
+			Clear();
+			Kundenzusatzdaten = null;
+			Lieferantenzusatzdaten = null;
+			Mitarbeiterzusatzdaten = null;
+		}
+
+		private void Ausführen(string sql, Guid ID)
+		{
+			SqlCommand cmd = new SqlCommand(FirmenStammdaten.Tabellennamen.ReplaceTablenames(sql), FirmenStammdaten.Database.ServerConnection);
+			cmd.Parameters.Add(new SqlParameter("@ID", ID));
+			cmd.ExecuteNonQuery();
+		}
+
 		private DataRow Zusatzdaten(string Tabelle, Guid ID)
 		{
 			DataAdapterBase da = new DataAdapterBase(FirmenStammdaten.Database.ServerConnection);

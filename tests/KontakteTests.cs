@@ -1,0 +1,83 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+using DAL.Firmendaten;
+using DAL.Kontakt;
+using DAL.Kontakt.Forms;
+using Xunit;
+
+namespace GalleLin.Tests
+{
+	public class KontakteTests
+	{
+		private readonly FirmenDaten fd = Testdatenbank.Firma();
+
+		private static TextBox Adressfeld(KontakteControl kc, string Spalte)
+		{
+			return (TextBox)((Hashtable)Bildschirm.Feld(kc, "Felder"))[Spalte];
+		}
+
+		/// <summary> Creates a contact through F2, the address fields and Save; returns its number </summary>
+		private int Anlegen(KontakteControl kc, string Matchcode, string Zuname, bool Kunde, bool Lieferant)
+		{
+			Bildschirm.Menü(kc, "Neu");
+			int Nummer = int.Parse(((TextBox)Bildschirm.Feld(kc, "TextBoxNummer")).Text);
+			Adressfeld(kc, "Matchcode").Text = Matchcode;
+			Adressfeld(kc, "Zuname").Text = Zuname;
+			Adressfeld(kc, "Ort").Text = "Graz";
+			((CheckBox)Bildschirm.Feld(kc, "CheckBoxKunde")).Checked = Kunde;
+			((CheckBox)Bildschirm.Feld(kc, "CheckBoxLieferant")).Checked = Lieferant;
+			Bildschirm.Menü(kc, "Speichern");
+			Assert.Equal(Nummer, kc._AktuellerKontakt.Empty ? 0 : (int)((KontaktItem)kc._AktuellerKontakt)["Nummer"]);
+			return Nummer;
+		}
+
+		[Fact]
+		public void KontakteAnlegenAendernSuchenUndLoeschen()
+		{
+			string Kennung = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+			KontakteControl kc = new KontakteControl(fd);
+			Form Fenster = new Form();
+			kc.Dock = DockStyle.Fill;
+			Fenster.Controls.Add(kc);
+			Fenster.Show();
+			kc.InitViewLists();
+			TextBoxKontakt Nummer = (TextBoxKontakt)Bildschirm.Feld(kc, "TextBoxNummer");
+			TextBoxKontakt Matchcode = (TextBoxKontakt)Bildschirm.Feld(kc, "TextBoxMatchcode");
+
+			int k1 = Anlegen(kc, "KUNDE EINS " + Kennung, "Eins", true, false);
+			int k2 = Anlegen(kc, "KUNDE ZWEI " + Kennung, "Zwei", true, false);
+			int l1 = Anlegen(kc, "LIEFERANT " + Kennung, "Liefer", false, true);
+			Assert.Equal(k1 + 1, k2);
+			Assert.Equal(k2 + 1, l1);
+			Assert.NotNull(kc._AktuellerKontakt.Lieferantenzusatzdaten);
+			Assert.Null(kc._AktuellerKontakt.Kundenzusatzdaten);
+
+			Bildschirm.Eingabe(Nummer, k1.ToString());
+			Assert.Equal("Eins", Adressfeld(kc, "Zuname").Text);
+			Assert.True(((CheckBox)Bildschirm.Feld(kc, "CheckBoxKunde")).Checked);
+			Adressfeld(kc, "Zuname").Text = "Eins geändert";
+			Bildschirm.Menü(kc, "Speichern");
+			Assert.Equal("Eins geändert", Testdatenbank.Sql(fd, "SELECT Zuname FROM $ADRESSEN$ WHERE Nummer = @p0", k1));
+
+			Matchcode.Text = "KUNDE ZWEI " + Kennung;
+			foreach(string Ereignis in new string[] { "OnGotFocus", "OnLostFocus" })
+				typeof(TextBoxKontakt).GetMethod(Ereignis, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Matchcode, new object[] { EventArgs.Empty });
+			Assert.Equal(k2.ToString(), Nummer.Text);
+			Assert.Equal("Zwei", Adressfeld(kc, "Zuname").Text);
+			Bildschirm.Eingabe(Nummer, l1.ToString());
+			Assert.Equal("LIEFERANT " + Kennung, Matchcode.Text);
+			Assert.False(((CheckBox)Bildschirm.Feld(kc, "CheckBoxKunde")).Checked);
+			Assert.True(((CheckBox)Bildschirm.Feld(kc, "CheckBoxLieferant")).Checked);
+
+			Bildschirm.Eingabe(Nummer, k2.ToString());
+			ArrayList Fragen = Bildschirm.MitDialogen(delegate { Bildschirm.Menü(kc, "Löschen"); }, DialogResult.Yes);
+			Assert.Equal("Kontakt löschen", Fragen[0]);
+			Assert.Null(Testdatenbank.Sql(fd, "SELECT ID FROM $ADRESSEN$ WHERE Nummer = @p0", k2));
+			Assert.True(kc._AktuellerKontakt.Empty);
+
+			Assert.Equal("Kontakt suchen", Bildschirm.MitDialogen(delegate { Bildschirm.Eingabe(Nummer, k2.ToString()); })[0]);
+			Fenster.Close();
+		}
+	}
+}
