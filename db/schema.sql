@@ -290,7 +290,8 @@ CREATE TABLE f1_belegkonfiguration (
 CREATE TABLE f1_aktivitäten (
 	ID uuid PRIMARY KEY, Datum timestamp NOT NULL, KontaktID uuid NOT NULL, Zeichen text NOT NULL DEFAULT '',
 	Termin timestamp, Nummer1 integer NOT NULL DEFAULT 0, Nummer2 integer NOT NULL DEFAULT 0,
-	Arbeitsschritt integer NOT NULL DEFAULT 0, Text text NOT NULL DEFAULT ''
+	Arbeitsschritt integer NOT NULL DEFAULT 0, Text text NOT NULL DEFAULT '',
+	BenutzerID uuid NOT NULL DEFAULT '00000000-0000-0000-0000-000000000000'
 );
 
 -- What the company keeps of a contact that is its employee (sales reps among them)
