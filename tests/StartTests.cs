@@ -120,5 +120,22 @@ namespace GalleLin.Tests
 			Assert.NotEmpty(Klick("Datei.Seitenansicht"));
 			Assert.NotEmpty(Klick("Datei.Drucker"));
 		}
+	
+		[Fact]
+		public void AktivitaetenSchrittweiseImKontakteBildschirm()
+		{
+			Testdatenbank.Sql(fd, "INSERT INTO $AKTIVITÄTEN$ (ID, Datum, KontaktID, BenutzerID, Text) VALUES " +
+				"(gen_random_uuid(), '2001-01-01', @p0, @p2, 'Anruf Berger'), (gen_random_uuid(), '2001-01-02', @p1, @p2, 'Besuch Stahlhandel')",
+				Testdatenbank.Berger, Testdatenbank.Lieferant, Testdatenbank.Huber);
+			Starten();
+			KontakteControl ak = (KontakteControl)Aktuelle.CurrentActiveControl;
+			Button Vor = (Button)Bildschirm.Feld(ak.AktivitätenControl, "ButtonVor");
+			Vor.PerformClick();
+			Assert.Equal(Testdatenbank.Berger, ((KontaktItem)ak._AktuellerKontakt).ID);
+			Vor.PerformClick();
+			Assert.Equal(Testdatenbank.Lieferant, ((KontaktItem)ak._AktuellerKontakt).ID);
+			Assert.Equal("Besuch Stahlhandel", ((TextBox)Bildschirm.Feld(ak.AktivitätenControl, "TextBoxText")).Text);
+			Testdatenbank.Sql(fd, "DELETE FROM $AKTIVITÄTEN$ WHERE Datum < '2002-01-01'");
+		}
 	}
 }
