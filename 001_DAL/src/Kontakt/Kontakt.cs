@@ -38,11 +38,25 @@ namespace DAL.Kontakt
 	{
 		public readonly KontaktItemView Vertreter1;
 		public readonly KontaktItemView Vertreter2;
+		public readonly KonstanteItemView Währung;
+		public readonly KonstanteItemView Branche;
+		public readonly KonstanteItemView Kundengruppe;
+		public readonly KonstanteItemView Verkaufsgebiet;
 
-		internal Kundenzusatzdaten(KontaktViewList Kontakte, DataRow drKunde)
+		internal Kundenzusatzdaten(KontaktViewList Kontakte, Konstanten Konstanten, DataRow drKunde)
 		{
 			Vertreter1 = Kontakte[(Guid)drKunde["Vertreter1"]];
 			Vertreter2 = Kontakte[(Guid)drKunde["Vertreter2"]];
+			Währung = Konstante(Konstanten, drKunde["Währung"]);
+			Branche = Konstante(Konstanten, drKunde["Branche"]);
+			Kundengruppe = Konstante(Konstanten, drKunde["Kundengruppe"]);
+			Verkaufsgebiet = Konstante(Konstanten, drKunde["Verkaufsgebiet"]);
+		}
+
+		/// <summary> The constant of the column; Leer where it names none </summary>
+		private static KonstanteItemView Konstante(Konstanten Konstanten, object ID)
+		{
+			return ID == DBNull.Value ? KonstanteItemView.Leer : Konstanten.Alle[(Guid)ID];
 		}
 	}
 
@@ -90,7 +104,7 @@ namespace DAL.Kontakt
 
 			DataRow drKunde = Zusatzdaten("$KUNDEN$", ID);
 			if(drKunde != null)
-				Kundenzusatzdaten = new Kundenzusatzdaten(new KontaktViewList(FirmenStammdaten.Database.ServerConnection, FirmenStammdaten.Tabellennamen), drKunde);
+				Kundenzusatzdaten = new Kundenzusatzdaten(new KontaktViewList(FirmenStammdaten.Database.ServerConnection, FirmenStammdaten.Tabellennamen), FirmenStammdaten.Konstanten, drKunde);
 			DataRow drLieferant = Zusatzdaten("$LIEFERANTEN$", ID);
 			if(drLieferant != null)
 				Lieferantenzusatzdaten = new Lieferantenzusatzdaten(FirmenStammdaten.Konstanten, drLieferant);
@@ -129,6 +143,24 @@ namespace DAL.Kontakt
 				Ausführen("INSERT INTO $KUNDEN$ (ID) VALUES (@ID)", ID);
 			if(Lieferant && Lieferantenzusatzdaten == null)
 				Ausführen("INSERT INTO $LIEFERANTEN$ (ID, Wareneingangskontogruppe) SELECT @ID, ID FROM $KONSTANTEN$ WHERE Kennung = " + (int)KonstanteKennung.Wareneingangskontogruppe + " ORDER BY Nummer LIMIT 1", ID);
+			Refresh(ID);
+		}
+
+		/// <summary> Writes the customer data of the written contact (a constant Leer as none) and reads it again </summary>
+		public void KundenzusatzdatenSpeichern(KontaktItemView Vertreter1, KontaktItemView Vertreter2, KonstanteItemView Währung, KonstanteItemView Branche,
+			KonstanteItemView Kundengruppe, KonstanteItemView Verkaufsgebiet)
+		{
+			Guid ID = ((KontaktItem)this).ID;
+			SqlCommand cmd = new SqlCommand(FirmenStammdaten.Tabellennamen.ReplaceTablenames("UPDATE $KUNDEN$ SET Vertreter1 = @V1, Vertreter2 = @V2, " +
+				"Währung = @W, Branche = @B, Kundengruppe = @G, Verkaufsgebiet = @V WHERE ID = @ID"), FirmenStammdaten.Database.ServerConnection);
+			cmd.Parameters.Add(new SqlParameter("@ID", ID));
+			cmd.Parameters.Add(new SqlParameter("@V1", Vertreter1.ID));
+			cmd.Parameters.Add(new SqlParameter("@V2", Vertreter2.ID));
+			cmd.Parameters.Add(new SqlParameter("@W", Währung == KonstanteItemView.Leer ? null : (object)Währung.ID));
+			cmd.Parameters.Add(new SqlParameter("@B", Branche == KonstanteItemView.Leer ? null : (object)Branche.ID));
+			cmd.Parameters.Add(new SqlParameter("@G", Kundengruppe == KonstanteItemView.Leer ? null : (object)Kundengruppe.ID));
+			cmd.Parameters.Add(new SqlParameter("@V", Verkaufsgebiet == KonstanteItemView.Leer ? null : (object)Verkaufsgebiet.ID));
+			cmd.ExecuteNonQuery();
 			Refresh(ID);
 		}
 

@@ -41,6 +41,10 @@ namespace DAL.Kontakt.Forms
 		private System.Windows.Forms.CheckBox CheckBoxKunde;
 		private System.Windows.Forms.CheckBox CheckBoxLieferant;
 		private System.Windows.Forms.Label LabelVertreter;
+		/// <summary> The customer's data: sales reps (Vertreter1, Vertreter2) and constants, on the page "Kunde" </summary>
+		private readonly ComboBox[] Vertreter = { new ComboBox(), new ComboBox() };
+		private readonly DAL.Konstante.Forms.ComboBoxKonstante[] Kundenkonstanten = { new DAL.Konstante.Forms.ComboBoxKonstante(),
+			new DAL.Konstante.Forms.ComboBoxKonstante(), new DAL.Konstante.Forms.ComboBoxKonstante(), new DAL.Konstante.Forms.ComboBoxKonstante() };
 
 		public KontakteControl(FirmenDaten fd) : base(fd)
 		{
@@ -52,6 +56,21 @@ namespace DAL.Kontakt.Forms
 			Kundeninfo = new KundeninfoControl(this);
 			Kundeninfo.Dock = DockStyle.Fill;
 			TabPageKundeninfo.Controls.Add(Kundeninfo);
+			TabPage TabPageKunde = new TabPage("Kunde");
+			string[] Beschriftungen = { "Vertreter 1", "Vertreter 2", "Währung", "Branche", "Kundengruppe", "Verkaufsgebiet" };
+			for(int i = 0; i < Beschriftungen.Length; i++)
+			{
+				Label l = new Label();
+				l.Text = Beschriftungen[i];
+				l.Location = new System.Drawing.Point(8, 11 + 26 * i);
+				ComboBox c = i < 2 ? Vertreter[i] : Kundenkonstanten[i - 2];
+				c.DropDownStyle = ComboBoxStyle.DropDownList;
+				c.Location = new System.Drawing.Point(110, 8 + 26 * i);
+				c.Width = 240;
+				TabPageKunde.Controls.Add(l);
+				TabPageKunde.Controls.Add(c);
+			}
+			TabControlKontakt.TabPages.Insert(1, TabPageKunde);
 			AddMenuItem("Neu", new EventHandler(Neu_Click), Shortcut.F2);
 			AddMenuItem("Speichern", new EventHandler(Speichern_Click), Shortcut.CtrlS);
 			AddMenuItem("Löschen", new EventHandler(Löschen_Click), Shortcut.F7);
@@ -62,6 +81,17 @@ namespace DAL.Kontakt.Forms
 			if(DesignMode)
 				return;
 			Suche.KontaktViewList = _FirmenDaten.KontaktViewList;
+			foreach(ComboBox c in Vertreter)
+			{
+				c.Items.Clear();
+				c.Items.Add(KontaktItemView.KeineAdresse);
+				foreach(KontaktItemView v in _FirmenDaten.VertreterViewList)
+					c.Items.Add(v);
+			}
+			Kundenkonstanten[0].Konstanten = _FirmenDaten.Konstanten.Währung;
+			Kundenkonstanten[1].Konstanten = _FirmenDaten.Konstanten.Branche;
+			Kundenkonstanten[2].Konstanten = _FirmenDaten.Konstanten.Kundengruppe;
+			Kundenkonstanten[3].Konstanten = _FirmenDaten.Konstanten.Verkaufsgebiet;
 		}
 
 		/// <summary> Called when an activity is chosen in the activities screen </summary>
@@ -105,6 +135,13 @@ namespace DAL.Kontakt.Forms
 			CheckBoxLieferant.Checked = !Leer && _AktuellerKontakt.Lieferantenzusatzdaten != null;
 			LabelVertreter.Text = Leer || _AktuellerKontakt.Kundenzusatzdaten == null ? "" :
 				"Vertreter: " + _AktuellerKontakt.Kundenzusatzdaten.Vertreter1 + " / " + _AktuellerKontakt.Kundenzusatzdaten.Vertreter2;
+			Kundenzusatzdaten kz = Leer ? null : _AktuellerKontakt.Kundenzusatzdaten;
+			Wählen(Vertreter[0], kz == null ? null : kz.Vertreter1);
+			Wählen(Vertreter[1], kz == null ? null : kz.Vertreter2);
+			Wählen(Kundenkonstanten[0], kz == null ? null : kz.Währung);
+			Wählen(Kundenkonstanten[1], kz == null ? null : kz.Branche);
+			Wählen(Kundenkonstanten[2], kz == null ? null : kz.Kundengruppe);
+			Wählen(Kundenkonstanten[3], kz == null ? null : kz.Verkaufsgebiet);
 			if(Mitarbeiterzusatzdaten != null)
 			{
 				TabPageMitarbeiter.Controls.Remove(Mitarbeiterzusatzdaten);
@@ -146,8 +183,28 @@ namespace DAL.Kontakt.Forms
 				Item[Spalten[i]] = ((TextBox)Felder[Spalten[i]]).Text;
 			_AktuellerKontakt.Update();
 			_AktuellerKontakt.ZusatzdatenAnlegen(CheckBoxKunde.Checked, CheckBoxLieferant.Checked);
+			if(_AktuellerKontakt.Kundenzusatzdaten != null)
+				_AktuellerKontakt.KundenzusatzdatenSpeichern(Gewählt(Vertreter[0]), Gewählt(Vertreter[1]), Gewählt(Kundenkonstanten[0]),
+					Gewählt(Kundenkonstanten[1]), Gewählt(Kundenkonstanten[2]), Gewählt(Kundenkonstanten[3]));
 			Suche.KontaktViewList = _FirmenDaten.KontaktViewList;
 			Anzeigen(Item.ID);
+		}
+
+		private static void Wählen(ComboBox c, object Eintrag)
+		{
+			c.SelectedIndex = -1;
+			if(Eintrag != null)
+				c.SelectedItem = Eintrag;
+		}
+
+		private static KontaktItemView Gewählt(ComboBox c)
+		{
+			return c.SelectedItem == null ? KontaktItemView.KeineAdresse : (KontaktItemView)c.SelectedItem;
+		}
+
+		private static DAL.Konstante.KonstanteItemView Gewählt(DAL.Konstante.Forms.ComboBoxKonstante c)
+		{
+			return c.SelectedKonstante == null ? DAL.Konstante.KonstanteItemView.Leer : c.SelectedKonstante;
 		}
 
 		private void Löschen_Click(object sender, EventArgs e)
