@@ -77,6 +77,7 @@ namespace GalleLin.Tests
 			Assert.Equal("LIEFERANT " + Kennung, Matchcode.Text);
 			Assert.False(((CheckBox)Bildschirm.Feld(kc, "CheckBoxKunde")).Checked);
 			Assert.True(((CheckBox)Bildschirm.Feld(kc, "CheckBoxLieferant")).Checked);
+			Assert.Equal("Inland", ((ComboBox)Bildschirm.Feld(kc, "Wareneingangskontogruppe")).Text);
 
 			Bildschirm.Eingabe(Nummer, k2.ToString());
 			ArrayList Fragen = Bildschirm.MitDialogen(delegate { Bildschirm.Menü(kc, "Löschen"); }, DialogResult.Yes);

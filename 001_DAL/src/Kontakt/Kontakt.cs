@@ -164,6 +164,18 @@ namespace DAL.Kontakt
 			Refresh(ID);
 		}
 
+		/// <summary> Writes the supplier's goods-receipt account group and reads the contact again </summary>
+		public void LieferantenzusatzdatenSpeichern(KonstanteItemView Wareneingangskontogruppe)
+		{
+			Guid ID = ((KontaktItem)this).ID;
+			SqlCommand cmd = new SqlCommand(FirmenStammdaten.Tabellennamen.ReplaceTablenames("UPDATE $LIEFERANTEN$ SET Wareneingangskontogruppe = @W WHERE ID = @ID"),
+				FirmenStammdaten.Database.ServerConnection);
+			cmd.Parameters.Add(new SqlParameter("@ID", ID));
+			cmd.Parameters.Add(new SqlParameter("@W", Wareneingangskontogruppe.ID));
+			cmd.ExecuteNonQuery();
+			Refresh(ID);
+		}
+
 		/// <summary> Deletes the contact with its customer, supplier and employee data </summary>
 		public void Delete()
 		{

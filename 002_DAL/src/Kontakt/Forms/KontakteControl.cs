@@ -41,10 +41,12 @@ namespace DAL.Kontakt.Forms
 		private System.Windows.Forms.CheckBox CheckBoxKunde;
 		private System.Windows.Forms.CheckBox CheckBoxLieferant;
 		private System.Windows.Forms.Label LabelVertreter;
-		/// <summary> The customer's data: sales reps (Vertreter1, Vertreter2) and constants, on the page "Kunde" </summary>
+		/// <summary> The customer's data: sales reps (Vertreter1, Vertreter2) and constants, on the page "Kunde / Lieferant" </summary>
 		private readonly ComboBox[] Vertreter = { new ComboBox(), new ComboBox() };
 		private readonly DAL.Konstante.Forms.ComboBoxKonstante[] Kundenkonstanten = { new DAL.Konstante.Forms.ComboBoxKonstante(),
 			new DAL.Konstante.Forms.ComboBoxKonstante(), new DAL.Konstante.Forms.ComboBoxKonstante(), new DAL.Konstante.Forms.ComboBoxKonstante() };
+		/// <summary> The supplier's goods-receipt account group, below the customer's data </summary>
+		private readonly DAL.Konstante.Forms.ComboBoxKonstante Wareneingangskontogruppe = new DAL.Konstante.Forms.ComboBoxKonstante();
 
 		public KontakteControl(FirmenDaten fd) : base(fd)
 		{
@@ -56,14 +58,14 @@ namespace DAL.Kontakt.Forms
 			Kundeninfo = new KundeninfoControl(this);
 			Kundeninfo.Dock = DockStyle.Fill;
 			TabPageKundeninfo.Controls.Add(Kundeninfo);
-			TabPage TabPageKunde = new TabPage("Kunde");
-			string[] Beschriftungen = { "Vertreter 1", "Vertreter 2", "Währung", "Branche", "Kundengruppe", "Verkaufsgebiet" };
+			TabPage TabPageKunde = new TabPage("Kunde / Lieferant");
+			string[] Beschriftungen = { "Vertreter 1", "Vertreter 2", "Währung", "Branche", "Kundengruppe", "Verkaufsgebiet", "Wareneingang (Lieferant)" };
 			for(int i = 0; i < Beschriftungen.Length; i++)
 			{
 				Label l = new Label();
 				l.Text = Beschriftungen[i];
 				l.Location = new System.Drawing.Point(8, 11 + 26 * i);
-				ComboBox c = i < 2 ? Vertreter[i] : Kundenkonstanten[i - 2];
+				ComboBox c = i < 2 ? Vertreter[i] : i < 6 ? Kundenkonstanten[i - 2] : Wareneingangskontogruppe;
 				c.DropDownStyle = ComboBoxStyle.DropDownList;
 				c.Location = new System.Drawing.Point(110, 8 + 26 * i);
 				c.Width = 240;
@@ -92,6 +94,8 @@ namespace DAL.Kontakt.Forms
 			Kundenkonstanten[1].Konstanten = _FirmenDaten.Konstanten.Branche;
 			Kundenkonstanten[2].Konstanten = _FirmenDaten.Konstanten.Kundengruppe;
 			Kundenkonstanten[3].Konstanten = _FirmenDaten.Konstanten.Verkaufsgebiet;
+			Wareneingangskontogruppe.Konstanten = new DAL.Konstante.KonstanteViewList(_FirmenDaten.Database.ServerConnection, _FirmenDaten.Tabellennamen,
+				DAL.Konstante.KonstanteKennung.Wareneingangskontogruppe);
 		}
 
 		/// <summary> Called when an activity is chosen in the activities screen </summary>
@@ -142,6 +146,7 @@ namespace DAL.Kontakt.Forms
 			Wählen(Kundenkonstanten[1], kz == null ? null : kz.Branche);
 			Wählen(Kundenkonstanten[2], kz == null ? null : kz.Kundengruppe);
 			Wählen(Kundenkonstanten[3], kz == null ? null : kz.Verkaufsgebiet);
+			Wählen(Wareneingangskontogruppe, Leer || _AktuellerKontakt.Lieferantenzusatzdaten == null ? null : _AktuellerKontakt.Lieferantenzusatzdaten.Wareneingangskontogruppe);
 			if(Mitarbeiterzusatzdaten != null)
 			{
 				TabPageMitarbeiter.Controls.Remove(Mitarbeiterzusatzdaten);
@@ -186,6 +191,8 @@ namespace DAL.Kontakt.Forms
 			if(_AktuellerKontakt.Kundenzusatzdaten != null)
 				_AktuellerKontakt.KundenzusatzdatenSpeichern(Gewählt(Vertreter[0]), Gewählt(Vertreter[1]), Gewählt(Kundenkonstanten[0]),
 					Gewählt(Kundenkonstanten[1]), Gewählt(Kundenkonstanten[2]), Gewählt(Kundenkonstanten[3]));
+			if(_AktuellerKontakt.Lieferantenzusatzdaten != null && Wareneingangskontogruppe.SelectedKonstante != null)
+				_AktuellerKontakt.LieferantenzusatzdatenSpeichern(Wareneingangskontogruppe.SelectedKonstante);
 			Suche.KontaktViewList = _FirmenDaten.KontaktViewList;
 			Anzeigen(Item.ID);
 		}
