@@ -67,6 +67,51 @@ namespace DAL.Artikel
 			_Bestand = (double)cmd.ExecuteScalar();
 		}
 
+		/// <summary> A new article, not yet written: a new ID, empty texts, no constants chosen, quantities of 1 </summary>
+		public void New()
+		{
+			Clear();
+			FillSchema();
+			_Einkaufspreistabelle = new DataTable();
+			daEinkaufspreise.FillSchema(_Einkaufspreistabelle);
+			_Einkaufspreise = new ArrayList();
+			_Bestand = 0;
+			DataRow dr = NeueZeile(DefaultTable);
+			dr["Verrechnungsmenge"] = 1;
+			dr["Verpackungsmenge"] = 1;
+			dr["Rabatt"] = true;
+			dr["Lagerartikel"] = true;
+			dr["Verkauf"] = true;
+			Attach(new ArtikelItem(dr, FirmenStammdaten.Konstanten, new TextbausteinViewList(FirmenStammdaten.Database.ServerConnection, FirmenStammdaten.Tabellennamen)));
+		}
+
+		/// <summary> True if an article other than the one with this ID already has the article number </summary>
+		public bool ArtikelnummerVergeben(Guid ID, string Artikelnummer)
+		{
+			SqlCommand cmd = new SqlCommand(FirmenStammdaten.Tabellennamen.ReplaceTablenames("SELECT count(*) FROM $ARTIKEL$ WHERE Artikelnummer = @Nummer AND ID <> @ID"),
+				FirmenStammdaten.Database.ServerConnection);
+			cmd.Parameters.Add(new SqlParameter("@Nummer", Artikelnummer));
+			cmd.Parameters.Add(new SqlParameter("@ID", ID));
+			return Convert.ToInt64(cmd.ExecuteScalar()) > 0;
+		}
+
+		/// <summary> Deletes the article with its purchase prices, both or neither </summary>
+		public void Delete()
+		{
+			if(Empty)
+				return;
+			if(_DALItem.Row.RowState != DataRowState.Detached)
+			{
+				SqlCommand cmd = new SqlCommand(FirmenStammdaten.Tabellennamen.ReplaceTablenames("DELETE FROM $EINKAUFSPREISE$ WHERE ArtikelID = @ID; DELETE FROM $ARTIKEL$ WHERE ID = @ID"),
+					FirmenStammdaten.Database.ServerConnection);
+				cmd.Parameters.Add(new SqlParameter("@ID", _DALItem.ID));
+				cmd.ExecuteNonQuery();
+			}
+			Clear();
+			_Einkaufspreistabelle = new DataTable();
+			_Einkaufspreise = new ArrayList();
+		}
+
 		public static explicit operator ArtikelItem(Artikel obj)
 		{
 			return (ArtikelItem)obj._DALItem;
