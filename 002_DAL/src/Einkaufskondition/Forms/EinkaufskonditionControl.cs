@@ -5,13 +5,14 @@ using DAL.Firmendaten;
 namespace DAL.Einkaufskondition.Forms
 {
 	/// <summary>
-	/// The purchase terms screen (Stammdaten.Einkaufskonditionen); it comes with a later issue.
+	/// The screen of the Einkaufskonditionen (Stammdaten.Einkaufskonditionen): the tiers per article, by GültigAb and AbMenge.
 	/// </summary>
-	public class EinkaufskonditionControl : ControlBaseFirmenDaten
+	public class EinkaufskonditionControl : KonditionenControlBase
 	{
-		public EinkaufskonditionControl(FirmenDaten fd) : base(fd)
+		private static readonly string[] Wertspalten = { "Einkaufspreis", "Rabatt" };
+
+		public EinkaufskonditionControl(FirmenDaten fd) : base(fd, "Einkaufskonditionen", "$EINKAUFSKONDITIONEN$", Wertspalten)
 		{
-			HeaderText = "Einkaufskonditionen";
 		}
 	}
 }

@@ -5,13 +5,14 @@ using DAL.Firmendaten;
 namespace DAL.Verkaufskondition.Forms
 {
 	/// <summary>
-	/// The sales terms screen (Stammdaten.Verkaufskonditionen); it comes with a later issue.
+	/// The screen of the Verkaufskonditionen (Stammdaten.Verkaufskonditionen): the tiers per article, by GültigAb and AbMenge.
 	/// </summary>
-	public class VerkaufskonditionControl : ControlBaseFirmenDaten
+	public class VerkaufskonditionControl : KonditionenControlBase
 	{
-		public VerkaufskonditionControl(FirmenDaten fd) : base(fd)
+		private static readonly string[] Wertspalten = { "Verkaufspreis", "Rabatt" };
+
+		public VerkaufskonditionControl(FirmenDaten fd) : base(fd, "Verkaufskonditionen", "$VERKAUFSKONDITIONEN$", Wertspalten)
 		{
-			HeaderText = "Verkaufskonditionen";
 		}
 	}
 }

@@ -5,13 +5,14 @@ using DAL.Firmendaten;
 namespace DAL.Vertreterprovision.Forms
 {
 	/// <summary>
-	/// The sales agent commissions screen (Stammdaten.Vertreterprovisionen); it comes with a later issue.
+	/// The screen of the Vertreterprovisionen (Stammdaten.Vertreterprovisionen): the tiers per article, by GültigAb and AbMenge.
 	/// </summary>
-	public class VertreterprovisionControl : ControlBaseFirmenDaten
+	public class VertreterprovisionControl : KonditionenControlBase
 	{
-		public VertreterprovisionControl(FirmenDaten fd) : base(fd)
+		private static readonly string[] Wertspalten = { "Provision" };
+
+		public VertreterprovisionControl(FirmenDaten fd) : base(fd, "Vertreterprovisionen", "$VERTRETERPROVISIONEN$", Wertspalten)
 		{
-			HeaderText = "Vertreterprovisionen";
 		}
 	}
 }

@@ -1,0 +1,102 @@
+using System;
+using System.Windows.Forms;
+using DAL.Artikel;
+using DAL.Auftrag;
+using DAL.Common.Forms;
+using DAL.Einkaufskondition.Forms;
+using DAL.Firmendaten;
+using DAL.Kontakt;
+using DAL.Verkaufskondition.Forms;
+using DAL.Vertreterprovision.Forms;
+using Xunit;
+
+namespace GalleLin.Tests
+{
+	public class KonditionenTests : IDisposable
+	{
+		private readonly FirmenDaten fd = Testdatenbank.Firma();
+		private readonly Form Fenster = new Form();
+		private readonly AuftragTests Aufträge = new AuftragTests();
+
+		public void Dispose()
+		{
+			Fenster.Dispose();
+		}
+
+		private KonditionenControlBase Zeigen(KonditionenControlBase c)
+		{
+			Fenster.Controls.Clear();
+			c.Dock = DockStyle.Fill;
+			Fenster.Controls.Add(c);
+			Fenster.Show();
+			c.InitViewLists();
+			return c;
+		}
+
+		/// <summary> Enters a new tier on the screen: valid from 2000, from the quantity, with the values </summary>
+		private static void Staffel(KonditionenControlBase c, string AbMenge, params string[] Werte)
+		{
+			Bildschirm.Menü(c, "Neu");
+			((TextBox)Bildschirm.Feld(c, "TextBoxGültigAb")).Text = "2000-01-01";
+			((TextBox)Bildschirm.Feld(c, "TextBoxAbMenge")).Text = AbMenge;
+			TextBox[] Boxen = (TextBox[])Bildschirm.Feld(c, "Boxen");
+			for(int i = 0; i < Werte.Length; i++)
+				Boxen[i].Text = Werte[i];
+			Bildschirm.Menü(c, "Speichern");
+		}
+
+		[Fact]
+		public void KonditionenAufDenBildschirmenErfasstGeltenInDenPositionen()
+		{
+			Guid ID = Testdatenbank.NeuerArtikel(fd, "0000300001");
+			// the position takes purchase conditions for an article that is bought, not sold
+			Guid Einkauf = Testdatenbank.NeuerArtikel(fd, "0000300002");
+			Testdatenbank.Sql(fd, "UPDATE $ARTIKEL$ SET Verkauf = false WHERE ID = @p0", Einkauf);
+
+			KonditionenControlBase vk = Zeigen(new VerkaufskonditionControl(fd));
+			// without an article the screen says so
+			Assert.Single(Bildschirm.MitDialogen(delegate { Bildschirm.Menü(vk, "Neu"); }));
+			Bildschirm.Eingabe((TextBox)Bildschirm.Feld(vk, "TextBoxArtikel"), "0000300001");
+			Staffel(vk, "1", "0", "5");
+			Staffel(vk, "10", "11", "0");
+			// a value that is not a number is refused
+			Bildschirm.Menü(vk, "Neu");
+			((TextBox[])Bildschirm.Feld(vk, "Boxen"))[0].Text = "elf";
+			Assert.Single(Bildschirm.MitDialogen(delegate { Bildschirm.Menü(vk, "Speichern"); }));
+			ListView Liste = (ListView)Bildschirm.Feld(vk, "Liste");
+			Assert.Equal(2, Liste.Items.Count);
+
+			Guid Lieferant = Testdatenbank.Lieferant;
+			KonditionenControlBase ek = Zeigen(new EinkaufskonditionControl(fd));
+			Bildschirm.Eingabe((TextBox)Bildschirm.Feld(ek, "TextBoxArtikel"), "0000300002");
+			Staffel(ek, "0", "7", "0");
+
+			KonditionenControlBase vp = Zeigen(new VertreterprovisionControl(fd));
+			Bildschirm.Eingabe((TextBox)Bildschirm.Feld(vp, "TextBoxArtikel"), "0000300001");
+			Staffel(vp, "0", "4");
+			Staffel(vp, "100", "9");
+			// delete the second tier after the question
+			Liste = (ListView)Bildschirm.Feld(vp, "Liste");
+			Assert.Equal(2, Liste.Items.Count);
+			Liste.Items[1].Selected = true;
+			Assert.Single(Bildschirm.MitDialogen(delegate { Bildschirm.Menü(vp, "Löschen"); }, DialogResult.Yes));
+			Assert.Equal(1, Liste.Items.Count);
+			Fenster.Close();
+
+			AuftragKopfzeile ak = new AuftragKopfzeile(fd, false);
+			ak.New(Aufträge.Kontakt(Testdatenbank.Berger));
+			PositionszeileItem p = ak.NewPositionszeile(Aufträge.Artikel(ID));
+			Assert.Equal(5, p.Konditionenrabatt);
+			Assert.Equal(4, p.Provision);
+			p.Bestellmenge = 10;
+			Assert.Equal(11, p.Preis);
+			Assert.Equal(0, p.Konditionenrabatt);
+
+			BestellKopfzeile be = new BestellKopfzeile(fd);
+			be.New(Aufträge.Kontakt(Lieferant));
+			PositionszeileItem b = be.NewPositionszeile(Aufträge.Artikel(Einkauf));
+			b.Bestellmenge = 3;
+			Assert.Equal(7, b.Preis);
+		}
+	}
+}
