@@ -91,6 +91,19 @@ namespace GalleLin.Tests
 			p.Bestellmenge = 10;
 			Assert.Equal(11, p.Preis);
 			Assert.Equal(0, p.Konditionenrabatt);
+			// invoiced, the commission of the rep Huber stands in the commissions overview
+			ak.Update();
+			ak.EinzelRechnungErstellen(DateTime.Today);
+			string Nr = ((KopfzeileItem)ak).Rechnungsnummer.ToString();
+			DAL.Rechnungsjournal.Forms.ProvisionenÜbersichtControl pc = new DAL.Rechnungsjournal.Forms.ProvisionenÜbersichtControl(fd);
+			pc.InitViewLists();
+			string Zeile = "";
+			foreach(ListViewItem i in ((ListView)Bildschirm.Feld(pc, "ProvisionenItemListView")).Items)
+				foreach(ListViewItem.ListViewSubItem t in i.SubItems)
+					if(t.Text == Nr)
+						foreach(ListViewItem.ListViewSubItem u in i.SubItems)
+							Zeile += u.Text + " ";
+			Assert.Contains("4,40", Zeile);
 
 			BestellKopfzeile be = new BestellKopfzeile(fd);
 			be.New(Aufträge.Kontakt(Lieferant));
