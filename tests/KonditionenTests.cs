@@ -72,7 +72,7 @@ namespace GalleLin.Tests
 			Staffel(ek, "0", "7", "0");
 
 			KonditionenControlBase vp = Zeigen(new VertreterprovisionControl(fd));
-			Bildschirm.Eingabe((TextBox)Bildschirm.Feld(vp, "TextBoxArtikel"), "0000300001");
+			Bildschirm.Eingabe((TextBox)Bildschirm.Feld(vp, "TextBoxArtikel"), "300001");
 			Staffel(vp, "0", "4");
 			Staffel(vp, "100", "9");
 			// delete the second tier after the question

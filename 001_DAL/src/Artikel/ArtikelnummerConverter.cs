@@ -13,5 +13,15 @@ namespace DAL.Artikel
 			string View = Artikelnummer.TrimStart('0');
 			return View == "" && Artikelnummer != "" ? "0" : View;
 		}
+
+		/// <summary> The article number as stored: digits only are filled up with zeros to ten places </summary>
+		public static string FromView(string View)
+		{
+			string Nummer = View.Trim();
+			for(int i = 0; i < Nummer.Length; i++)
+				if(!char.IsDigit(Nummer[i]))
+					return Nummer;
+			return Nummer.PadLeft(10, '0');
+		}
 	}
 }

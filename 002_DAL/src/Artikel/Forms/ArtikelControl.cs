@@ -165,14 +165,10 @@ namespace DAL.Artikel.Forms
 			Boxen[0].Focus();
 		}
 
-		/// <summary> The article number as stored: digits only are filled up with zeros to ten places </summary>
+		/// <summary> The article number as stored </summary>
 		private static string Artikelnummer(string Eingabe)
 		{
-			string Nummer = Eingabe.Trim();
-			for(int i = 0; i < Nummer.Length; i++)
-				if(!char.IsDigit(Nummer[i]))
-					return Nummer;
-			return Nummer.PadLeft(10, '0');
+			return ArtikelnummerConverter.FromView(Eingabe);
 		}
 
 		/// <summary> The number in the box; a message and false if it is none </summary>

@@ -94,7 +94,7 @@ namespace DAL.Common.Forms
 		{
 			DataAdapterBase da = new DataAdapterBase(_FirmenDaten.Database.ServerConnection);
 			da.SelectCommand.CommandText = _FirmenDaten.Tabellennamen.ReplaceTablenames("SELECT ID, Bezeichnung FROM $ARTIKEL$ WHERE Artikelnummer = @N");
-			da.SelectCommand.Parameters.Add(new SqlParameter("@N", TextBoxArtikel.Text.Trim()));
+			da.SelectCommand.Parameters.Add(new SqlParameter("@N", DAL.Artikel.ArtikelnummerConverter.FromView(TextBoxArtikel.Text)));
 			DataTable dt = da.Fill(new DataTable());
 			if(dt.Rows.Count == 0)
 			{
