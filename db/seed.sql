@@ -43,7 +43,10 @@ INSERT INTO f1_konstanten (ID, Kennung, Nummer, Bezeichnung, Wert) VALUES
 	('00000011-0000-0000-0000-000000000001', 17, 1, 'Erlöse', '1=8400;2=8125'),
 	('00000012-0000-0000-0000-000000000001', 18, 1, 'Metallbau', ''),
 	('00000013-0000-0000-0000-000000000001', 19, 1, 'Handwerk', ''),
-	('00000014-0000-0000-0000-000000000001', 20, 1, 'Süd', '');
+	('00000014-0000-0000-0000-000000000001', 20, 1, 'Süd', ''),
+	-- the daily closing prints the journal and writes the FIBU files (ProjektschalterID 4, 5)
+	('0000002a-0000-0000-0000-000000000004', 42, 4, 'Tagesabschluss_Rechnungsjournal', '1'),
+	('0000002a-0000-0000-0000-000000000005', 42, 5, 'Tagesabschluss_FIBU_Export', '1');
 
 INSERT INTO f1_adressen (ID, Nummer, Matchcode, Anrede, Zuname, Vorname, Strasse, PLZ, Ort) VALUES
 	('a0000000-0000-0000-0000-000000000001', 70001, 'Stahlhandel Nord', 'Firma', 'Stahlhandel Nord GmbH', '', 'Hafenstraße 4', '20457', 'Hamburg'),

@@ -34,7 +34,7 @@ namespace GalleLin.Tests
 		}
 
 		/// <summary> Clicks the row of the list that shows the record with this ID </summary>
-		private static void Anklicken(DALItemListView Liste, Guid ID)
+		internal static void Anklicken(DALItemListView Liste, Guid ID)
 		{
 			for(int i = 0; i < Liste.Items.Count; i++)
 				if(((DALItemView)Liste.Items[i].Tag).ID == ID)

@@ -5,6 +5,8 @@ using System.Xml;
 using ApplicationBase;
 using DAL.Auftrag;
 using DAL.Auftrag.Forms;
+using DAL.Berechtigung;
+using DAL.Berechtigung.Forms;
 using DAL.Common.Forms;
 using DAL.Firmendaten;
 using DAL.Kontakt;
@@ -97,6 +99,28 @@ namespace GalleLin.Tests
 			Assert.IsType<KontakteControl>(Aktuelle.CurrentActiveControl);
 			Assert.StartsWith("Kontakte - Metallbau Muster", mw.Text);
 			Assert.False(Menü("Verwaltung.CheckDatabase").Visible);
+		}
+
+		[Fact]
+		public void BerechtigungGiltBeimNaechstenStart()
+		{
+			BerechtigungenControl bc = new BerechtigungenControl(fd);
+			Form Fenster = new Form();
+			Fenster.Controls.Add(bc);
+			Fenster.Show();
+			bc.InitViewLists();
+			Assert.NotEmpty(Bildschirm.MitDialogen(delegate { Bildschirm.Menü(bc, "Speichern"); }));
+			MasterDaten md = new MasterDaten(fd.Database);
+			StammdatenTests.Anklicken((DALItemListView)Bildschirm.Feld(bc, "Liste"), md.Benutzer("gallelin").ID);
+			ArrayList Rollen = (ArrayList)Bildschirm.Feld(bc, "_Rollen");
+			Assert.Equal(Benutzerrolle.Adminstrator, ((ComboBox)Rollen[1]).SelectedItem);
+			((ComboBox)Rollen[2]).SelectedItem = Benutzerrolle.Anwender;
+			Bildschirm.Menü(bc, "Speichern");
+			Fenster.Dispose();
+
+			Starten();
+			Assert.Equal(3, Navigation.Bands.Count);
+			Testdatenbank.Sql(fd, "UPDATE berechtigungen SET Benutzerrolle = 0 WHERE FirmaID = '10000000-0000-0000-0000-000000000003'");
 		}
 
 		[Fact]

@@ -67,6 +67,9 @@ namespace DAL.Auftrag
 			dr["AB_Drucken"] = dr["LS_Drucken"] = dr["RE_Drucken"] = true;
 			dr["Anzahl_Angebote"] = dr["Anzahl_Auftragsbest"] = dr["Anzahl_Lieferscheine"] = dr["Anzahl_Rechnungen"] = 1;
 			Kunde_setzen(dr, FirmenStammdaten, Kunde, _Kopfzeilenart);
+			// a customer with a currency of its own is billed in it
+			if(Kunde.Kundenzusatzdaten != null && Kunde.Kundenzusatzdaten.Währung != KonstanteItemView.Leer)
+				dr["Währung"] = Kunde.Kundenzusatzdaten.Währung.ID;
 			Attach(new KopfzeileItem(dr, FirmenStammdaten.Konstanten.Alle, new KontaktViewList(FirmenStammdaten.Database.ServerConnection, FirmenStammdaten.Tabellennamen)));
 		}
 
@@ -200,6 +203,26 @@ namespace DAL.Auftrag
 				FirmenStammdaten.Database.ServerConnection);
 			cmd.Parameters.Add(new SqlParameter("@Belegart", (int)Belegart));
 			return (int)cmd.ExecuteScalar();
+		}
+
+		/// <summary> The number the next document of the kind gets </summary>
+		public static int NächsteBelegnummer(FirmenStammdaten FirmenStammdaten, Belegart Belegart)
+		{
+			SqlCommand cmd = new SqlCommand(FirmenStammdaten.Tabellennamen.ReplaceTablenames(
+				"SELECT COALESCE(MAX(Nummer), 0) + 1 FROM $BELEGNUMMERN$ WHERE Belegart = @Belegart"), FirmenStammdaten.Database.ServerConnection);
+			cmd.Parameters.Add(new SqlParameter("@Belegart", (int)Belegart));
+			return (int)cmd.ExecuteScalar();
+		}
+
+		/// <summary> Sets the number the next document of the kind gets </summary>
+		public static void SetBelegnummer(FirmenStammdaten FirmenStammdaten, Belegart Belegart, int Nächste)
+		{
+			SqlCommand cmd = new SqlCommand(FirmenStammdaten.Tabellennamen.ReplaceTablenames(
+				"INSERT INTO $BELEGNUMMERN$ (Belegart, Nummer) VALUES (@Belegart, @Nummer) ON CONFLICT (Belegart) DO UPDATE SET Nummer = @Nummer"),
+				FirmenStammdaten.Database.ServerConnection);
+			cmd.Parameters.Add(new SqlParameter("@Belegart", (int)Belegart));
+			cmd.Parameters.Add(new SqlParameter("@Nummer", Nächste - 1));
+			cmd.ExecuteNonQuery();
 		}
 
 		#endregion

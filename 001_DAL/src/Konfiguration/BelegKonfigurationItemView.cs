@@ -30,8 +30,13 @@ namespace DAL.Konfiguration
 
 		public bool this[BelegKonfigId Id]
 		{
-			// PostgreSQL keeps the first 63 characters of a longer column name
-			get { return (bool)_Row[Id.ToString().Length > 63 ? Id.ToString().Substring(0, 63) : Id.ToString()]; }
+			get { return (bool)_Row[Spalte(Id)]; }
+		}
+
+		/// <summary> The column of the switch: PostgreSQL keeps the first 63 characters of a longer column name </summary>
+		internal static string Spalte(BelegKonfigId Id)
+		{
+			return Id.ToString().Length > 63 ? Id.ToString().Substring(0, 63) : Id.ToString();
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Data;
 using DAL.Common;
 using DAL.Common.DBAL;
@@ -53,6 +54,32 @@ namespace DAL.Konfiguration
 			da.SelectCommand.Parameters.Add(new SqlParameter("@Belegart", (int)Belegart));
 			da.SelectCommand.Parameters.Add(new SqlParameter("@Auftragsart", Auftragsart.ID));
 			return new BelegKonfigurationItemView(da.Fill(new DataTable()).Rows[0]);
+		}
+
+		/// <summary>
+		/// Writes the switches (BelegKonfigId → bool), the blank lines between positions and the layout
+		/// of the kind of document for the order type, or for every order type with KonstanteItemView.Leer.
+		/// An order type without settings of its own gets them, made from those for every order type.
+		/// </summary>
+		public void BelegkonfigurationSpeichern(Belegart Belegart, KonstanteItemView Auftragsart, Hashtable Schalter, int Leerzeilen, string Layout)
+		{
+			DALItemDataAdapter da = new DALItemDataAdapter(_DbConnection, _Tabellennamen.ReplaceTablenames("$BELEGKONFIGURATION$"));
+			DataTable dt = da.Fill(new DataTable(), Belegkonfiguration(Belegart, Auftragsart).ID);
+			DataRow dr = dt.Rows[0];
+			if(Auftragsart != KonstanteItemView.Leer && dr["Auftragsart"] == DBNull.Value)
+			{
+				DataRow Eigene = dt.NewRow();
+				Eigene.ItemArray = dr.ItemArray;
+				Eigene["ID"] = Guid.NewGuid();
+				Eigene["Auftragsart"] = Auftragsart.ID;
+				dt.Rows.Add(Eigene);
+				dr = Eigene;
+			}
+			dr["LeerzeilenZwischenPositionen"] = Leerzeilen;
+			dr["Layout"] = Layout;
+			foreach(DictionaryEntry e in Schalter)
+				dr[BelegKonfigurationItemView.Spalte((BelegKonfigId)e.Key)] = e.Value;
+			da.Update(dt);
 		}
 	}
 }

@@ -8,6 +8,10 @@ namespace DAL.Konstante
 	{
 		Auftragsbearbeitung_erweitert = 1,
 		RechnungsadresseAufFormular = 2,
-		ListePreisangaben = 3
+		ListePreisangaben = 3,
+		/// <summary> The daily closing prints the day's invoice journal </summary>
+		Tagesabschluss_Rechnungsjournal = 4,
+		/// <summary> The daily closing writes the FIBU export files </summary>
+		Tagesabschluss_FIBU_Export = 5
 	}
 }

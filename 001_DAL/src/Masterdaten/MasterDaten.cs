@@ -46,6 +46,39 @@ namespace DAL.Masterdaten
 			return Firmen;
 		}
 
+		/// <summary> All users, by name </summary>
+		public ArrayList Benutzerliste()
+		{
+			ArrayList Liste = new ArrayList();
+			foreach(DataRow dr in Lesen("SELECT ID, Benutzername FROM benutzer ORDER BY Benutzername").Rows)
+				Liste.Add(new BenutzerItemView(dr));
+			return Liste;
+		}
+
+		/// <summary> All companies, by number </summary>
+		public ArrayList Firmen()
+		{
+			ArrayList Firmen = new ArrayList();
+			foreach(DataRow dr in Lesen("SELECT * FROM firmen ORDER BY Nummer").Rows)
+				Firmen.Add(new FirmaItemView(dr));
+			return Firmen;
+		}
+
+		/// <summary>
+		/// Gives the user, created if there is none of the name, the role in the company; with the
+		/// role null the user has none there. It takes effect at the user's next start.
+		/// </summary>
+		public void BerechtigungSpeichern(string Benutzername, FirmaItemView Firma, object Benutzerrolle)
+		{
+			Lesen("INSERT INTO benutzer (ID, Benutzername) VALUES (@p0, @p1) ON CONFLICT (Benutzername) DO NOTHING", Guid.NewGuid(), Benutzername);
+			Guid BenutzerID = Benutzer(Benutzername).ID;
+			if(Benutzerrolle == null)
+				Lesen("DELETE FROM berechtigungen WHERE BenutzerID = @p0 AND FirmaID = @p1", BenutzerID, Firma.ID);
+			else
+				Lesen("INSERT INTO berechtigungen (BenutzerID, FirmaID, Benutzerrolle) VALUES (@p0, @p1, @p2) " +
+					"ON CONFLICT (BenutzerID, FirmaID) DO UPDATE SET Benutzerrolle = @p2", BenutzerID, Firma.ID, (int)Benutzerrolle);
+		}
+
 		/// <summary> The user's role in the company; Sachbearbeiter where none is given </summary>
 		public DAL.Berechtigung.Benutzerrolle Benutzerrolle(FirmaItemView Firma, string Benutzername)
 		{

@@ -25,6 +25,16 @@ namespace DAL.Stammdaten
 			Verkaufsgebiet = new KonstanteViewList(DbConnection, Tabellennamen, KonstanteKennung.Verkaufsgebiet);
 		}
 
+		/// <summary> Reads the lists again </summary>
+		public void Refresh()
+		{
+			Alle.Refresh();
+			Währung.Refresh();
+			Branche.Refresh();
+			Kundengruppe.Refresh();
+			Verkaufsgebiet.Refresh();
+		}
+
 		/// <summary> The constant of this kind and number, or KonstanteItemView.Leer </summary>
 		public KonstanteItemView Konstante(KonstanteKennung Kennung, int Nummer)
 		{

@@ -750,13 +750,13 @@ namespace DAL.Auftrag.Forms
 			Steuerelement.DataBindings.Add(Eigenschaft, kopfzeile, Spalte);
 		}
 
-		/// <summary> Fills the list once with the company's constants of the kind, and adds the header's own value if it is missing </summary>
+		/// <summary> Fills the list with the company's constants of the kind, and adds the header's own value if it is missing </summary>
 		private void KonstantenEintragen(ComboBox Liste, KonstanteKennung Kennung, KonstanteItemView Aktuell)
 		{
-			if(Liste.Items.Count == 0)
-				foreach(KonstanteItemView kiv in _AuftragControl._FirmenDaten.Konstanten.Alle)
-					if(kiv.Kennung == Kennung)
-						Liste.Items.Add(kiv);
+			Liste.Items.Clear();
+			foreach(KonstanteItemView kiv in _AuftragControl._FirmenDaten.Konstanten.Alle)
+				if(kiv.Kennung == Kennung)
+					Liste.Items.Add(kiv);
 			if(Aktuell != null && !Liste.Items.Contains(Aktuell))
 				Liste.Items.Add(Aktuell);
 		}
