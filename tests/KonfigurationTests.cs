@@ -107,13 +107,13 @@ namespace GalleLin.Tests
 
 			FormulartexteControl ft = new FormulartexteControl(fd);
 			Zeigen(ft);
-			((ComboBox)Bildschirm.Feld(ft, "ComboBoxBelegart")).SelectedItem = Belegart.Rechnung;
+			((ComboBox)Bildschirm.Feld(ft, "ComboBoxBelegart")).SelectedItem = "Rechnung";
 			Setzen(ft, "TextBoxText", "Zahlbar sofort ohne Abzug.");
 			Bildschirm.Menü(ft, "Speichern");
 
 			Belegdruck bd = new Belegdruck(fd);
 			Zeigen(bd);
-			((ComboBox)Bildschirm.Feld(bd, "ComboBoxBelegart")).SelectedItem = Belegart.Rechnung;
+			((ComboBox)Bildschirm.Feld(bd, "ComboBoxBelegart")).SelectedItem = "Rechnung";
 			((ComboBox)Bildschirm.Feld(bd, "ComboBoxLayout")).SelectedItem = "Telrirex";
 			((CheckBox)((Hashtable)Bildschirm.Feld(bd, "Schalter"))[BelegKonfigId.KundennummerDrucken]).Checked = false;
 			Setzen(bd, "TextBoxLeerzeilen", "-1");

@@ -15,11 +15,11 @@ namespace DAL.Konstante.Reports
 		public Konstantenliste(FirmenDaten fd) : base(Drucker.Laser)
 		{
 			Überschrift = "Konstantenliste";
-			Listenbeschreibung = fd.Bezeichnung;
+			Listenbeschreibung = "Art und Nummer";
 			foreach(KonstanteItemView k in new KonstanteViewList(fd.Database.ServerConnection, fd.Tabellennamen))
 				Einträge.Add(k);
 			Spalten = new Spalte[] {
-				new Spalte("Art", 45, false, sfLeftTrim), new Spalte("Nummer", 15, false, sfRight),
+				new Spalte("Art", 45, false, sfLeftTrim), new Spalte("Nummer", 15, false, sfRight), new Spalte("", 5, false, sfLeftTrim),
 				new Spalte("Bezeichnung", 50, false, sfLeftTrim), new Spalte("Wert", 0, true, sfLeftTrim) };
 		}
 
@@ -34,7 +34,7 @@ namespace DAL.Konstante.Reports
 				if(Y + TextHeight(StandardFont) > Margins.Bottom - 1)
 					return true;
 				KonstanteItemView k = (KonstanteItemView)Einträge[iIndex];
-				Y = DrawItemsLine(new object[] { k.Kennung.ToString(), k.Nummer, k.Bezeichnung, k.Wert }, StandardFont, Y);
+				Y = DrawItemsLine(new object[] { k.Kennung.ToString(), k.Nummer, "", k.Bezeichnung, k.Wert }, StandardFont, Y);
 			}
 			return DrawReportFooter(Y);
 		}

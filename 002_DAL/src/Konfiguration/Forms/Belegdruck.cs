@@ -39,7 +39,7 @@ namespace DAL.Konfiguration.Forms
 				Controls.Add(Felder[i]);
 			}
 			foreach(Belegart b in Belegarten)
-				ComboBoxBelegart.Items.Add(b);
+				ComboBoxBelegart.Items.Add(Belegnummern.Name(b));
 			ComboBoxLayout.Items.AddRange(new object[] { "Standard", "Selsatro", "SELLERO", "Telrirex" });
 			int y = 112;
 			foreach(BelegKonfigId Id in Enum.GetValues(typeof(BelegKonfigId)))
@@ -68,6 +68,7 @@ namespace DAL.Konfiguration.Forms
 			ComboBoxAuftragsart.SelectedIndex = 0;
 			if(ComboBoxBelegart.SelectedIndex < 0)
 				ComboBoxBelegart.SelectedIndex = 0;
+			Anzeigen(this, EventArgs.Empty);
 		}
 
 		/// <summary> The chosen order type; Leer for every order type </summary>
@@ -81,7 +82,7 @@ namespace DAL.Konfiguration.Forms
 		{
 			if(ComboBoxBelegart.SelectedIndex < 0 || ComboBoxAuftragsart.SelectedIndex < 0)
 				return;
-			BelegKonfigurationItemView b = _FirmenDaten.Konfigurationen.Belegkonfiguration((Belegart)ComboBoxBelegart.SelectedItem, Auftragsart);
+			BelegKonfigurationItemView b = _FirmenDaten.Konfigurationen.Belegkonfiguration(Belegarten[ComboBoxBelegart.SelectedIndex], Auftragsart);
 			ComboBoxLayout.SelectedItem = b.Layout;
 			TextBoxLeerzeilen.Text = b.LeerzeilenZwischenPositionen.ToString();
 			foreach(DictionaryEntry d in Schalter)
@@ -99,7 +100,7 @@ namespace DAL.Konfiguration.Forms
 			Hashtable Werte = new Hashtable();
 			foreach(DictionaryEntry d in Schalter)
 				Werte[d.Key] = ((CheckBox)d.Value).Checked;
-			_FirmenDaten.Konfigurationen.BelegkonfigurationSpeichern((Belegart)ComboBoxBelegart.SelectedItem, Auftragsart, Werte, Leerzeilen, (string)ComboBoxLayout.SelectedItem);
+			_FirmenDaten.Konfigurationen.BelegkonfigurationSpeichern(Belegarten[ComboBoxBelegart.SelectedIndex], Auftragsart, Werte, Leerzeilen, (string)ComboBoxLayout.SelectedItem);
 		}
 	}
 }

@@ -27,7 +27,7 @@ namespace DAL.Konfiguration.Forms
 			for(int i = 0; i < Belegarten.Length; i++)
 			{
 				Label l = new Label();
-				l.Text = Belegarten[i].ToString();
+				l.Text = Name(Belegarten[i]);
 				l.Width = 150;
 				l.Location = new System.Drawing.Point(8, 37 + 26 * i);
 				Nummern[i] = new TextBox();
@@ -37,6 +37,12 @@ namespace DAL.Konfiguration.Forms
 				Controls.Add(Nummern[i]);
 			}
 			AddMenuItem("Speichern", new EventHandler(Speichern_Click), Shortcut.CtrlS);
+		}
+
+		/// <summary> The name of the kind; Angebot_gedruckt shares the value of Angebot, so ToString may give either </summary>
+		internal static string Name(Belegart Belegart)
+		{
+			return Belegart == Belegart.Angebot ? "Angebot" : Belegart.ToString();
 		}
 
 		public override void InitViewLists()
@@ -51,7 +57,7 @@ namespace DAL.Konfiguration.Forms
 			for(int i = 0; i < Belegarten.Length; i++)
 				if(!int.TryParse(Nummern[i].Text.Trim(), out Werte[i]) || Werte[i] < 1)
 				{
-					MessageBox.Show("Bitte für " + Belegarten[i] + " eine Nummer ab 1 eingeben.", HeaderText);
+					MessageBox.Show("Bitte für " + Name(Belegarten[i]) + " eine Nummer ab 1 eingeben.", HeaderText);
 					Nummern[i].Focus();
 					return;
 				}

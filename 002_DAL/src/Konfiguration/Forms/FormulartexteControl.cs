@@ -27,7 +27,7 @@ namespace DAL.Konfiguration.Forms
 			ComboBoxBelegart.Width = 200;
 			ComboBoxBelegart.DropDownStyle = ComboBoxStyle.DropDownList;
 			foreach(Belegart b in Belegarten)
-				ComboBoxBelegart.Items.Add(b);
+				ComboBoxBelegart.Items.Add(Belegnummern.Name(b));
 			ComboBoxBelegart.SelectedIndexChanged += new EventHandler(ComboBoxBelegart_SelectedIndexChanged);
 			TextBoxText.Location = new System.Drawing.Point(110, 34);
 			TextBoxText.Size = new System.Drawing.Size(400, 120);
@@ -42,19 +42,18 @@ namespace DAL.Konfiguration.Forms
 		{
 			if(ComboBoxBelegart.SelectedIndex < 0)
 				ComboBoxBelegart.SelectedIndex = 0;
-			else
-				ComboBoxBelegart_SelectedIndexChanged(this, EventArgs.Empty);
+			ComboBoxBelegart_SelectedIndexChanged(this, EventArgs.Empty);
 		}
 
 		private void ComboBoxBelegart_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			TextBoxText.Text = _FirmenDaten.Konfigurationen.Formulartext((Belegart)ComboBoxBelegart.SelectedItem).Wert;
+			TextBoxText.Text = _FirmenDaten.Konfigurationen.Formulartext(Belegarten[ComboBoxBelegart.SelectedIndex]).Wert;
 		}
 
 		private void Speichern_Click(object sender, EventArgs e)
 		{
-			Belegart b = (Belegart)ComboBoxBelegart.SelectedItem;
-			new Konstante.Konstante(_FirmenDaten).WertSetzen(KonstanteKennung.Formulartext, (int)b, b.ToString(), TextBoxText.Text);
+			Belegart b = Belegarten[ComboBoxBelegart.SelectedIndex];
+			new Konstante.Konstante(_FirmenDaten).WertSetzen(KonstanteKennung.Formulartext, (int)b, Belegnummern.Name(b), TextBoxText.Text);
 		}
 	}
 }
