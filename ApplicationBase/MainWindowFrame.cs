@@ -171,6 +171,9 @@ namespace ApplicationBase
 			ControlBase c = ac[Key];
 			ac.CurrentActiveControlKey = Key;
 			ac.CurrentActiveControl = c;
+			// the reprint screen shows the kind of document its menu entry names
+			if(c is DAL.Auftrag.Forms.WiederholungsdruckControl && e is DAL.Auftrag.Forms.WiederholungsdruckEventArg)
+				((DAL.Auftrag.Forms.WiederholungsdruckControl)c).Belegart = ((DAL.Auftrag.Forms.WiederholungsdruckEventArg)e).Belegart;
 			c.InitViewLists();
 			foreach(Control Screen in Arbeitsfläche.Controls)
 				Screen.Visible = Screen == c;
