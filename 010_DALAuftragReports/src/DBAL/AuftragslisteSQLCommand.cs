@@ -60,4 +60,30 @@ namespace DAL.Auftrag.Reports.DBAL
 		{
 		}
 	}
+
+	/// <summary>
+	/// The material slips of the ranges of number, customer number and date, as the order lists read them.
+	/// </summary>
+	public class MaterialscheinlisteSQLCommand : AuftragslisteSQLCommand
+	{
+		public MaterialscheinlisteSQLCommand(IDbConnection DbConnection, Tabellennamen Tabellennamen, int VerwaltungsnummerVon, int VerwaltungsnummerBis,
+			int KontaktnummerVon, int KontaktnummerBis, DateTime DatumVon, DateTime DatumBis)
+			: base(DbConnection, Tabellennamen, Kopfzeilenart.Materialschein, VerwaltungsnummerVon, VerwaltungsnummerBis, KontaktnummerVon, KontaktnummerBis,
+				int.MinValue, int.MaxValue, DatumVon, DatumBis, "Auftragsdatum", false)
+		{
+		}
+	}
+
+	/// <summary>
+	/// The purchase orders of the ranges of number, supplier number and order date, as the order lists read them.
+	/// </summary>
+	public class BestelllisteSQLCommand : AuftragslisteSQLCommand
+	{
+		public BestelllisteSQLCommand(IDbConnection DbConnection, Tabellennamen Tabellennamen, int VerwaltungsnummerVon, int VerwaltungsnummerBis,
+			int KontaktnummerVon, int KontaktnummerBis, DateTime DatumVon, DateTime DatumBis)
+			: base(DbConnection, Tabellennamen, Kopfzeilenart.Bestellung, VerwaltungsnummerVon, VerwaltungsnummerBis, KontaktnummerVon, KontaktnummerBis,
+				int.MinValue, int.MaxValue, DatumVon, DatumBis, "Auftragsdatum", false)
+		{
+		}
+	}
 }

@@ -1,17 +1,31 @@
 using System;
-using DAL.Common.Forms;
+using System.Collections;
+using System.Windows.Forms;
+using DAL.Common;
 using DAL.Firmendaten;
 
 namespace DAL.Auftrag.Forms
 {
 	/// <summary>
-	/// The material slip lists printout (Materialerfassung.Listendruck); it comes with a later issue.
+	/// The material slip lists printout (Materialerfassung.Listendruck): the material slips of a
+	/// range of slip numbers, customer numbers and dates, as a total list.
 	/// </summary>
-	public class MaterialListenControl : ControlBaseFirmenDaten
+	public class MaterialListenControl : KopfzeilenListenControlBase
 	{
-		public MaterialListenControl(FirmenDaten fd) : base(fd)
+		private readonly CheckBox CheckBoxMaterialscheinlisteGesamt;
+
+		public MaterialListenControl(FirmenDaten fd) : base(fd, "Materiallisten", "Materialscheinnummer", Kopfzeilenart.Materialschein)
 		{
-			HeaderText = "Materiallisten";
+			CheckBoxMaterialscheinlisteGesamt = Liste("Materialscheinliste gesamt");
+			CheckBoxMaterialscheinlisteGesamt.Checked = true;
+		}
+
+		protected override ArrayList Reports(int VonNummer, int BisNummer, int VonKontaktnummer, int BisKontaktnummer, DateTime VonDatum, DateTime BisDatum)
+		{
+			ArrayList eReports = new ArrayList();
+			if(CheckBoxMaterialscheinlisteGesamt.Checked) eReports.Add
+				(new DAL.Auftrag.Reports.MaterialscheinlisteGesamt(_FirmenDaten, VonNummer, BisNummer, VonKontaktnummer, BisKontaktnummer, VonDatum, BisDatum));
+			return eReports;
 		}
 	}
 }
