@@ -173,10 +173,13 @@ namespace GalleLin.Tests
 				Datum.Value = Tag;
 				((TextBox)Bildschirm.Feld(Maske, "TextBoxArtikelnummer")).Text = "4711";
 				Bildschirm.Menü(Maske, "Neue Position");
-				((TextBox)Bildschirm.Feld(Maske, "TextBoxBestellmenge")).Text = "1";
+				// typed as a user does: the quantity, then on to the price
+				((TextBox)Bildschirm.Feld(Maske, "TextBoxBestellmenge")).Text = Tag.Day.ToString();
+				((TextBox)Bildschirm.Feld(Maske, "TextBoxPreisPro1")).Focus();
 			}
 			Bildschirm.Menü(Maske, "Speichern");
 			Assert.Equal(2L, Testdatenbank.Sql(fd, "SELECT count(DISTINCT Datum) FROM $MATERIALPOSITIONEN$ WHERE Auftrag = @p0", ((KopfzeileItem)ac._AktuelleKopfzeile).ID));
+			Assert.Equal(4.0, (double)Testdatenbank.Sql(fd, "SELECT sum(Bestellmenge) FROM $MATERIALPOSITIONEN$ WHERE Auftrag = @p0", ((KopfzeileItem)ac._AktuelleKopfzeile).ID));
 		}
 	
 		[Fact]

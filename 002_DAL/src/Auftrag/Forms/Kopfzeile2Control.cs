@@ -746,7 +746,11 @@ namespace DAL.Auftrag.Forms
 		{
 			Binding Alt = Steuerelement.DataBindings[Eigenschaft];
 			if(Alt != null)
+			{
+				// under Mono a removed binding still writes on Validating (see BindungenLöschen)
+				Alt.DataSourceUpdateMode = DataSourceUpdateMode.Never;
 				Steuerelement.DataBindings.Remove(Alt);
+			}
 			Steuerelement.DataBindings.Add(Eigenschaft, kopfzeile, Spalte);
 		}
 
@@ -845,8 +849,11 @@ namespace DAL.Auftrag.Forms
 			_GebundeneKopfzeile = null;
 		}
 
+		/// <summary> Under Mono a removed binding still answers Validating, so it is made to write nothing first </summary>
 		private static void BindungenLöschen(Control Steuerelement)
 		{
+			foreach(Binding b in Steuerelement.DataBindings)
+				b.DataSourceUpdateMode = DataSourceUpdateMode.Never;
 			Steuerelement.DataBindings.Clear();
 			foreach(Control c in Steuerelement.Controls)
 				BindungenLöschen(c);

@@ -767,10 +767,16 @@ namespace DAL.Auftrag.Forms
 			BindungenLöschen(this);
 		}
 
+		/// <summary>
+		/// Under Mono a removed binding still answers its field's Validating event, so it is made
+		/// to write nothing before it goes; else leaving a field would write it into the previous position.
+		/// </summary>
 		private static void BindungenLöschen(Control Eltern)
 		{
 			foreach(Control c in Eltern.Controls)
 			{
+				foreach(Binding b in c.DataBindings)
+					b.DataSourceUpdateMode = DataSourceUpdateMode.Never;
 				c.DataBindings.Clear();
 				BindungenLöschen(c);
 			}
