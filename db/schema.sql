@@ -72,7 +72,8 @@ CREATE TABLE f1_artikel (
 	Einkaufspreis double precision NOT NULL DEFAULT 0,
 	Verkaufspreis double precision NOT NULL DEFAULT 0,
 	Einstandspreis double precision NOT NULL DEFAULT 0,     -- weighted cost price of the stock
-	Nettopreis double precision NOT NULL DEFAULT 0
+	Nettopreis double precision NOT NULL DEFAULT 0,
+	Mindestbestellmenge integer NOT NULL DEFAULT 0         -- the order proposal fills the stock up to it; 0: none
 );
 
 CREATE TABLE f1_einkaufspreise (

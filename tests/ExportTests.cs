@@ -29,7 +29,7 @@ namespace GalleLin.Tests
 			// one row of each kind the seed lacks, on an article of the test's own; two sales of one article to Berger
 			Guid Artikel = Testdatenbank.NeuerArtikel(fd, "0000047110");
 			Testdatenbank.Sql(fd,
-				"UPDATE $ADRESSEN$ SET Gruppe = '12 7 x' WHERE ID = @p0; " +
+				"UPDATE $ADRESSEN$ SET Gruppe = '12 7 x' WHERE ID = @p0; UPDATE $ARTIKEL$ SET Mindestbestellmenge = 12 WHERE ID = @p1; " +
 				"INSERT INTO $EINKAUFSPREISE$ VALUES (gen_random_uuid(), @p1, @p2, 'Rohr', 'R-40', 3.5, 1, '00000001-0000-0000-0000-000000000001', 1, @p3, 1, now()); " +
 				"INSERT INTO $VERKAUFSKONDITIONEN$ VALUES (gen_random_uuid(), @p1, now(), 10, 5, 3); " +
 				"INSERT INTO $EINKAUFSKONDITIONEN$ VALUES (gen_random_uuid(), @p1, now(), 10, 3, 2); " +
@@ -66,6 +66,7 @@ namespace GalleLin.Tests
 			string Rohr = Zeilen(ImportExportItemTyp.Artikel).Single(z => z.StartsWith("0000004711"));
 			Assert.Equal(466, Rohr.Length);
 			Assert.Equal("   1", Rohr.Substring(389, 4));
+			Assert.Equal("      12", Zeilen(ImportExportItemTyp.Artikel).Single(z => z.StartsWith("0000047110")).Substring(310, 8));	// Mindestbestellmenge
 			// the purchases of one article: first date, count, last price and value, the sums
 			string Winkel = Zeilen(ImportExportItemTyp.Kundeninfo).Single(z => z.StartsWith("   10001     815"));
 			Assert.Equal("   10001     81502.11.2026       0   2" + "3".PadRight(20) + "".PadRight(200) + "      5.000      15.00   1N", Winkel.Substring(0, 285));

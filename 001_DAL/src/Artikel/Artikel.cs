@@ -123,6 +123,25 @@ namespace DAL.Artikel
 			get { return _Bestand; }
 		}
 
+		/// <summary>
+		/// The positions of the article still open on customer orders (Kopfzeilenart.Auftrag) or
+		/// on purchase orders (Kopfzeilenart.Bestellung): Nummer, Kontaktnummer, Name, Datum and
+		/// the quantity not yet delivered (Menge), by number.
+		/// </summary>
+		public DataTable OffenePositionen(Kopfzeilenart Art)
+		{
+			// an order is delivered once its delivery note is printed; a purchase order has no status past printing, its backlog alone counts
+			int Geliefert = Art == Kopfzeilenart.Auftrag ? FirmenStammdaten.Programmsteuerkonstanten.Lieferschein_gedruckt.Nummer : int.MaxValue;
+			DataAdapterBase da = new DataAdapterBase(FirmenStammdaten.Database.ServerConnection);
+			da.SelectCommand.CommandText = FirmenStammdaten.Tabellennamen.ReplaceTablenames("SELECT a.Verwaltungsnummer AS Nummer, k.Nummer AS Kontaktnummer, " +
+				"k.Matchcode AS Name, a.Auftragsdatum AS Datum, p.Rückstandsmenge AS Menge FROM $AUFTRAGSPOSITIONEN$ AS p JOIN $AUFTRÄGE$ AS a ON a.ID = p.Auftrag " +
+				"JOIN $ADRESSEN$ AS k ON k.ID = a.KundenID JOIN $KONSTANTEN$ AS s ON s.ID = a.Status " +
+				"WHERE p.ArtikelID = @ID AND p.Rückstandsmenge > 0 AND s.Nummer < @Geliefert ORDER BY a.Verwaltungsnummer, p.Positionsnummer", Art);
+			da.SelectCommand.Parameters.Add(new SqlParameter("@ID", _DALItem.ID));
+			da.SelectCommand.Parameters.Add(new SqlParameter("@Geliefert", Geliefert));
+			return da.Fill(new DataTable());
+		}
+
 		/// <summary> Whether the article is sold (else it is bought for an order) </summary>
 		public bool Verkauf
 		{

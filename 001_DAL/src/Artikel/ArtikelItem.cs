@@ -46,6 +46,8 @@ namespace DAL.Artikel
 		public bool Lagerartikel { get { return (bool)this["Lagerartikel"]; } }
 		public double Biersteuer { get { return (double)this["Biersteuer"]; } }
 		public double Einkaufspreis { get { return (double)this["Einkaufspreis"]; } }
+		/// <summary> The stock the order proposal fills up to; 0: none </summary>
+		public int Mindestbestellmenge { get { return (int)this["Mindestbestellmenge"]; } }
 
 		public double Verkaufspreis
 		{

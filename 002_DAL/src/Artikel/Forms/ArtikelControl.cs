@@ -24,6 +24,7 @@ namespace DAL.Artikel.Forms
 
 		private readonly TextBox[] Boxen = new TextBox[Felder.Length];
 		private readonly TextBox[] Preisboxen = new TextBox[Preise.Length];
+		private readonly TextBox TextBoxMindestbestellmenge;
 		private readonly ComboBoxKonstante[] Konstanten = new ComboBoxKonstante[Konstantennamen.Length];
 		private readonly ArtikelListView Liste = new ArtikelListView();
 		/// <summary> The purchase prices of the article: supplier, price, factor </summary>
@@ -40,6 +41,7 @@ namespace DAL.Artikel.Forms
 				Boxen[i] = Feld(Felder[i], Zeile++);
 			for(int i = 0; i < Preise.Length; i++)
 				Preisboxen[i] = Feld(Preise[i], Zeile++);
+			TextBoxMindestbestellmenge = Feld("Mindestbestellmenge", Zeile++);
 			for(int i = 0; i < Konstantennamen.Length; i++)
 			{
 				Beschriftung(Konstantennamen[i], Zeile);
@@ -121,6 +123,7 @@ namespace DAL.Artikel.Forms
 				Boxen[0].Text = ArtikelnummerConverter.ToView(ai.Artikelnummer);
 			for(int i = 0; i < Preise.Length; i++)
 				Preisboxen[i].Text = ai == null ? "" : ((double)ai[Preise[i]]).ToString("0.00");
+			TextBoxMindestbestellmenge.Text = ai == null ? "" : ai.Mindestbestellmenge.ToString();
 			for(int i = 0; i < Konstanten.Length; i++)
 			{
 				Konstanten[i].SelectedIndex = -1;
@@ -227,6 +230,12 @@ namespace DAL.Artikel.Forms
 			for(int i = 0; i < Preise.Length; i++)
 				if(!Zahl(Preisboxen[i], Preise[i], out Werte[i]))
 					return;
+			int Mindestbestellmenge = 0;
+			if(TextBoxMindestbestellmenge.Text.Trim() != "" && !int.TryParse(TextBoxMindestbestellmenge.Text.Trim(), out Mindestbestellmenge))
+			{
+				MessageBox.Show("Mindestbestellmenge ist keine ganze Zahl.", HeaderText);
+				return;
+			}
 			for(int i = 0; i < Konstanten.Length; i++)
 				if(Konstanten[i].SelectedKonstante == null)
 				{
@@ -238,6 +247,7 @@ namespace DAL.Artikel.Forms
 				ai[Felder[i]] = Boxen[i].Text;
 			for(int i = 0; i < Preise.Length; i++)
 				ai[Preise[i]] = Werte[i];
+			ai["Mindestbestellmenge"] = Mindestbestellmenge;
 			for(int i = 0; i < Konstanten.Length; i++)
 				ai[Konstantennamen[i]] = Konstanten[i].SelectedKonstante;
 			// purchase prices set before the article had its constants and name take them now

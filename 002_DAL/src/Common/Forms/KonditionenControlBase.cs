@@ -243,7 +243,7 @@ namespace DAL.Common.Forms
 		}
 
 		/// <summary> A box that reports Enter </summary>
-		private class ArtikelnummerBox : TextBox
+		internal class ArtikelnummerBox : TextBox
 		{
 			public event EventHandler Eingabe;
 
