@@ -154,6 +154,18 @@ CREATE TABLE f1_stücklängen (
 	Gewicht double precision NOT NULL DEFAULT 0
 );
 
+-- The stocktaking: each stock article's stock and cost price as taken over (Inventur.Artikelbestand),
+-- the quantity counted (NULL until counted) and the write-down of its value in percent.
+CREATE TABLE f1_inventur (
+	ID uuid PRIMARY KEY,
+	ArtikelID uuid NOT NULL,
+	Lager integer NOT NULL, Warengruppe integer NOT NULL, Lagerplatz text NOT NULL,
+	Artikelnummer text NOT NULL, Bezeichnung text NOT NULL,
+	Bestand double precision NOT NULL, Einstandspreis double precision NOT NULL,
+	Zählmenge double precision,
+	Abwertung double precision NOT NULL DEFAULT 0
+);
+
 -- Document headers, one table per kind (Kopfzeilenart), and their positions.
 CREATE TABLE f1_aufträge (
 	ID uuid PRIMARY KEY,

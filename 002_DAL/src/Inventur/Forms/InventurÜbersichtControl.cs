@@ -1,17 +1,16 @@
 using System;
-using DAL.Common.Forms;
 using DAL.Firmendaten;
 
 namespace DAL.Inventur.Forms
 {
 	/// <summary>
-	/// The stocktaking overview (Übersicht.Inventur); it comes with a later issue.
+	/// The stocktaking overview (Übersicht.Inventur): the rows of the stocktaking, sorted by a click
+	/// on a column header.
 	/// </summary>
-	public class InventurÜbersichtControl : ControlBaseFirmenDaten
+	public class InventurÜbersichtControl : InventurControlBase
 	{
-		public InventurÜbersichtControl(FirmenDaten fd) : base(fd)
+		public InventurÜbersichtControl(FirmenDaten fd) : base(fd, "Übersicht Inventur", new InventurzeileListView())
 		{
-			HeaderText = "Übersicht Inventur";
 		}
 	}
 }
