@@ -8,6 +8,7 @@ using DAL.Artikel;
 using DAL.Common;
 using DAL.Common.Forms;
 using DAL.Konstante;
+using DAL.Lagerbuchhaltung;
 using DAL.Stammdaten;
 using DAL.Textbaustein;
 
@@ -94,6 +95,7 @@ namespace DAL.Auftrag.Forms
 			PositionszeileListView.Click += new EventHandler(PositionszeileListView_Click);
 			PositionszeileListView.KeyDown += new KeyEventHandler(PositionszeileListView_KeyDown);
 			TextBoxArtikelnummer.KeyDown += new KeyEventHandler(TextBoxArtikelnummer_KeyDown);
+			TextBoxStücklänge.KeyDown += new KeyEventHandler(TextBoxStücklänge_KeyDown);
 			ComboBoxMengeneinheit.SelectionChangeCommitted += new EventHandler(ComboBoxMengeneinheit_SelectionChangeCommitted);
 		}
 
@@ -550,7 +552,6 @@ namespace DAL.Auftrag.Forms
 			// 
 			this.TextBoxStücklänge.Location = new System.Drawing.Point(136, 176);
 			this.TextBoxStücklänge.Name = "TextBoxStücklänge";
-			this.TextBoxStücklänge.ReadOnly = true;
 			this.TextBoxStücklänge.Size = new System.Drawing.Size(104, 20);
 			this.TextBoxStücklänge.TabIndex = 19;
 			this.TextBoxStücklänge.Text = "";
@@ -692,8 +693,8 @@ namespace DAL.Auftrag.Forms
 				TextBoxArtikelMatchcode.Text = "";
 			}
 			TextBoxVertreter.Text = pzi.Vertreter1 == null ? "" : pzi.Vertreter1.ToString();
-			TextBoxStücklänge.Text = pzi.Stücklängen == null ? "" : pzi.Stücklängen.Bezeichnung;
-			LabelStücklängen.Text = (pzi.Stücklängen == null) || (pzi.Stücklängen.GesamtMenge == 0) ? "" : pzi.Stücklängen.GesamtMenge.ToString("N2");
+			TextBoxStücklänge.Text = StücklängenNummer(pzi);
+			LabelStücklängen.Text = pzi.Stücklängen == null ? "" : pzi.Stücklängen.Bezeichnung;
 			LabelGelieferteMenge.Text = pzi.GelieferteMenge.ToString("N2");
 			LabelPositionswert.Text = pzi.Positionswert(Berechnungsgrundlage.Bestellmenge).ToString("N2");
 			LabelNichtRabattfähig.Visible = !pzi.Rabattfähig;
@@ -721,7 +722,8 @@ namespace DAL.Auftrag.Forms
 
 		/// <summary>
 		/// Writes what is typed in the bound fields into the current position, the quantity first
-		/// (it sets the price from the conditions), then shows the position's values again.
+		/// (it sets the price from the conditions) and the cut lengths typed (they set the quantity),
+		/// then shows the position's values again.
 		/// </summary>
 		public void EndCurrentEdit()
 		{
@@ -729,6 +731,7 @@ namespace DAL.Auftrag.Forms
 			try
 			{
 				foreach(Binding b in TextBoxBestellmenge.DataBindings) b.WriteValue();
+				StücklängenÜbernehmen();
 				BindungenSchreiben(this, true);
 			}
 			finally
@@ -737,6 +740,41 @@ namespace DAL.Auftrag.Forms
 			}
 			CancelCurrentEdit();
 			WerteAnzeigen();
+		}
+
+		/// <summary> The number of the position's cut lengths, "" if it has none </summary>
+		private static string StücklängenNummer(PositionszeileItem pzi)
+		{
+			return (pzi.Stücklängen == null) || (pzi.Stücklängen == StücklängenItemView.Empty) ? "" : pzi.Stücklängen.Nummer.ToString();
+		}
+
+		/// <summary>
+		/// Gives the current position the cut lengths whose number is typed in TextBoxStücklänge,
+		/// of its article and taken by no order position yet; their total becomes the quantity.
+		/// An empty box takes them away.
+		/// </summary>
+		private void StücklängenÜbernehmen()
+		{
+			PositionszeileItem pzi = _AktuellePositionszeile;
+			string Nummer = TextBoxStücklänge.Text.Trim();
+			if((pzi == null) || (Nummer == StücklängenNummer(pzi))) return;
+			if(Nummer.Length == 0)
+			{
+				pzi.Stücklängen = StücklängenItemView.Empty;
+				return;
+			}
+			FirmenStammdaten fsd = _AuftragControl._FirmenDaten;
+			if(pzi.Typ == PositionszeilenTyp.Artikelposition)
+				foreach(StücklängenItemView v in new DALItemViewList(new DALItemViewReader(new Lagerbuchhaltung.DBAL.StücklängenViewDataAdapter(fsd.Database.ServerConnection, fsd.Tabellennamen, pzi.Artikel.ID, true)), typeof(StücklängenItemView)))
+					if(v.Nummer.ToString() == Nummer)
+					{
+						pzi.Stücklängen = v;
+						// the quantities they set are shown, so that the boxes written next keep them
+						foreach(TextBox t in new TextBox[] { TextBoxBestellmenge, TextBoxLiefermenge })
+							foreach(Binding b in t.DataBindings) b.ReadValue();
+						return;
+					}
+			MessageBox.Show("Der Artikel der Position hat keine freien Stücklängen mit der Nummer " + Nummer + ".", "Stücklängen", MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 
 		/// <summary> Shows the current position's values again, dropping what was typed and not yet written </summary>
@@ -861,6 +899,14 @@ namespace DAL.Auftrag.Forms
 		{
 			if((e.KeyCode != Keys.Enter) || (TextBoxArtikelnummer.Text.Trim().Length == 0)) return;
 			NeuePosition_Click(sender, e);
+			e.Handled = true;
+		}
+
+		/// <summary> Enter in the cut lengths box gives the position the cut lengths of that number </summary>
+		private void TextBoxStücklänge_KeyDown(object sender, KeyEventArgs e)
+		{
+			if(e.KeyCode != Keys.Enter) return;
+			EndCurrentEdit();
 			e.Handled = true;
 		}
 
