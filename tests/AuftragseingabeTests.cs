@@ -50,7 +50,7 @@ namespace GalleLin.Tests
 			((TextBox)Bildschirm.Feld(Positionen, "TextBoxPreisPro1")).Text = "12,50";
 			Bildschirm.Menü(Positionen, "Speichern");
 
-			Assert.Equal(50.0, (double)Testdatenbank.Sql(fd, "SELECT sum(Bestellmenge * Preis) FROM $AUFTRAGSPOSITIONEN$ WHERE Auftrag = @p0", ((KopfzeileItem)ac._AktuelleKopfzeile).ID));
+			Assert.Equal(50.0, (double)Testdatenbank.Sql(fd, "SELECT sum(Liefermenge * Preis) FROM $AUFTRAGSPOSITIONEN$ WHERE Auftrag = @p0", ((KopfzeileItem)ac._AktuelleKopfzeile).ID));
 
 			// 10 percent order discount in the header; the order lists show the order with its value
 			ControlBase Kopf2 = Kopfmaske(ac);

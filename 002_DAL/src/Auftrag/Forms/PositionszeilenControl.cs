@@ -723,16 +723,20 @@ namespace DAL.Auftrag.Forms
 		/// <summary>
 		/// Writes what is typed in the bound fields into the current position, the quantity first
 		/// (it sets the price from the conditions) and the cut lengths typed (they set the quantity),
-		/// then shows the position's values again.
+		/// then the other fields typed into, and shows the position's values again.
 		/// </summary>
 		public void EndCurrentEdit()
 		{
 			_Schreiben = true;
 			try
 			{
+				// the fields not typed into take what the quantity sets (the delivered quantity, the price)
+				ArrayList Getippt = new ArrayList();
+				BindungenGetippt(this, Getippt);
 				foreach(Binding b in TextBoxBestellmenge.DataBindings) b.WriteValue();
 				StücklängenÜbernehmen();
-				BindungenSchreiben(this, true);
+				foreach(Binding b in Getippt)
+					if(b.Control != TextBoxBestellmenge) b.WriteValue();
 			}
 			finally
 			{
@@ -740,6 +744,25 @@ namespace DAL.Auftrag.Forms
 			}
 			CancelCurrentEdit();
 			WerteAnzeigen();
+		}
+
+		/// <summary> Collects the written bindings whose field shows other than the position's value: those typed into </summary>
+		private static void BindungenGetippt(Control Eltern, ArrayList Getippt)
+		{
+			foreach(Control c in Eltern.Controls)
+			{
+				foreach(Binding b in c.DataBindings)
+				{
+					if(b.DataSourceUpdateMode == DataSourceUpdateMode.Never) continue;
+					PropertyDescriptor p = TypeDescriptor.GetProperties(c)[b.PropertyName];
+					object Feld = p.GetValue(c);
+					b.ReadValue();
+					if(Object.Equals(Feld, p.GetValue(c))) continue;
+					p.SetValue(c, Feld);
+					Getippt.Add(b);
+				}
+				BindungenGetippt(c, Getippt);
+			}
 		}
 
 		/// <summary> The number of the position's cut lengths, "" if it has none </summary>
@@ -768,10 +791,10 @@ namespace DAL.Auftrag.Forms
 				foreach(StücklängenItemView v in new DALItemViewList(new DALItemViewReader(new Lagerbuchhaltung.DBAL.StücklängenViewDataAdapter(fsd.Database.ServerConnection, fsd.Tabellennamen, pzi.Artikel.ID, true)), typeof(StücklängenItemView)))
 					if(v.Nummer.ToString() == Nummer)
 					{
+						// they set the quantity, the price stays
+						double Preis = pzi.Preis;
 						pzi.Stücklängen = v;
-						// the quantities they set are shown, so that the boxes written next keep them
-						foreach(TextBox t in new TextBox[] { TextBoxBestellmenge, TextBoxLiefermenge })
-							foreach(Binding b in t.DataBindings) b.ReadValue();
+						pzi.Preis = Preis;
 						return;
 					}
 			MessageBox.Show("Der Artikel der Position hat keine freien Stücklängen mit der Nummer " + Nummer + ".", "Stücklängen", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -780,22 +803,16 @@ namespace DAL.Auftrag.Forms
 		/// <summary> Shows the current position's values again, dropping what was typed and not yet written </summary>
 		public void CancelCurrentEdit()
 		{
-			BindungenSchreiben(this, false);
+			BindungenLesen(this);
 		}
 
-		private static void BindungenSchreiben(Control Eltern, bool Schreiben)
+		private static void BindungenLesen(Control Eltern)
 		{
 			foreach(Control c in Eltern.Controls)
 			{
 				foreach(Binding b in c.DataBindings)
-				{
-					if(Schreiben)
-					{
-						if(b.DataSourceUpdateMode != DataSourceUpdateMode.Never) b.WriteValue();
-					}
-					else b.ReadValue();
-				}
-				BindungenSchreiben(c, Schreiben);
+					b.ReadValue();
+				BindungenLesen(c);
 			}
 		}
 
