@@ -25,6 +25,8 @@ namespace DAL.Artikel.Forms
 		private readonly TextBox[] Boxen = new TextBox[Felder.Length];
 		private readonly TextBox[] Preisboxen = new TextBox[Preise.Length];
 		private readonly TextBox TextBoxMindestbestellmenge;
+		/// <summary> The weighted cost price the stock movements set; shown only </summary>
+		private readonly TextBox TextBoxEinstandspreis;
 		private readonly ComboBoxKonstante[] Konstanten = new ComboBoxKonstante[Konstantennamen.Length];
 		private readonly ArtikelListView Liste = new ArtikelListView();
 		/// <summary> The purchase prices of the article: supplier, price, factor </summary>
@@ -42,6 +44,8 @@ namespace DAL.Artikel.Forms
 			for(int i = 0; i < Preise.Length; i++)
 				Preisboxen[i] = Feld(Preise[i], Zeile++);
 			TextBoxMindestbestellmenge = Feld("Mindestbestellmenge", Zeile++);
+			TextBoxEinstandspreis = Feld("Einstandspreis", Zeile++);
+			TextBoxEinstandspreis.ReadOnly = true;
 			for(int i = 0; i < Konstantennamen.Length; i++)
 			{
 				Beschriftung(Konstantennamen[i], Zeile);
@@ -124,6 +128,7 @@ namespace DAL.Artikel.Forms
 			for(int i = 0; i < Preise.Length; i++)
 				Preisboxen[i].Text = ai == null ? "" : ((double)ai[Preise[i]]).ToString("0.00");
 			TextBoxMindestbestellmenge.Text = ai == null ? "" : ai.Mindestbestellmenge.ToString();
+			TextBoxEinstandspreis.Text = ai == null ? "" : ai.Einstandspreis.ToString("0.00");
 			for(int i = 0; i < Konstanten.Length; i++)
 			{
 				Konstanten[i].SelectedIndex = -1;
