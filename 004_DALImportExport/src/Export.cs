@@ -396,10 +396,10 @@ namespace DAL.ImportExport
 			StreamWriter fs = null;
 			try
 			{
-				// The file is overwritten, not appended, and written in the system's default ANSI
-				// code page. If it cannot be opened the export of this type ends silently with no
-				// file and no progress events.
-				fs = new StreamWriter((String)Paths[ItemTyp], false, Encoding.Default);
+				// The file is overwritten, not appended, and written in the Windows ANSI code page
+				// (Mono's default encoding follows the locale and may be ASCII). If it cannot be
+				// opened the export of this type ends silently with no file and no progress events.
+				fs = new StreamWriter((String)Paths[ItemTyp], false, Encoding.GetEncoding(1252));
 			}
 			catch (Exception)
 			{

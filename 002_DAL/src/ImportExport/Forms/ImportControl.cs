@@ -1,17 +1,27 @@
 using System;
-using DAL.Common.Forms;
 using DAL.Firmendaten;
 
 namespace DAL.ImportExport.Forms
 {
 	/// <summary>
-	/// The data import screen (Daten.Import); it comes with a later issue.
+	/// The data import screen (Daten.Import): reads the files of the checked item types in the
+	/// folder, as the export writes them, into the company (DAL.ImportExport.Import). It offers
+	/// the types the import takes, in the order they are to be read.
 	/// </summary>
-	public class ImportControl : ControlBaseFirmenDaten
+	public class ImportControl : ImportExportControlBase
 	{
-		public ImportControl(FirmenDaten fd) : base(fd)
+		public ImportControl(FirmenDaten fd) : base(fd, "Import", "Importieren", Import.ItemTypen)
 		{
-			HeaderText = "Import";
+		}
+
+		protected override ImportExport NeuerVorgang(string Ordner)
+		{
+			return new Import(Ordner, _FirmenDaten);
+		}
+
+		protected override void Ausführen(ImportExport Vorgang, ImportExportItemTyp ItemTyp)
+		{
+			((Import)Vorgang).ImportItems(ItemTyp);
 		}
 	}
 }
