@@ -107,5 +107,17 @@ namespace DAL.Firmendaten
 		{
 			get { return new ProvisionViewList(Database.ServerConnection, Tabellennamen); }
 		}
+
+		/// <summary> The commissions of the invoices dated from the day Von to the day Bis, by sales rep </summary>
+		public ProvisionViewList Provisionen(DateTime Von, DateTime Bis)
+		{
+			return new ProvisionViewList(Database.ServerConnection, Tabellennamen, Von, Bis);
+		}
+
+		/// <summary> The lines of every customer account </summary>
+		public KundenKontoViewList KundenKontoViewList
+		{
+			get { return new KundenKontoViewList(Database.ServerConnection, Tabellennamen); }
+		}
 	}
 }

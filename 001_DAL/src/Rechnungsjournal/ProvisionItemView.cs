@@ -39,5 +39,13 @@ namespace DAL.Rechnungsjournal
 		{
 			Description = "Provisionen";
 		}
+
+		/// <summary> The commissions of the invoices dated from the day Von to the day Bis, by sales rep and invoice number </summary>
+		public ProvisionViewList(IDbConnection DbConnection, Tabellennamen Tabellennamen, DateTime Von, DateTime Bis)
+			: base(new DALItemViewReader(new DBAL.ProvisionViewDataAdapter(DbConnection, Tabellennamen, Von, Bis)), typeof(ProvisionItemView))
+		{
+			Description = "Provisionen";
+			SortColumn = ProvisionViewListSortColumns.Vertreter;
+		}
 	}
 }

@@ -53,6 +53,23 @@ namespace DAL.Rechnungsjournal.DBAL
 		}
 	}
 
+	/// <summary> Reads the lines of every customer account </summary>
+	public class KundenKontoViewDataAdapter : DALItemViewDataAdapter
+	{
+		public static readonly SortedList SortColumns = new SortedList();
+
+		static KundenKontoViewDataAdapter()
+		{
+			SortColumns.Add(KundenKontoViewListSortColumns.Konto, "Konto, Beleg_Datum, Beleg_Nummer");
+		}
+
+		public KundenKontoViewDataAdapter(IDbConnection DbConnection, Tabellennamen Tabellennamen)
+			: base(DbConnection, Tabellennamen.ReplaceTablenames("$KUNDENKONTEN$"), SortColumns)
+		{
+			da.SelectCommand.CommandText = Tabellennamen.ReplaceTablenames("SELECT * FROM $KUNDENKONTEN$");
+		}
+	}
+
 	/// <summary> Reads the commissions of all sales reps </summary>
 	public class ProvisionViewDataAdapter : DALItemViewDataAdapter
 	{
@@ -67,6 +84,15 @@ namespace DAL.Rechnungsjournal.DBAL
 			: base(DbConnection, Tabellennamen.ReplaceTablenames("$PROVISIONEN$"), SortColumns)
 		{
 			da.SelectCommand.CommandText = Tabellennamen.ReplaceTablenames("SELECT * FROM $PROVISIONEN$");
+		}
+
+		/// <summary> Reads the commissions of the invoices dated from the day Von to the day Bis </summary>
+		public ProvisionViewDataAdapter(IDbConnection DbConnection, Tabellennamen Tabellennamen, DateTime Von, DateTime Bis)
+			: base(DbConnection, Tabellennamen.ReplaceTablenames("$PROVISIONEN$"), SortColumns)
+		{
+			da.SelectCommand.CommandText = Tabellennamen.ReplaceTablenames("SELECT * FROM $PROVISIONEN$ WHERE Rechnungsdatum >= @Von AND Rechnungsdatum < @Bis");
+			da.SelectCommand.Parameters.Add(new SqlParameter("@Von", Von.Date));
+			da.SelectCommand.Parameters.Add(new SqlParameter("@Bis", Bis.Date.AddDays(1)));
 		}
 	}
 }
