@@ -573,7 +573,7 @@ namespace DAL.Statistik.Reports
 
 		ReportRestrictions Kriterien;
 
-		System.Collections.ArrayList data;
+		protected System.Collections.ArrayList data;
 		int iPrevKunden = 0;
 		string sPrevKundenname = "";
 		#endregion
