@@ -487,7 +487,7 @@ namespace DAL.Statistik.Forms
 			// 
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
 																		  this.Panel});
-			this.HeaderText = "Datenbank überprüfen";
+			this.HeaderText = "Kundenstatistik";
 			this.Name = "Kundenstatistik";
 			this.Size = new System.Drawing.Size(728, 512);
 			this.Panel.ResumeLayout(false);
