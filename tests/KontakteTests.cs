@@ -57,6 +57,7 @@ namespace GalleLin.Tests
 			Assert.Equal("Eins", Adressfeld(kc, "Zuname").Text);
 			Assert.True(((CheckBox)Bildschirm.Feld(kc, "CheckBoxKunde")).Checked);
 			Adressfeld(kc, "Zuname").Text = "Eins geändert";
+			((CheckBox)Bildschirm.Feld(kc, "CheckBoxMitarbeiter")).Checked = true;
 			// the customer's industry and first sales rep
 			((ComboBox[])Bildschirm.Feld(kc, "Kundenkonstanten"))[1].SelectedIndex = 0;
 			ComboBox Vertreter1 = ((ComboBox[])Bildschirm.Feld(kc, "Vertreter"))[0];
@@ -67,6 +68,8 @@ namespace GalleLin.Tests
 			Assert.Equal("Eins geändert", Testdatenbank.Sql(fd, "SELECT Zuname FROM $ADRESSEN$ WHERE Nummer = @p0", k1));
 			Assert.Equal("Metallbau", Testdatenbank.Sql(fd, "SELECT b.Bezeichnung FROM $KUNDEN$ k JOIN $ADRESSEN$ a ON a.ID = k.ID JOIN $KONSTANTEN$ b ON b.ID = k.Branche WHERE a.Nummer = @p0", k1));
 			Assert.Equal(Testdatenbank.Huber, Testdatenbank.Sql(fd, "SELECT k.Vertreter1 FROM $KUNDEN$ k JOIN $ADRESSEN$ a ON a.ID = k.ID WHERE a.Nummer = @p0", k1));
+			// an employee now, so a sales rep to choose
+			Assert.Equal(1L, Testdatenbank.Sql(fd, "SELECT count(*) FROM $MITARBEITER$ m JOIN $ADRESSEN$ a ON a.ID = m.ID WHERE a.Nummer = @p0", k1));
 
 			Matchcode.Text = "KUNDE ZWEI " + Kennung;
 			foreach(string Ereignis in new string[] { "OnGotFocus", "OnLostFocus" })

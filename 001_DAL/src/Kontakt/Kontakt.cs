@@ -135,10 +135,12 @@ namespace DAL.Kontakt
 			Mitarbeiterzusatzdaten = null;
 		}
 
-		/// <summary> Makes the written contact a customer or supplier (if it is not one yet) and reads it again </summary>
-		public void ZusatzdatenAnlegen(bool Kunde, bool Lieferant)
+		/// <summary> Makes the written contact a customer, supplier or employee (if it is not one yet) and reads it again </summary>
+		public void ZusatzdatenAnlegen(bool Kunde, bool Lieferant, bool Mitarbeiter = false)
 		{
 			Guid ID = ((KontaktItem)this).ID;
+			if(Mitarbeiter && Mitarbeiterzusatzdaten == null)
+				Ausführen("INSERT INTO $MITARBEITER$ (ID) VALUES (@ID)", ID);
 			if(Kunde && Kundenzusatzdaten == null)
 				Ausführen("INSERT INTO $KUNDEN$ (ID) VALUES (@ID)", ID);
 			if(Lieferant && Lieferantenzusatzdaten == null)

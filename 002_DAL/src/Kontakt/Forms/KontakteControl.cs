@@ -40,6 +40,7 @@ namespace DAL.Kontakt.Forms
 		private System.Windows.Forms.TabPage TabPageMitarbeiter;
 		private System.Windows.Forms.CheckBox CheckBoxKunde;
 		private System.Windows.Forms.CheckBox CheckBoxLieferant;
+		private System.Windows.Forms.CheckBox CheckBoxMitarbeiter;
 		private System.Windows.Forms.Label LabelVertreter;
 		/// <summary> The customer's data: sales reps (Vertreter1, Vertreter2) and constants, on the page "Kunde / Lieferant" </summary>
 		private readonly ComboBox[] Vertreter = { new ComboBox(), new ComboBox() };
@@ -137,6 +138,7 @@ namespace DAL.Kontakt.Forms
 			TextBoxMatchcode.Text = Leer ? "" : Convert.ToString(Item["Matchcode"]);
 			CheckBoxKunde.Checked = !Leer && _AktuellerKontakt.Kundenzusatzdaten != null;
 			CheckBoxLieferant.Checked = !Leer && _AktuellerKontakt.Lieferantenzusatzdaten != null;
+			CheckBoxMitarbeiter.Checked = !Leer && _AktuellerKontakt.Mitarbeiterzusatzdaten != null;
 			LabelVertreter.Text = Leer || _AktuellerKontakt.Kundenzusatzdaten == null ? "" :
 				"Vertreter: " + _AktuellerKontakt.Kundenzusatzdaten.Vertreter1 + " / " + _AktuellerKontakt.Kundenzusatzdaten.Vertreter2;
 			Kundenzusatzdaten kz = Leer ? null : _AktuellerKontakt.Kundenzusatzdaten;
@@ -187,13 +189,14 @@ namespace DAL.Kontakt.Forms
 			for(int i = 0; i < Spalten.Length; i += 2)
 				Item[Spalten[i]] = ((TextBox)Felder[Spalten[i]]).Text;
 			_AktuellerKontakt.Update();
-			_AktuellerKontakt.ZusatzdatenAnlegen(CheckBoxKunde.Checked, CheckBoxLieferant.Checked);
+			_AktuellerKontakt.ZusatzdatenAnlegen(CheckBoxKunde.Checked, CheckBoxLieferant.Checked, CheckBoxMitarbeiter.Checked);
 			if(_AktuellerKontakt.Kundenzusatzdaten != null)
 				_AktuellerKontakt.KundenzusatzdatenSpeichern(Gewählt(Vertreter[0]), Gewählt(Vertreter[1]), Gewählt(Kundenkonstanten[0]),
 					Gewählt(Kundenkonstanten[1]), Gewählt(Kundenkonstanten[2]), Gewählt(Kundenkonstanten[3]));
 			if(_AktuellerKontakt.Lieferantenzusatzdaten != null && Wareneingangskontogruppe.SelectedKonstante != null)
 				_AktuellerKontakt.LieferantenzusatzdatenSpeichern(Wareneingangskontogruppe.SelectedKonstante);
-			Suche.KontaktViewList = _FirmenDaten.KontaktViewList;
+			// the lists again: a new employee is a sales rep to choose
+			InitViewLists();
 			Anzeigen(Item.ID);
 		}
 
@@ -260,6 +263,7 @@ namespace DAL.Kontakt.Forms
 			this.TabPageMitarbeiter = new System.Windows.Forms.TabPage();
 			this.CheckBoxKunde = new System.Windows.Forms.CheckBox();
 			this.CheckBoxLieferant = new System.Windows.Forms.CheckBox();
+			this.CheckBoxMitarbeiter = new System.Windows.Forms.CheckBox();
 			this.LabelVertreter = new System.Windows.Forms.Label();
 			this.PanelKopf.SuspendLayout();
 			this.TabControlKontakt.SuspendLayout();
@@ -311,6 +315,14 @@ namespace DAL.Kontakt.Forms
 			this.CheckBoxLieferant.TabIndex = 3;
 			this.CheckBoxLieferant.Text = "Lieferant";
 			// 
+			// CheckBoxMitarbeiter
+			// 
+			this.CheckBoxMitarbeiter.Location = new System.Drawing.Point(662, 8);
+			this.CheckBoxMitarbeiter.Name = "CheckBoxMitarbeiter";
+			this.CheckBoxMitarbeiter.Size = new System.Drawing.Size(100, 22);
+			this.CheckBoxMitarbeiter.TabIndex = 4;
+			this.CheckBoxMitarbeiter.Text = "Mitarbeiter";
+			// 
 			// LabelVertreter
 			// 
 			this.LabelVertreter.Location = new System.Drawing.Point(8, 38);
@@ -322,7 +334,7 @@ namespace DAL.Kontakt.Forms
 			// 
 			this.PanelKopf.Controls.AddRange(new System.Windows.Forms.Control[] {
 				this.LabelNummer, this.TextBoxNummer, this.LabelMatchcode, this.TextBoxMatchcode,
-				this.CheckBoxKunde, this.CheckBoxLieferant, this.LabelVertreter});
+				this.CheckBoxKunde, this.CheckBoxLieferant, this.CheckBoxMitarbeiter, this.LabelVertreter});
 			this.PanelKopf.Dock = System.Windows.Forms.DockStyle.Top;
 			this.PanelKopf.Name = "PanelKopf";
 			this.PanelKopf.Size = new System.Drawing.Size(776, 62);
