@@ -45,6 +45,16 @@ namespace DAL.Artikel
 		}
 
 		/// <summary> Reads the article with this ID; the object stays Empty if there is none </summary>
+		/// <summary> Reads the article with this number as shown (leading zeros may be left out); the object stays Empty if there is none </summary>
+		public void Refresh(string Artikelnummer)
+		{
+			SqlCommand cmd = new SqlCommand(FirmenStammdaten.Tabellennamen.ReplaceTablenames("SELECT ID FROM $ARTIKEL$ WHERE Artikelnummer = @N"), FirmenStammdaten.Database.ServerConnection);
+			cmd.Parameters.Add(new SqlParameter("@N", ArtikelnummerConverter.FromView(Artikelnummer)));
+			object ID = cmd.ExecuteScalar();
+			if(ID != null)
+				Refresh((Guid)ID);
+		}
+
 		public void Refresh(Guid ID)
 		{
 			DataRow dr = Load(ID);

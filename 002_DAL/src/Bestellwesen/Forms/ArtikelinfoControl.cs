@@ -5,7 +5,6 @@ using DAL.Artikel;
 using DAL.Common;
 using DAL.Common.Forms;
 using DAL.Firmendaten;
-using DBAL.SQL.Client;
 
 namespace DAL.Bestellwesen.Forms
 {
@@ -80,17 +79,13 @@ namespace DAL.Bestellwesen.Forms
 		/// <summary> Looks the article up by its number </summary>
 		private void TextBoxArtikel_Eingabe(object sender, EventArgs e)
 		{
-			SqlCommand cmd = new SqlCommand(_FirmenDaten.Tabellennamen.ReplaceTablenames("SELECT ID FROM $ARTIKEL$ WHERE Artikelnummer = @N"), _FirmenDaten.Database.ServerConnection);
-			cmd.Parameters.Add(new SqlParameter("@N", ArtikelnummerConverter.FromView(TextBoxArtikel.Text)));
-			object ID = cmd.ExecuteScalar();
-			_Artikel = null;
-			if(ID != null)
-			{
-				_Artikel = new Artikel.Artikel(_FirmenDaten);
-				_Artikel.Refresh((Guid)ID);
-			}
+			_Artikel = new Artikel.Artikel(_FirmenDaten);
+			_Artikel.Refresh(TextBoxArtikel.Text);
+			bool Unbekannt = _Artikel.Empty;
+			if(Unbekannt)
+				_Artikel = null;
 			Anzeigen();
-			if(ID == null)
+			if(Unbekannt)
 				MessageBox.Show("Der Artikel " + TextBoxArtikel.Text + " ist nicht bekannt.", HeaderText);
 		}
 

@@ -92,21 +92,12 @@ namespace DAL.Common.Forms
 		/// <summary> Looks the article up by its number </summary>
 		private void TextBoxArtikel_Eingabe(object sender, EventArgs e)
 		{
-			DataAdapterBase da = new DataAdapterBase(_FirmenDaten.Database.ServerConnection);
-			da.SelectCommand.CommandText = _FirmenDaten.Tabellennamen.ReplaceTablenames("SELECT ID, Bezeichnung FROM $ARTIKEL$ WHERE Artikelnummer = @N");
-			da.SelectCommand.Parameters.Add(new SqlParameter("@N", DAL.Artikel.ArtikelnummerConverter.FromView(TextBoxArtikel.Text)));
-			DataTable dt = da.Fill(new DataTable());
-			if(dt.Rows.Count == 0)
-			{
-				_ArtikelID = Guid.Empty;
-				LabelArtikel.Text = "";
+			DAL.Artikel.Artikel a = new DAL.Artikel.Artikel(_FirmenDaten);
+			a.Refresh(TextBoxArtikel.Text);
+			_ArtikelID = a.Empty ? Guid.Empty : ((DAL.Artikel.ArtikelItem)a).ID;
+			LabelArtikel.Text = a.Empty ? "" : ((DAL.Artikel.ArtikelItem)a).Bezeichnung;
+			if(a.Empty)
 				MessageBox.Show("Der Artikel " + TextBoxArtikel.Text + " ist nicht bekannt.", HeaderText);
-			}
-			else
-			{
-				_ArtikelID = (Guid)dt.Rows[0]["ID"];
-				LabelArtikel.Text = (string)dt.Rows[0]["Bezeichnung"];
-			}
 			Anzeigen(null);
 			ListeFüllen();
 		}

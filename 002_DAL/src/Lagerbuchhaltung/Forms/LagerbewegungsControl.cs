@@ -7,7 +7,6 @@ using DAL.Konstante;
 using DAL.Konstante.Forms;
 using DAL.Kontakt;
 using DAL.Lagerbuchhaltung.DBAL;
-using DBAL.SQL.Client;
 
 namespace DAL.Lagerbuchhaltung.Forms
 {
@@ -128,18 +127,14 @@ namespace DAL.Lagerbuchhaltung.Forms
 		/// <summary> Looks the article up by its number and starts a new movement of it </summary>
 		private void TextBoxArtikel_Eingabe(object sender, EventArgs e)
 		{
-			SqlCommand cmd = new SqlCommand(_FirmenDaten.Tabellennamen.ReplaceTablenames("SELECT ID FROM $ARTIKEL$ WHERE Artikelnummer = @N"), _FirmenDaten.Database.ServerConnection);
-			cmd.Parameters.Add(new SqlParameter("@N", ArtikelnummerConverter.FromView(TextBoxArtikel.Text)));
-			object ID = cmd.ExecuteScalar();
-			_Artikel = null;
+			_Artikel = new Artikel.Artikel(_FirmenDaten);
+			_Artikel.Refresh(TextBoxArtikel.Text);
+			bool Unbekannt = _Artikel.Empty;
+			if(Unbekannt)
+				_Artikel = null;
 			_Lagerbewegung = null;
-			if(ID != null)
-			{
-				_Artikel = new Artikel.Artikel(_FirmenDaten);
-				_Artikel.Refresh((Guid)ID);
-			}
 			ArtikelAnzeigen();
-			if(ID == null)
+			if(Unbekannt)
 				MessageBox.Show("Der Artikel " + TextBoxArtikel.Text + " ist nicht bekannt.", HeaderText);
 			else
 				Neu_Click(this, EventArgs.Empty);
