@@ -11,24 +11,9 @@ using Xunit;
 namespace GalleLin.Tests
 {
 	/// <summary> Invoicing release and daily closing, through their screens </summary>
-	public class FakturierungTests : IDisposable
+	public class FakturierungTests : Bildschirmtest
 	{
-		private readonly FirmenDaten fd = Testdatenbank.Firma();
 		private readonly AuftragTests Aufträge = new AuftragTests();
-		private readonly Form Fenster = new Form();
-
-		public void Dispose()
-		{
-			Fenster.Dispose();
-		}
-
-		private void Zeigen(ControlBaseFirmenDaten c)
-		{
-			c.Dock = DockStyle.Fill;
-			Fenster.Controls.Add(c);
-			Fenster.Show();
-			c.InitViewLists();
-		}
 
 		/// <summary> An order of Berger with its confirmation and delivery note made </summary>
 		private Guid Geliefert(double Menge)

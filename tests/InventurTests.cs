@@ -11,26 +11,8 @@ using Xunit;
 namespace GalleLin.Tests
 {
 	/// <summary> The stocktaking, through its screens </summary>
-	public class InventurTests : IDisposable
+	public class InventurTests : Bildschirmtest
 	{
-		private readonly FirmenDaten fd = Testdatenbank.Firma();
-		private readonly Form Fenster = new Form();
-
-		public void Dispose()
-		{
-			Fenster.Dispose();
-		}
-
-		private ControlBaseFirmenDaten Zeigen(ControlBaseFirmenDaten c)
-		{
-			c.Dock = DockStyle.Fill;
-			Fenster.Controls.Clear();
-			Fenster.Controls.Add(c);
-			Fenster.Show();
-			c.InitViewLists();
-			return c;
-		}
-
 		/// <summary> A new stock article with a goods receipt of the quantity at the price for all of it </summary>
 		private Guid Zugang(string Nummer, double Menge, double Preis)
 		{

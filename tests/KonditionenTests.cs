@@ -12,26 +12,9 @@ using Xunit;
 
 namespace GalleLin.Tests
 {
-	public class KonditionenTests : IDisposable
+	public class KonditionenTests : Bildschirmtest
 	{
-		private readonly FirmenDaten fd = Testdatenbank.Firma();
-		private readonly Form Fenster = new Form();
 		private readonly AuftragTests Aufträge = new AuftragTests();
-
-		public void Dispose()
-		{
-			Fenster.Dispose();
-		}
-
-		private KonditionenControlBase Zeigen(KonditionenControlBase c)
-		{
-			Fenster.Controls.Clear();
-			c.Dock = DockStyle.Fill;
-			Fenster.Controls.Add(c);
-			Fenster.Show();
-			c.InitViewLists();
-			return c;
-		}
 
 		/// <summary> Enters a new tier on the screen: valid from 2000, from the quantity, with the values </summary>
 		private static void Staffel(KonditionenControlBase c, string AbMenge, params string[] Werte)

@@ -15,24 +15,8 @@ using Xunit;
 namespace GalleLin.Tests
 {
 	/// <summary> Constants and the program settings, through their screens </summary>
-	public class KonfigurationTests : IDisposable
+	public class KonfigurationTests : Bildschirmtest
 	{
-		private readonly FirmenDaten fd = Testdatenbank.Firma();
-		private readonly Form Fenster = new Form();
-
-		public void Dispose()
-		{
-			Fenster.Dispose();
-		}
-
-		private void Zeigen(ControlBaseFirmenDaten c)
-		{
-			c.Dock = DockStyle.Fill;
-			Fenster.Controls.Add(c);
-			Fenster.Show();
-			c.InitViewLists();
-		}
-
 		private static void Setzen(ControlBase c, string Feld, string Text)
 		{
 			((TextBox)Bildschirm.Feld(c, Feld)).Text = Text;

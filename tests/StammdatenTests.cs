@@ -15,24 +15,8 @@ using Xunit;
 
 namespace GalleLin.Tests
 {
-	public class StammdatenTests : IDisposable
+	public class StammdatenTests : Bildschirmtest
 	{
-		private readonly FirmenDaten fd = Testdatenbank.Firma();
-		private readonly Form Fenster = new Form();
-
-		public void Dispose()
-		{
-			Fenster.Dispose();
-		}
-
-		private void Zeigen(ControlBaseFirmenDaten c)
-		{
-			c.Dock = DockStyle.Fill;
-			Fenster.Controls.Add(c);
-			Fenster.Show();
-			c.InitViewLists();
-		}
-
 		/// <summary> Clicks the row of the list that shows the record with this ID </summary>
 		internal static void Anklicken(DALItemListView Liste, Guid ID)
 		{
