@@ -206,5 +206,71 @@ namespace GalleLin.Tests
 			Assert.Contains("Winkel 50", Text);
 			Assert.DoesNotContain("7,25", Text);
 		}
+	
+
+		/// <summary> A new order of 10001 in its positions mask </summary>
+		private ControlBase NeuerAuftrag(AuftragControl ac)
+		{
+			Bildschirm.Menü(ac, "Neu");
+			Bildschirm.MitDialogen(delegate { Bildschirm.Menü((ControlBase)ac.CurrentMaskeControl, "Speichern"); });
+			return (ControlBase)ac.CurrentMaskeControl;
+		}
+
+		private static void NeuePosition(ControlBase Maske, string Nummer)
+		{
+			((TextBox)Bildschirm.Feld(Maske, "TextBoxArtikelnummer")).Text = Nummer;
+			Bildschirm.Menü(Maske, "Neue Position");
+		}
+
+		[Fact]
+		public void MengeOhneZahlWirdGemeldetUndNichtGeschrieben()
+		{
+			AuftragControl ac = Öffnen(Kopfzeilenart.Auftrag, "10001");
+			ControlBase Maske = NeuerAuftrag(ac);
+			NeuePosition(Maske, "4711");
+			TextBox Menge = (TextBox)Bildschirm.Feld(Maske, "TextBoxBestellmenge");
+			Menge.Text = "7x";
+			Assert.Single(Bildschirm.MitDialogen(delegate { Bildschirm.Menü(Maske, "Speichern"); }));
+			Assert.Equal(0, Positionen(ac));
+			Menge.Text = "7";
+			Bildschirm.Menü(Maske, "Speichern");
+			Assert.Equal(7.0, (double)Testdatenbank.Sql(fd, "SELECT Bestellmenge FROM $AUFTRAGSPOSITIONEN$ WHERE Auftrag = @p0", ((KopfzeileItem)ac._AktuelleKopfzeile).ID));
+		}
+
+		[Fact]
+		public void NeuerKopfHatLeerePositionsmaske()
+		{
+			AuftragControl ac = Öffnen(Kopfzeilenart.Auftrag, "10001");
+			ControlBase Maske = NeuerAuftrag(ac);
+			foreach(string Menge in new string[] { "2", "3" })
+			{
+				NeuePosition(Maske, "4711");
+				((TextBox)Bildschirm.Feld(Maske, "TextBoxBestellmenge")).Text = Menge;
+			}
+			Bildschirm.Menü(Maske, "Speichern");
+			Bildschirm.Menü(Maske, "Zurück");
+			Maske = NeuerAuftrag(ac);
+			foreach(string Feld in new string[] { "TextBoxArtikelnummer", "TextBoxBestellmenge", "TextBoxPreisPro1", "TextBoxBezeichnung" })
+				Assert.Equal("", ((TextBox)Bildschirm.Feld(Maske, Feld)).Text);
+			NeuePosition(Maske, "4711");
+			Bildschirm.Menü(Maske, "Speichern");
+			Assert.Equal(1, Positionen(ac));
+		}
+
+		[Fact]
+		public void ArtikelMitF10AusgewaehltWirdPosition()
+		{
+			Guid ID = Testdatenbank.NeuerArtikel(fd, "0000180003");
+			Testdatenbank.Sql(fd, "INSERT INTO $VERKAUFSKONDITIONEN$ VALUES (gen_random_uuid(), @p0, '2000-01-01', 1, 8.4, 0)", ID);
+			AuftragControl ac = Öffnen(Kopfzeilenart.Auftrag, "10001");
+			ControlBase Maske = NeuerAuftrag(ac);
+			TextBox Nummer = (TextBox)Bildschirm.Feld(Maske, "TextBoxArtikelnummer");
+			Nummer.Text = "18";
+			Nummer.Focus();
+			Message m = new Message();
+			Assert.Single(Bildschirm.MitDialogen(delegate { typeof(Control).GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Nummer, new object[] { m, Keys.F10 }); }, DialogResult.OK));
+			Bildschirm.Menü(Maske, "Speichern");
+			Assert.Equal(8.4, (double)Testdatenbank.Sql(fd, "SELECT Preis FROM $AUFTRAGSPOSITIONEN$ WHERE Auftrag = @p0 AND ArtikelID = @p1", ((KopfzeileItem)ac._AktuelleKopfzeile).ID, ID));
+		}
 	}
 }

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using DAL.Artikel;
+using DAL.Artikel.Forms;
 using DAL.Common;
 using DAL.Common.Forms;
 using DAL.Konstante;
@@ -95,6 +96,7 @@ namespace DAL.Auftrag.Forms
 			PositionszeileListView.Click += new EventHandler(PositionszeileListView_Click);
 			PositionszeileListView.KeyDown += new KeyEventHandler(PositionszeileListView_KeyDown);
 			TextBoxArtikelnummer.KeyDown += new KeyEventHandler(TextBoxArtikelnummer_KeyDown);
+			TextBoxArtikelnummer.ContextMenu = new ContextMenu(new MenuItem[] { new MenuItem("Suchen", new EventHandler(ArtikelSuchen_Click), Shortcut.F10) });
 			TextBoxStücklänge.KeyDown += new KeyEventHandler(TextBoxStücklänge_KeyDown);
 			ComboBoxMengeneinheit.SelectionChangeCommitted += new EventHandler(ComboBoxMengeneinheit_SelectionChangeCommitted);
 		}
@@ -672,6 +674,8 @@ namespace DAL.Auftrag.Forms
 			PositionszeileItem pzi = _AktuellePositionszeile;
 			if(pzi == null)
 			{
+				TextBoxPositionsnummer.Text = TextBoxArtikelnummer.Text = TextBoxBestellmenge.Text = TextBoxLiefermenge.Text = TextBoxPreisPro1.Text = "";
+				TextBoxKonditionenrabatt.Text = TextBoxSonderrabatt.Text = TextBoxProvision.Text = TextBoxBezeichnung.Text = TextBoxBemerkung.Text = "";
 				TextBoxArtikelMatchcode.Text = "";
 				TextBoxVertreter.Text = "";
 				TextBoxStücklänge.Text = "";
@@ -723,20 +727,22 @@ namespace DAL.Auftrag.Forms
 		/// <summary>
 		/// Writes what is typed in the bound fields into the current position, the quantity first
 		/// (it sets the price from the conditions) and the cut lengths typed (they set the quantity),
-		/// then the other fields typed into, and shows the position's values again.
+		/// then the other fields typed into, and shows the position's values again. A field whose
+		/// text is no number is not written: it is named, and false returned.
 		/// </summary>
-		public void EndCurrentEdit()
+		public bool EndCurrentEdit()
 		{
+			Binding Falsch = null;
 			_Schreiben = true;
 			try
 			{
 				// the fields not typed into take what the quantity sets (the delivered quantity, the price)
 				ArrayList Getippt = new ArrayList();
 				BindungenGetippt(this, Getippt);
-				foreach(Binding b in TextBoxBestellmenge.DataBindings) b.WriteValue();
+				foreach(Binding b in TextBoxBestellmenge.DataBindings) Schreiben(b, ref Falsch);
 				StücklängenÜbernehmen();
 				foreach(Binding b in Getippt)
-					if(b.Control != TextBoxBestellmenge) b.WriteValue();
+					if(b.Control != TextBoxBestellmenge) Schreiben(b, ref Falsch);
 			}
 			finally
 			{
@@ -744,6 +750,23 @@ namespace DAL.Auftrag.Forms
 			}
 			CancelCurrentEdit();
 			WerteAnzeigen();
+			if(Falsch == null) return true;
+			MessageBox.Show(Falsch.BindingMemberInfo.BindingField + " ist keine Zahl.", _AuftragControl.HeaderText);
+			Falsch.Control.Focus();
+			return false;
+		}
+
+		/// <summary> Writes the field into the position; one whose text its member can't take is kept in Falsch </summary>
+		private static void Schreiben(Binding b, ref Binding Falsch)
+		{
+			try
+			{
+				b.WriteValue();
+			}
+			catch(ArgumentException)
+			{
+				if(Falsch == null) Falsch = b;
+			}
 		}
 
 		/// <summary> Collects the written bindings whose field shows other than the position's value: those typed into </summary>
@@ -919,6 +942,31 @@ namespace DAL.Auftrag.Forms
 			e.Handled = true;
 		}
 
+		/// <summary>
+		/// F10 in the article number box: the company's articles to choose from, at the first whose
+		/// number or matchcode begins with what is typed; the chosen one becomes a new position.
+		/// </summary>
+		private void ArtikelSuchen_Click(object sender, EventArgs e)
+		{
+			if(_AuftragControl._FirmenDaten == null) return;
+			FirmenStammdaten fsd = _AuftragControl._FirmenDaten;
+			ArtikelSelectDialog asd = new ArtikelSelectDialog();
+			asd.ArtikelViewList = new ArtikelViewList(fsd.Database.ServerConnection, fsd.Tabellennamen);
+			string Text = TextBoxArtikelnummer.Text.Trim();
+			for(int i = 0; i < asd.ArtikelViewList.Count; i++)
+			{
+				ArtikelItemView aiv = (ArtikelItemView)asd.ArtikelViewList[i];
+				if(aiv.ArtikelnummerView.StartsWith(Text) || aiv.MatchCode.StartsWith(Text, StringComparison.CurrentCultureIgnoreCase))
+				{
+					asd.DALItemListView.SelectedItem = i;
+					break;
+				}
+			}
+			if((asd.ShowDialog() != DialogResult.OK) || (asd.SelectedArtikelView == null)) return;
+			TextBoxArtikelnummer.Text = asd.SelectedArtikelView.ArtikelnummerView;
+			NeuePosition_Click(sender, e);
+		}
+
 		/// <summary> Enter in the cut lengths box gives the position the cut lengths of that number </summary>
 		private void TextBoxStücklänge_KeyDown(object sender, KeyEventArgs e)
 		{
@@ -1016,8 +1064,7 @@ namespace DAL.Auftrag.Forms
 		protected virtual void Save_Click(object sender, EventArgs e)
 		{
 			Kopfzeile k = AktuelleKopfzeile;
-			if(k == null) return;
-			EndCurrentEdit();
+			if((k == null) || !EndCurrentEdit()) return;
 			k.Update();
 			PositionAnzeigen(_AktuellePositionszeile);
 		}
