@@ -67,7 +67,6 @@ CREATE TABLE f1_artikel (
 	Rabatt boolean NOT NULL DEFAULT true,
 	Nachkommastellen integer NOT NULL DEFAULT 0,
 	Lagerartikel boolean NOT NULL DEFAULT true,
-	Verkauf boolean NOT NULL DEFAULT true,
 	Biersteuer double precision NOT NULL DEFAULT 0,
 	Einkaufspreis double precision NOT NULL DEFAULT 0,
 	Verkaufspreis double precision NOT NULL DEFAULT 0,

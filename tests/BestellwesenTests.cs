@@ -87,6 +87,8 @@ namespace GalleLin.Tests
 			// A: stock 2, 3 on order; B: stock 4; both with a minimum of 10 set in the articles screen
 			Guid A = Zugang("0000120002", 2, 30), B = Zugang("0000120003", 4, 12);
 			Bestellen(new BestellKopfzeile(fd), Testdatenbank.Lieferant, A, 3);
+			// B's purchase condition comes before the supplier's price
+			Testdatenbank.Sql(fd, "INSERT INTO $EINKAUFSKONDITIONEN$ VALUES (gen_random_uuid(), @p0, '2000-01-01', 0, 11, 0)", B);
 			ArtikelControl ac = new ArtikelControl(fd);
 			ac.Dock = DockStyle.Fill;
 			Fenster.Controls.Add(ac);
@@ -111,7 +113,7 @@ namespace GalleLin.Tests
 
 			// one purchase order to 70001 with both; then the proposal is covered
 			object Bestellung = Testdatenbank.Sql(fd, "SELECT Auftrag FROM $BESTELLPOSITIONEN$ WHERE ArtikelID = @p0 AND Bestellmenge = 5 AND Preis = 30", A);
-			Assert.Equal(Bestellung, Testdatenbank.Sql(fd, "SELECT Auftrag FROM $BESTELLPOSITIONEN$ WHERE ArtikelID = @p0 AND Bestellmenge = 6 AND Preis = 12", B));
+			Assert.Equal(Bestellung, Testdatenbank.Sql(fd, "SELECT Auftrag FROM $BESTELLPOSITIONEN$ WHERE ArtikelID = @p0 AND Bestellmenge = 6 AND Preis = 11", B));
 			Assert.Equal(Testdatenbank.Lieferant, Testdatenbank.Sql(fd, "SELECT KundenID FROM $BESTELLUNGEN$ WHERE ID = @p0", Bestellung));
 			Assert.Empty(Liste.Items);
 		}

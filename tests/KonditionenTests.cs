@@ -32,9 +32,10 @@ namespace GalleLin.Tests
 		public void KonditionenAufDenBildschirmenErfasstGeltenInDenPositionen()
 		{
 			Guid ID = Testdatenbank.NeuerArtikel(fd, "0000300001");
-			// the position takes purchase conditions for an article that is bought, not sold
-			Guid Einkauf = Testdatenbank.NeuerArtikel(fd, "0000300002");
-			Testdatenbank.Sql(fd, "UPDATE $ARTIKEL$ SET Verkauf = false WHERE ID = @p0", Einkauf);
+			// purchase orders take purchase conditions, else the supplier's price
+			Guid Einkauf = Testdatenbank.NeuerArtikel(fd, "0000300002"), Lieferpreis = Testdatenbank.NeuerArtikel(fd, "0000300003");
+			Testdatenbank.Sql(fd, "INSERT INTO $EINKAUFSPREISE$ VALUES (gen_random_uuid(), @p0, @p1, 'Winkel', '', 7.25, 1, '00000001-0000-0000-0000-000000000001', 1, " +
+				"'00000006-0000-0000-0000-000000000001', 1, now())", Lieferpreis, Testdatenbank.Lieferant);
 
 			KonditionenControlBase vk = Zeigen(new VerkaufskonditionControl(fd));
 			// without an article the screen says so
@@ -53,17 +54,19 @@ namespace GalleLin.Tests
 			KonditionenControlBase ek = Zeigen(new EinkaufskonditionControl(fd));
 			Bildschirm.Eingabe((TextBox)Bildschirm.Feld(ek, "TextBoxArtikel"), "0000300002");
 			Staffel(ek, "0", "7", "0");
+			Staffel(ek, "50", "6,20", "0");
 
 			KonditionenControlBase vp = Zeigen(new VertreterprovisionControl(fd));
 			Bildschirm.Eingabe((TextBox)Bildschirm.Feld(vp, "TextBoxArtikel"), "300001");
 			Staffel(vp, "0", "4");
 			Staffel(vp, "100", "9");
-			// delete the second tier after the question
+			Staffel(vp, "150", "12");
+			// delete the third tier after the question
 			Liste = (ListView)Bildschirm.Feld(vp, "Liste");
-			Assert.Equal(2, Liste.Items.Count);
-			Liste.Items[1].Selected = true;
+			Assert.Equal(3, Liste.Items.Count);
+			Liste.Items[2].Selected = true;
 			Assert.Single(Bildschirm.MitDialogen(delegate { Bildschirm.Menü(vp, "Löschen"); }, DialogResult.Yes));
-			Assert.Equal(1, Liste.Items.Count);
+			Assert.Equal(2, Liste.Items.Count);
 			Fenster.Close();
 
 			AuftragKopfzeile ak = new AuftragKopfzeile(fd, false);
@@ -71,9 +74,10 @@ namespace GalleLin.Tests
 			PositionszeileItem p = ak.NewPositionszeile(Aufträge.Artikel(ID));
 			Assert.Equal(5, p.Konditionenrabatt);
 			Assert.Equal(4, p.Provision);
-			p.Bestellmenge = 10;
+			p.Bestellmenge = 100;
 			Assert.Equal(11, p.Preis);
 			Assert.Equal(0, p.Konditionenrabatt);
+			Assert.Equal(9, p.Provision);
 			// invoiced, the commission of the rep Huber stands in the commissions overview
 			ak.Update();
 			ak.EinzelRechnungErstellen(DateTime.Today);
@@ -86,13 +90,16 @@ namespace GalleLin.Tests
 					if(t.Text == Nr)
 						foreach(ListViewItem.ListViewSubItem u in i.SubItems)
 							Zeile += u.Text + " ";
-			Assert.Contains("4,40", Zeile);
+			Assert.Contains("99,00", Zeile);
 
 			BestellKopfzeile be = new BestellKopfzeile(fd);
 			be.New(Aufträge.Kontakt(Lieferant));
 			PositionszeileItem b = be.NewPositionszeile(Aufträge.Artikel(Einkauf));
-			b.Bestellmenge = 3;
+			b.Bestellmenge = 10;
 			Assert.Equal(7, b.Preis);
+			b.Bestellmenge = 60;
+			Assert.Equal(6.2, b.Preis);
+			Assert.Equal(7.25, be.NewPositionszeile(Aufträge.Artikel(Lieferpreis)).Preis);
 		}
 	}
 }

@@ -39,7 +39,7 @@ namespace GalleLin.Tests
 			SqlCommand cmd = new SqlCommand(fsd.Tabellennamen.ReplaceTablenames(
 				"INSERT INTO $ARTIKEL$ SELECT @ID, @Nummer, Bezeichnung, MatchCode, Teilenummer, Lagerplatz, Lager, Warengruppe, Preiscode, Umsatzsteuerschlüssel, Erlöskonto, " +
 				"Wareneinkaufskonto, Währung, VerrechnungsmengeEinheit, Verrechnungsmenge, VerpackungsmengeEinheit, Verpackungsmenge, Text, Rabatt, Nachkommastellen, " +
-				"Lagerartikel, Verkauf, Biersteuer, Einkaufspreis, Verkaufspreis, Einstandspreis, Nettopreis FROM $ARTIKEL$ WHERE ID = @Rohr"), fsd.Database.ServerConnection);
+				"Lagerartikel, Biersteuer, Einkaufspreis, Verkaufspreis, Einstandspreis, Nettopreis FROM $ARTIKEL$ WHERE ID = @Rohr"), fsd.Database.ServerConnection);
 			cmd.Parameters.Add(new SqlParameter("@ID", ID));
 			cmd.Parameters.Add(new SqlParameter("@Nummer", Artikelnummer));
 			cmd.Parameters.Add(new SqlParameter("@Rohr", Rohr));

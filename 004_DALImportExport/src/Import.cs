@@ -220,7 +220,7 @@ namespace DAL.ImportExport
 			if(Währung != KonstanteItemView.Leer)
 				ai["Währung"] = Währung;
 			_ImportLine.ReadDouble(7, 3); // Bruttopreis1
-			ai["Verkauf"] = _ImportLine.ReadBool(); // InternetArtikel
+			_ImportLine.ReadBool(); // InternetArtikel
 			_ImportLine.ReadKonst(KonstanteKennung.BesondereZeichnungen); // WaehrungISO
 			_ImportLine.ReadDouble(11, 2); // Listeneinkspreis: the purchase price again
 			_ImportLine.ReadKonst(KonstanteKennung.ArtikelausweisArtikelart); // Artikelart

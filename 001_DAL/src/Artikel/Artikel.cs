@@ -35,6 +35,7 @@ namespace DAL.Artikel
 		private DataTable _Einkaufspreistabelle = new DataTable();
 		private ArrayList _Einkaufspreise = new ArrayList();
 		private double _Bestand = 0;
+		private bool _Verkauf = true;
 
 		public Artikel(FirmenStammdaten FirmenStammdaten)
 			: base(new DALItemDataAdapter(FirmenStammdaten.Database.ServerConnection, FirmenStammdaten.Tabellennamen.ReplaceTablenames("$ARTIKEL$")))
@@ -91,7 +92,6 @@ namespace DAL.Artikel
 			dr["Verpackungsmenge"] = 1;
 			dr["Rabatt"] = true;
 			dr["Lagerartikel"] = true;
-			dr["Verkauf"] = true;
 			Attach(new ArtikelItem(dr, FirmenStammdaten.Konstanten, new TextbausteinViewList(FirmenStammdaten.Database.ServerConnection, FirmenStammdaten.Tabellennamen)));
 		}
 
@@ -152,10 +152,11 @@ namespace DAL.Artikel
 			return da.Fill(new DataTable());
 		}
 
-		/// <summary> Whether the article is sold (else it is bought for an order) </summary>
+		/// <summary> Whether the article is sold in the position made of it, else bought (a purchase order); the header that makes the position sets it </summary>
 		public bool Verkauf
 		{
-			get { return (bool)_DALItem["Verkauf"]; }
+			get { return _Verkauf; }
+			set { _Verkauf = value; }
 		}
 
 		public Artikelzusatzdaten Artikelzusatzdaten

@@ -93,9 +93,10 @@ namespace DAL.Auftrag
 				dr["Status"] = fsd.Programmsteuerkonstanten.Auftrag_erfasst.ID;
 		}
 
-		/// <summary> Adds a position for the article </summary>
+		/// <summary> Adds a position for the article, bought in a purchase order, else sold </summary>
 		public PositionszeileItem NewPositionszeile(Artikel.Artikel Artikel)
 		{
+			Artikel.Verkauf = _Kopfzeilenart != Kopfzeilenart.Bestellung;
 			DataRow dr = NeuePositionszeile();
 			PositionszeileItem pzi = new PositionszeileItem(dr, NächstePositionsnummer(), _Kunde, this, Artikel, DateTime.Today);
 			_PositionszeileList.Add(pzi);

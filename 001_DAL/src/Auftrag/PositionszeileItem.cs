@@ -120,13 +120,7 @@ namespace DAL.Auftrag
 			{
 				this.Textbaustein       = ((ArtikelItem)(Artikel)).Text;
 				this.Text               = ((ArtikelItem)(Artikel)).Bezeichnung;
-				VertreterprovisionItem vpi = Artikel.AktuelleVertreterprovision;
-				// Commission is only paid when there is a current commission entry and Vertreter1
-				// has a non-zero number. Otherwise it is 0.
-				if(vpi != null && Vertreter1 != null && Vertreter1.Nummer != 0)
-					this.Provision          = vpi.Provision(this.Bestellmenge);
-				else
-					this.Provision          = 0;
+				UpdateProvision();
 				
 				ErlöskontoView eka      = new ErlöskontoView(((ArtikelItem)(Artikel)).Erlöskonto);
 				this.Erlöskonto         = eka[Auftrag.Erlöskontogruppe.Wert];
@@ -335,6 +329,18 @@ namespace DAL.Auftrag
 			// branch set it.
 			if(!Rabattfähig) Konditionenrabatt = 0;
 		}
+		/// <summary> Sets the commission of a sold article for the quantity, as its tiers give it </summary>
+		private void UpdateProvision()
+		{
+			if(_Artikel == null || !_Artikel.Verkauf) return;	// Textbaustein- oder Einkaufsposition
+			VertreterprovisionItem vpi = _Artikel.AktuelleVertreterprovision;
+			// Commission is only paid when there is a current commission entry and Vertreter1
+			// has a non-zero number. Otherwise it is 0.
+			if(vpi != null && Vertreter1 != null && Vertreter1.Nummer != 0)
+				this.Provision          = vpi.Provision(this.Bestellmenge);
+			else
+				this.Provision          = 0;
+		}
 		/// <summary> Setzt die Artikeldaten (Verkaufspreis, Einstandspreis) aktuell. </summary>
         public void UpdateArtikelzusatzdaten()
         {
@@ -458,6 +464,7 @@ namespace DAL.Auftrag
 				if(this.Bestellmenge != Stücklängen.GesamtMenge) Stücklängen = StücklängenItemView.Empty;
 				// The price depends on the quantity, because conditions can have quantity scales.
 				UpdatePreisKondition();
+				UpdateProvision();
 				SuspendEventStateChanged = false;
 				base.RaiseEventStateChanged();
 			}

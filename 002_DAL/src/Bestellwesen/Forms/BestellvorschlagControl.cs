@@ -109,9 +109,7 @@ namespace DAL.Bestellwesen.Forms
 					Bestellungen[ep.Lieferant.ID] = be;
 					Reihenfolge.Add(be);
 				}
-				PositionszeileItem p = be.NewPositionszeile(a);
-				p.Bestellmenge = (double)_Mengen[i];
-				p.Preis = ep.Einkaufspreis;
+				be.NewPositionszeile(a).Bestellmenge = (double)_Mengen[i];
 			}
 			foreach(BestellKopfzeile be in Reihenfolge)
 				be.Update();
