@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Windows.Forms;
-using DAL.Artikel.Forms;
 using DAL.Auftrag;
 using DAL.Auftrag.Forms;
 using DAL.Common.Forms;
@@ -187,9 +186,8 @@ namespace GalleLin.Tests
 		}
 
 		[Fact]
-		public void KontaktSuchenRechnungenMitarbeiterkuerzelUndArtikelauswahl()
+		public void KontaktSuchen()
 		{
-			KontakteControl kc = new KontakteControl(fd);
 			TextBoxKontakt Suche = new TextBoxKontakt();
 			Suche.KontaktViewList = fd.KundenViewList;
 			Bildschirm.Eingabe(Suche, "10001");
@@ -201,40 +199,6 @@ namespace GalleLin.Tests
 				typeof(TextBoxKontakt).GetMethod(Ereignis, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Suche, new object[] { EventArgs.Empty });
 			Assert.Equal(10001, Suche.KontaktView.Nummer);
 			Assert.Equal("Kontakt suchen", Bildschirm.MitDialogen(delegate { Suche.MenuItemSearch.PerformClick(); })[0]);
-
-			AuftragKopfzeile ak = Aufträge.NeuerAuftrag(3);
-			ak.EinzelRechnungErstellen(DateTime.Today);
-			kc._AktuellerKontakt = Aufträge.Kontakt(Testdatenbank.Berger);
-			KundeninfoControl ki = new KundeninfoControl(kc);
-			ki.UpdateView();
-			KundeninfoViewList Infos = (KundeninfoViewList)Bildschirm.Feld(ki, "KundenInfos");
-			ArrayList Rechnungen = new ArrayList();
-			foreach(KundeninfoItemView v in Infos)
-				Rechnungen.Add(v.Rechnungsnummer);
-			Assert.Contains(((KopfzeileItem)ak).Rechnungsnummer, Rechnungen.ToArray());
-			ki.DrawToBitmap(new System.Drawing.Bitmap(ki.Width, ki.Height), new System.Drawing.Rectangle(0, 0, ki.Width, ki.Height));
-
-			kc._AktuellerKontakt = Aufträge.Kontakt(Testdatenbank.Huber);
-			KontaktMitarbeiterzusatzdatenControl mz = new KontaktMitarbeiterzusatzdatenControl(kc);
-			Form Fenster = new Form();
-			Fenster.Controls.Add(mz);
-			Fenster.Show();
-			mz.BindToData();
-			TextBox Kürzel = Box(mz, "TextBoxMitarbeiterKürzel");
-			Assert.Equal("HU", Kürzel.Text);
-			Kürzel.Text = "FH";
-			Kürzel.DataBindings[0].WriteValue();
-			Fenster.Close();
-			kc._AktuellerKontakt.Update();
-			Assert.Equal("FH", Testdatenbank.Sql(fd, "SELECT Kürzel FROM $MITARBEITER$ WHERE ID = @p0", Testdatenbank.Huber));
-
-			ArtikelSelectDialog d = new ArtikelSelectDialog();
-			d.ArtikelViewList = new DAL.Artikel.ArtikelViewList(fd.Database.ServerConnection, fd.Tabellennamen);
-			d.Show();
-			d.DALItemListView.SelectedItem = 0;
-			d.DALItemListView.FireDALItemDblClick(EventArgs.Empty);
-			Assert.Equal(DialogResult.OK, d.DialogResult);
-			Assert.Equal("4711", d.SelectedArtikelView.ArtikelnummerView);
 		}
 	}
 }

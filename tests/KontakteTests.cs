@@ -91,5 +91,44 @@ namespace GalleLin.Tests
 			Assert.Equal("Kontakt suchen", Bildschirm.MitDialogen(delegate { Bildschirm.Eingabe(Nummer, k2.ToString()); })[0]);
 			Fenster.Close();
 		}
+
+		[Fact]
+		public void KundeninfoUndMitarbeiterkuerzelAufIhrenReitern()
+		{
+			AuftragTests Aufträge = new AuftragTests();
+			ArrayList Rechnungen = new ArrayList();
+			for(int i = 0; i < 2; i++)
+			{
+				DAL.Auftrag.AuftragKopfzeile ak = Aufträge.NeuerAuftrag(3);
+				ak.EinzelRechnungErstellen(DateTime.Today);
+				Rechnungen.Add(((DAL.Auftrag.KopfzeileItem)ak).Rechnungsnummer);
+			}
+			KontakteControl kc = new KontakteControl(fd);
+			Form Fenster = new Form();
+			kc.Dock = DockStyle.Fill;
+			Fenster.Controls.Add(kc);
+			Fenster.Show();
+			kc.InitViewLists();
+			TextBoxKontakt Nummer = (TextBoxKontakt)Bildschirm.Feld(kc, "TextBoxNummer");
+			TabControl Reiter = (TabControl)Bildschirm.Feld(kc, "TabControlKontakt");
+
+			// the customer chosen first, then the invoice history tab
+			Bildschirm.Eingabe(Nummer, "10001");
+			Reiter.SelectedTab = (TabPage)Bildschirm.Feld(kc, "TabPageKundeninfo");
+			ArrayList Gezeigt = new ArrayList();
+			foreach(KundeninfoItemView v in (KundeninfoViewList)Bildschirm.Feld(Bildschirm.Feld(kc, "Kundeninfo"), "KundenInfos"))
+				Gezeigt.Add(v.Rechnungsnummer);
+			foreach(int r in Rechnungen)
+				Assert.Contains(r, Gezeigt.ToArray());
+
+			// the employee's short code typed and saved at once
+			Bildschirm.Eingabe(Nummer, "90001");
+			Reiter.SelectedTab = (TabPage)Bildschirm.Feld(kc, "TabPageMitarbeiter");
+			((TextBox)Bildschirm.Feld(Bildschirm.Feld(kc, "Mitarbeiterzusatzdaten"), "TextBoxMitarbeiterKürzel")).Text = "FH";
+			Bildschirm.Menü(kc, "Speichern");
+			Bildschirm.Eingabe(Nummer, "90001");
+			Assert.Equal("FH", ((TextBox)Bildschirm.Feld(Bildschirm.Feld(kc, "Mitarbeiterzusatzdaten"), "TextBoxMitarbeiterKürzel")).Text);
+			Fenster.Close();
+		}
 	}
 }

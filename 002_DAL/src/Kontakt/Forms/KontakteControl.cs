@@ -163,11 +163,8 @@ namespace DAL.Kontakt.Forms
 				TabPageMitarbeiter.Controls.Add(Mitarbeiterzusatzdaten);
 				Mitarbeiterzusatzdaten.BindToData();
 			}
-			if(Kundeninfo.IsHandleCreated)
-			{
-				Kundeninfo.UpdateView();
-				Kundeninfo.Invalidate();
-			}
+			Kundeninfo.UpdateView();
+			Kundeninfo.Invalidate();
 		}
 
 		private void Neu_Click(object sender, EventArgs e)
@@ -184,7 +181,9 @@ namespace DAL.Kontakt.Forms
 			if(_AktuellerKontakt == null || _AktuellerKontakt.Empty)
 				return;
 			if(Mitarbeiterzusatzdaten != null)
-				Mitarbeiterzusatzdaten.Validate();
+				foreach(Control c in Mitarbeiterzusatzdaten.Controls)
+					foreach(Binding b in c.DataBindings)
+						b.WriteValue();
 			KontaktItem Item = (KontaktItem)_AktuellerKontakt;
 			for(int i = 0; i < Spalten.Length; i += 2)
 				Item[Spalten[i]] = ((TextBox)Felder[Spalten[i]]).Text;
