@@ -1,17 +1,14 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using DAL.Firmendaten;
 using DAL.Kontakt;
 using DAL.Kontakt.Forms;
 using Xunit;
 
 namespace GalleLin.Tests
 {
-	public class KontakteTests
+	public class KontakteTests : Bildschirmtest
 	{
-		private readonly FirmenDaten fd = Testdatenbank.Firma();
-
 		private static TextBox Adressfeld(KontakteControl kc, string Spalte)
 		{
 			return (TextBox)((Hashtable)Bildschirm.Feld(kc, "Felder"))[Spalte];
@@ -36,12 +33,7 @@ namespace GalleLin.Tests
 		public void KontakteAnlegenAendernSuchenUndLoeschen()
 		{
 			string Kennung = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
-			KontakteControl kc = new KontakteControl(fd);
-			Form Fenster = new Form();
-			kc.Dock = DockStyle.Fill;
-			Fenster.Controls.Add(kc);
-			Fenster.Show();
-			kc.InitViewLists();
+			KontakteControl kc = Zeigen(new KontakteControl(fd));
 			TextBoxKontakt Nummer = (TextBoxKontakt)Bildschirm.Feld(kc, "TextBoxNummer");
 			TextBoxKontakt Matchcode = (TextBoxKontakt)Bildschirm.Feld(kc, "TextBoxMatchcode");
 
@@ -89,7 +81,6 @@ namespace GalleLin.Tests
 			Assert.True(kc._AktuellerKontakt.Empty);
 
 			Assert.Equal("Kontakt suchen", Bildschirm.MitDialogen(delegate { Bildschirm.Eingabe(Nummer, k2.ToString()); })[0]);
-			Fenster.Close();
 		}
 
 		[Fact]
@@ -103,12 +94,7 @@ namespace GalleLin.Tests
 				ak.EinzelRechnungErstellen(DateTime.Today);
 				Rechnungen.Add(((DAL.Auftrag.KopfzeileItem)ak).Rechnungsnummer);
 			}
-			KontakteControl kc = new KontakteControl(fd);
-			Form Fenster = new Form();
-			kc.Dock = DockStyle.Fill;
-			Fenster.Controls.Add(kc);
-			Fenster.Show();
-			kc.InitViewLists();
+			KontakteControl kc = Zeigen(new KontakteControl(fd));
 			TextBoxKontakt Nummer = (TextBoxKontakt)Bildschirm.Feld(kc, "TextBoxNummer");
 			TabControl Reiter = (TabControl)Bildschirm.Feld(kc, "TabControlKontakt");
 
@@ -128,7 +114,6 @@ namespace GalleLin.Tests
 			Bildschirm.Menü(kc, "Speichern");
 			Bildschirm.Eingabe(Nummer, "90001");
 			Assert.Equal("FH", ((TextBox)Bildschirm.Feld(Bildschirm.Feld(kc, "Mitarbeiterzusatzdaten"), "TextBoxMitarbeiterKürzel")).Text);
-			Fenster.Close();
 		}
 	}
 }
