@@ -66,9 +66,9 @@ namespace GalleLin.Tests
 			Assert.Equal(45.0, Liste.Auftragswert, 2);
 		}
 
-		private int Positionen(AuftragControl ac)
+		private int Positionen(AuftragControl ac, string Tabelle = "$AUFTRAGSPOSITIONEN$")
 		{
-			return Convert.ToInt32(Testdatenbank.Sql(fd, "SELECT count(*) FROM $AUFTRAGSPOSITIONEN$ WHERE Auftrag = @p0", ((KopfzeileItem)ac._AktuelleKopfzeile).ID));
+			return Convert.ToInt32(Testdatenbank.Sql(fd, "SELECT count(*) FROM " + Tabelle + " WHERE Auftrag = @p0", ((KopfzeileItem)ac._AktuelleKopfzeile).ID));
 		}
 
 		/// <summary> Back to the choice, the header chosen again, its header mask </summary>
@@ -208,11 +208,12 @@ namespace GalleLin.Tests
 		}
 	
 
-		/// <summary> A new order of 10001 in its positions mask </summary>
+		/// <summary> A new header in its positions mask, through its header mask where the kind has one </summary>
 		private ControlBase NeuerAuftrag(AuftragControl ac)
 		{
 			Bildschirm.Menü(ac, "Neu");
-			Bildschirm.MitDialogen(delegate { Bildschirm.Menü((ControlBase)ac.CurrentMaskeControl, "Speichern"); });
+			if(!(ac.CurrentMaskeControl is PositionszeilenControl))
+				Bildschirm.MitDialogen(delegate { Bildschirm.Menü((ControlBase)ac.CurrentMaskeControl, "Speichern"); });
 			return (ControlBase)ac.CurrentMaskeControl;
 		}
 
@@ -237,10 +238,12 @@ namespace GalleLin.Tests
 			Assert.Equal(7.0, (double)Testdatenbank.Sql(fd, "SELECT Bestellmenge FROM $AUFTRAGSPOSITIONEN$ WHERE Auftrag = @p0", ((KopfzeileItem)ac._AktuelleKopfzeile).ID));
 		}
 
-		[Fact]
-		public void NeuerKopfHatLeerePositionsmaske()
+		[Theory]
+		[InlineData(Kopfzeilenart.Auftrag, "$AUFTRAGSPOSITIONEN$")]
+		[InlineData(Kopfzeilenart.Materialschein, "$MATERIALPOSITIONEN$")]
+		public void NeuerKopfHatLeerePositionsmaske(Kopfzeilenart Art, string Tabelle)
 		{
-			AuftragControl ac = Öffnen(Kopfzeilenart.Auftrag, "10001");
+			AuftragControl ac = Öffnen(Art, "10001");
 			ControlBase Maske = NeuerAuftrag(ac);
 			foreach(string Menge in new string[] { "2", "3" })
 			{
@@ -250,11 +253,11 @@ namespace GalleLin.Tests
 			Bildschirm.Menü(Maske, "Speichern");
 			Bildschirm.Menü(Maske, "Zurück");
 			Maske = NeuerAuftrag(ac);
-			foreach(string Feld in new string[] { "TextBoxArtikelnummer", "TextBoxBestellmenge", "TextBoxPreisPro1", "TextBoxBezeichnung" })
-				Assert.Equal("", ((TextBox)Bildschirm.Feld(Maske, Feld)).Text);
+			foreach(string Feld in new string[] { "TextBoxArtikelnummer", "TextBoxArtikelMatchcode", "TextBoxBestellmenge", "TextBoxPreisPro1", "TextBoxBezeichnung", "LabelPositionswert" })
+				Assert.Equal("", ((Control)Bildschirm.Feld(Maske, Feld)).Text);
 			NeuePosition(Maske, "4711");
 			Bildschirm.Menü(Maske, "Speichern");
-			Assert.Equal(1, Positionen(ac));
+			Assert.Equal(1, Positionen(ac, Tabelle));
 		}
 
 		[Fact]

@@ -113,9 +113,7 @@ namespace DAL.Auftrag.Forms
 		
 			if(_AktuellePositionszeile == null)
 			{
-				TextBoxBestellmenge.Text = "";
-				TextBoxPreisPro1.Text = "";
-				TextBoxBezeichnung.Text = "";	
+				WerteAnzeigen();
 				TextBoxLieferant.KontaktView = TextBoxLieferant.DefaultValue;
 			}
 

@@ -669,7 +669,7 @@ namespace DAL.Auftrag.Forms
 		}
 
 		/// <summary> Shows the values of the current position that are not bound </summary>
-		private void WerteAnzeigen()
+		protected void WerteAnzeigen()
 		{
 			PositionszeileItem pzi = _AktuellePositionszeile;
 			if(pzi == null)
