@@ -64,6 +64,11 @@ namespace GalleLin.Tests
 				if(v.ID == ki.ID)
 					Liste = v;
 			Assert.Equal(45.0, Liste.Auftragswert, 2);
+			// an emptied discount box is no discount
+			Kopf2 = Kopfmaske(ac);
+			((TextBox)Bildschirm.Feld(Kopf2, "TextBoxAuftragsrabatt")).Text = "";
+			Bildschirm.Menü(Kopf2, "Speichern");
+			Assert.Equal(0.0, (double)Testdatenbank.Sql(fd, "SELECT Auftragsrabatt FROM $AUFTRÄGE$ WHERE ID = @p0", ki.ID));
 		}
 
 		private int Positionen(AuftragControl ac, string Tabelle = "$AUFTRAGSPOSITIONEN$")
@@ -126,6 +131,9 @@ namespace GalleLin.Tests
 				Assert.Empty(Bildschirm.MitDialogen(delegate { Text = Drucker.Drucken(delegate { Bildschirm.Menü(Kopf, "Speichern"); }, 1); }));
 				Assert.Contains(Beleg, Text);
 			}
+			Assert.Equal(fd.Programmsteuerkonstanten.RechnungsJournalsatz_erstellt.Bezeichnung, new KopfzeileItemView((KopfzeileItem)ac._AktuelleKopfzeile).Status);
+			// saved once more, the invoiced order keeps its status and is not invoiced again
+			Assert.Empty(Bildschirm.MitDialogen(delegate { Bildschirm.Menü(Kopfmaske(ac), "Speichern"); }));
 			Assert.Equal(fd.Programmsteuerkonstanten.RechnungsJournalsatz_erstellt.Bezeichnung, new KopfzeileItemView((KopfzeileItem)ac._AktuelleKopfzeile).Status);
 		}
 	

@@ -35,6 +35,9 @@ namespace GalleLin.Tests
 			c.InitViewLists();
 			Bildschirm.Eingabe(Box(c, "TextBoxKopfzeile"), nr.ToString());
 			Assert.Equal(10001, ((TextBoxKontakt)Box(c, "TextBoxKundennummerVon")).KontaktView.Nummer);
+			// no copy without a target customer
+			Bildschirm.Menü(c, "Kopieren");
+			Assert.Equal("0", ((Label)Bildschirm.Feld(c, "LabelNeueNummer")).Text);
 			Bildschirm.Eingabe(Box(c, "TextBoxKundennummerNach"), "70001");
 			Bildschirm.Menü(c, "Kopieren");
 			int neu = int.Parse(((Label)Bildschirm.Feld(c, "LabelNeueNummer")).Text);
@@ -103,6 +106,9 @@ namespace GalleLin.Tests
 			Assert.Contains("Auftragsliste mit Einzelpositionen", Text);
 			Assert.Contains(nr.ToString(), Text);
 			Assert.Equal(2, Bildschirm.MitDialogen(delegate { Bildschirm.Menü(c, "Vorschau"); }).Count);
+			// an emptied range box is answered with a message, and nothing is printed
+			Box(c, "TextBoxBisPLZ").Text = "";
+			Assert.Equal(new object[] { "Auftragslisten" }, Bildschirm.MitDialogen(delegate { Bildschirm.Menü(c, "Vorschau"); }).ToArray());
 		}
 
 		[Fact]
@@ -174,6 +180,11 @@ namespace GalleLin.Tests
 			int nr = ((KopfzeileItem)ak).Rechnungsnummer;
 			Testdatenbank.Sql(fd, "UPDATE $OFFENEPOSTEN$ SET Beleg_Datum = '2000-01-01', Zahlung = 50, Bezahlt = '2026-01-02' WHERE Beleg_Nummer = @p0", nr);
 			Testdatenbank.Sql(fd, "UPDATE $KUNDENINFO$ SET Rechnungsdatum = '2000-01-01' WHERE Rechnungsnummer = @p0", nr);
+			// rows of another invoice without dates are passed over
+			AuftragKopfzeile ohneDatum = Aufträge.NeuerAuftrag(1);
+			ohneDatum.EinzelRechnungErstellen(DateTime.Today);
+			Testdatenbank.Sql(fd, "UPDATE $OFFENEPOSTEN$ SET Beleg_Datum = NULL WHERE Beleg_Nummer = @p0; UPDATE $KUNDENINFO$ SET Rechnungsdatum = NULL WHERE Rechnungsnummer = @p0; " +
+				"UPDATE $KUNDENKONTEN$ SET Beleg_Datum = NULL WHERE Beleg_Nummer = @p0", ((KopfzeileItem)ohneDatum).Rechnungsnummer);
 			CheckDatabaseControl c = new CheckDatabaseControl(fd);
 			c.InitViewLists();
 			ArrayList Meldungen = Bildschirm.MitDialogen(delegate { ((Button)Bildschirm.Feld(c, "btnCheckDatabase")).PerformClick(); });
@@ -199,6 +210,18 @@ namespace GalleLin.Tests
 				typeof(TextBoxKontakt).GetMethod(Ereignis, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Suche, new object[] { EventArgs.Empty });
 			Assert.Equal(10001, Suche.KontaktView.Nummer);
 			Assert.Equal("Kontakt suchen", Bildschirm.MitDialogen(delegate { Suche.MenuItemSearch.PerformClick(); })[0]);
+
+			// a new number in a box with a label keeps the label; Escape in a box with no list changes nothing
+			TextBoxKontakt Nummer = new TextBoxKontakt();
+			Label Info = new Label();
+			new JoinedKontaktTextBoxes(Nummer, new TextBoxKontakt(), Info);
+			Nummer.KontaktViewList = fd.KundenViewList;
+			Nummer.AllowNewKontaktnummer = true;
+			Bildschirm.Eingabe(Nummer, "99999");
+			Assert.Equal("", Info.Text);
+			TextBoxKontakt Leer = new TextBoxKontakt();
+			typeof(Control).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Leer, new object[] { Keys.Escape });
+			Assert.Null(Leer.KontaktView);
 		}
 	}
 }

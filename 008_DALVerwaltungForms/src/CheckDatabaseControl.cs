@@ -327,11 +327,10 @@ namespace DAL.Verwaltung.Forms
 				bModif = false;
 				#region Offene_Posten
 				nRow = dtOPs.DefaultView.Find(view.Rechnungsnummer);
-				if (nRow>=0)
+				// As in CheckOffenePosten, rows without a document date are skipped.
+				if (nRow>=0 && !(dtOPs.DefaultView[nRow].Row["Beleg_Datum"] is System.DBNull))
 				{
 					DataRow row = dtOPs.DefaultView[nRow].Row;
-					// Unlike CheckOffenePosten, there is no DBNull check here, so both date
-					// columns must be filled in every matched row.
 					pBelegDatum = Convert.ToDateTime(row["Beleg_Datum"]);
 					pFälligDatum = Convert.ToDateTime(row["Fällig"]);
 					pValutaDatum = li.ValutadatumJN ? li.Valutadatum : li.Rechnungsdatum;
@@ -366,7 +365,8 @@ namespace DAL.Verwaltung.Forms
 				// update.
 				bModif = false;
 				nRow = dtKundenInfo.DefaultView.Find(view.Rechnungsnummer);
-				if (nRow>=0)
+				// As in CheckKundenInfo, rows without an invoice date are skipped.
+				if (nRow>=0 && !(dtKundenInfo.DefaultView[nRow].Row["Rechnungsdatum"] is System.DBNull))
 				{
 					DataRow row = dtKundenInfo.DefaultView[nRow].Row;
 					DateTime BelegDatum = Convert.ToDateTime(row["Rechnungsdatum"]);
@@ -390,7 +390,7 @@ namespace DAL.Verwaltung.Forms
 				// comparison.
 				bModif = false;
 				nRow = dtKunden.DefaultView.Find(view.Rechnungsnummer);
-				if (nRow>=0)
+				if (nRow>=0 && !(dtKunden.DefaultView[nRow].Row["Beleg_Datum"] is System.DBNull))
 				{
 					DataRow row = dtKunden.DefaultView[nRow].Row;
 					// Customer accounts are matched by Beleg_Nummer, and only the document date is
@@ -447,28 +447,33 @@ namespace DAL.Verwaltung.Forms
 			lblProgrammState.Blinken = true;
 			lblProgrammState.Refresh();
 
-			// Only headers whose status text equals this constant's label are checked.
-			KonstanteItemView kt = _FirmenDaten.Programmsteuerkonstanten.RechnungsJournalsatz_erstellt;
-            ArrayList Aufträge = new ArrayList();
+			try
+			{
+				// Only headers whose status text equals this constant's label are checked.
+				KonstanteItemView kt = _FirmenDaten.Programmsteuerkonstanten.RechnungsJournalsatz_erstellt;
+				ArrayList Aufträge = new ArrayList();
 
-            // Both order headers and invoice headers go into the same list and are corrected in
-            // the same way.
-            foreach (KopfzeileItemView view in _FirmenDaten.KopfzeileViewList(DAL.Common.Kopfzeilenart.Auftrag))
-				if(view.Status == kt.Bezeichnung )
-					Aufträge.Add(view);
+				// Both order headers and invoice headers go into the same list and are corrected in
+				// the same way.
+				foreach (KopfzeileItemView view in _FirmenDaten.KopfzeileViewList(DAL.Common.Kopfzeilenart.Auftrag))
+					if(view.Status == kt.Bezeichnung )
+						Aufträge.Add(view);
 
-            foreach (KopfzeileItemView view in _FirmenDaten.KopfzeileViewList(DAL.Common.Kopfzeilenart.Auftrag))
-				if(view.Status == kt.Bezeichnung )
-					Aufträge.Add(view);
+				foreach (KopfzeileItemView view in _FirmenDaten.KopfzeileViewList(DAL.Common.Kopfzeilenart.Auftrag))
+					if(view.Status == kt.Bezeichnung )
+						Aufträge.Add(view);
 
-			// Dates are corrected first, then payments are written back into the journal.
-			CheckAufträge(Aufträge);
-			KorrekturRechnungsJournal_OP();
-
-			lblProgrammState.Blinken = false;
-			lblProgrammState.Visible = false;
+				// Dates are corrected first, then payments are written back into the journal.
+				CheckAufträge(Aufträge);
+				KorrekturRechnungsJournal_OP();
+			}
+			finally
+			{
+				lblProgrammState.Blinken = false;
+				lblProgrammState.Visible = false;
+				btnCheckDatabase.Enabled=true;
+			}
 			MessageBox.Show("Datenbank erfolgreich überprüft!", "Datenbankprüfung",MessageBoxButtons.OK,MessageBoxIcon.Warning);
-			btnCheckDatabase.Enabled=true;
 		}
 	}
 }

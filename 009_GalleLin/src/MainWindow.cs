@@ -237,7 +237,7 @@ namespace GalleLin
 					"Bereinigung der Datenbank", MessageBoxButtons.OK , MessageBoxIcon.Information);
 				
 				// A single try wraps the whole loop. The first order that throws ends the cleanup
-				// for all remaining orders, and the empty catch hides this. Those remaining orders
+				// for all remaining orders, and a message tells the error. Those remaining orders
 				// keep their status, so they are found again at the next start.
 				try {
 					foreach (DAL.Auftrag.KopfzeileItemView civ in al) {
@@ -250,7 +250,9 @@ namespace GalleLin
 						AuftragKopfzeile.Update();
 					}
 				} 
-				catch {}
+				catch (Exception ex) {
+					MessageBox.Show (ex.Message, "Bereinigung der Datenbank", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				}
 			}
 		}
 

@@ -52,6 +52,7 @@ namespace DAL.Auftrag.DBAL
 			SortColumns.Add(BelegViewListSortColumns.Verwaltungsnummer, "Verwaltungsnummer, Belegnummer");
 			SortColumns.Add(BelegViewListSortColumns.Belegnummer, "Belegnummer");
 			SortColumns.Add(BelegViewListSortColumns.Belegdatum, "Belegdatum, Belegnummer");
+			SortColumns.Add(BelegViewListSortColumns.Anschrift, "Anschrift, Belegnummer");
 		}
 
 		public BelegViewDataAdapter(IDbConnection DbConnection, Tabellennamen Tabellennamen, Belegart Belegart)

@@ -3,5 +3,5 @@ namespace DAL.Auftrag
 	/// <summary>
 	/// Summary description for BelegViewListSortColumns.
 	/// </summary>
-	public enum BelegViewListSortColumns { Verwaltungsnummer, Belegnummer, Belegdatum }
+	public enum BelegViewListSortColumns { Verwaltungsnummer, Belegnummer, Belegdatum, Anschrift }
 }

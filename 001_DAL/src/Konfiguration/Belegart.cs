@@ -14,8 +14,6 @@ namespace DAL.Konfiguration
 		Materialerfassung = 6,
 		Angebot = 7,
 		Bestellung = 8,
-		Gutschrift = 9,
-		/// <summary> The offer as the header mask prints it </summary>
-		Angebot_gedruckt = Angebot
+		Gutschrift = 9
 	}
 }

@@ -459,7 +459,7 @@ namespace DAL.Auftrag.Forms
                 Guid id = item.AngebotErstellen();
 
                 DataSet ds = Kopfzeile.Beleg(_AuftragControl._FirmenDaten.Database.ServerConnection, _AuftragControl._FirmenDaten.Tabellennamen, id, Konfiguration.Belegart.Angebot);
-                MLReport report = Reports.ABRELI.Create(_AuftragControl._FirmenDaten, ds, Konfiguration.Belegart.Angebot_gedruckt, Drucker.CopyToClipboard, _AuftragControl._FirmenDaten.Projektschalter(Konstante.ProjektschalterID.RechnungsadresseAufFormular), YesNoFirmenLogo.Value);
+                MLReport report = Reports.ABRELI.Create(_AuftragControl._FirmenDaten, ds, Konfiguration.Belegart.Angebot, Drucker.CopyToClipboard, _AuftragControl._FirmenDaten.Projektschalter(Konstante.ProjektschalterID.RechnungsadresseAufFormular), YesNoFirmenLogo.Value);
 
                 // The copy count is read back from the current header, which was bound to the
                 // quantity box in BindToData.

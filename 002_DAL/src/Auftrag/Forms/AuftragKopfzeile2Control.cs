@@ -355,9 +355,8 @@ namespace DAL.Auftrag.Forms
 			AuftragKopfzeile akopfzeile = _AuftragControl._AktuelleKopfzeile as AuftragKopfzeile;
 			if(akopfzeile == null) return; // Dieser Fall sollte nicht eintreten können
 
-			// Double.Parse throws on empty or non-numeric text. This line is outside the try
-			// block, so nothing is then saved and the mask is not switched.
-			double d_rabatt = Double.Parse(TextBoxAuftragsrabatt.Text);
+			// Empty or non-numeric text gives 0.
+			double d_rabatt = TextBoxAuftragsrabatt.Value;
 			bool bfaktor = ComboBoxAuftragsrabattInProzent.SelectedIndex == 1;
 			// Sign encodes the mode: index 1 stores a negative value, index 0 a positive amount.
 			// For example, "5" with index 1 becomes -5, with index 0 it becomes 5.
@@ -375,8 +374,8 @@ namespace DAL.Auftrag.Forms
 
 			KonstanteItemView aufstatus_angelegt = _AuftragControl._FirmenDaten.Programmsteuerkonstanten.Auftrag_erfasst;
 
-			// Existing headers are always reset to Auftrag_erfasst; new headers keep their status.
-			if(akopfzeile.ItemState != DALItemState.NewItem)
+			// New headers start at Auftrag_erfasst; existing headers keep their status.
+			if(akopfzeile.ItemState == DALItemState.NewItem)
 				kopfzeile.Status = aufstatus_angelegt;				
 
 			if(kopfzeile.Status == aufstatus_angelegt)

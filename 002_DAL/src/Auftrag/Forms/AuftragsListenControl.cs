@@ -469,18 +469,19 @@ namespace DAL.Auftrag.Forms
       get
       {
         ArrayList eReports = new System.Collections.ArrayList();
-        // int.Parse throws FormatException on empty or non-numeric text and OverflowException on
-        // values beyond int. None of these calls is guarded.
-        int VonAuftragsnummer = int.Parse(TextBoxVonVerwaltungsnummer.Text);
-        int BisAuftragsnummer = int.Parse(TextBoxBisVerwaltungsnummer.Text);
-        int VonKundennummer = int.Parse(TextBoxVonKundennummer.Text);
-        int BisKundennummer = int.Parse(TextBoxBisKundennummer.Text);
+        // None, with a message, if a range box holds no number.
+        int VonAuftragsnummer, BisAuftragsnummer, VonKundennummer, BisKundennummer, VonPLZ, BisPLZ;
+        if (!int.TryParse(TextBoxVonVerwaltungsnummer.Text, out VonAuftragsnummer) || !int.TryParse(TextBoxBisVerwaltungsnummer.Text, out BisAuftragsnummer)
+          || !int.TryParse(TextBoxVonKundennummer.Text, out VonKundennummer) || !int.TryParse(TextBoxBisKundennummer.Text, out BisKundennummer)
+          || !int.TryParse(TextBoxVonPLZ.Text, out VonPLZ) || !int.TryParse(TextBoxBisPLZ.Text, out BisPLZ))
+        {
+          MessageBox.Show("Bitte Auftragsnummern, Kundennummern und Postleitzahlen als Zahlen eingeben.", HeaderText);
+          return eReports;
+        }
         // The date range is handed on as the delivery date range even when the sort selection is
         // on order date. The time of day from the pickers is passed along unchanged.
         DateTime VonLieferdatum = DateTimePickerVonDatum.Value;
         DateTime BisLieferdatum = DateTimePickerBisDatum.Value;
-        int VonPLZ = int.Parse(TextBoxVonPLZ.Text);
-        int BisPLZ = int.Parse(TextBoxBisPLZ.Text);
         // When PLZ sorting is on, both the total and the daily-sum list use
         // AuftragslisteGesamtPLZ, and the last argument selects daily sums. When it is off, there
         // is a separate class for each.

@@ -201,8 +201,8 @@ namespace DAL.Auftrag.Forms
 			{
 				try
 				{
-					// The bounds are parsed for each item. If the text does not parse, the catch
-					// skips that item silently, so no range items are added.
+					// The bounds are parsed for each item. If the text does not parse, a message says
+					// so and nothing is created.
 					if (akziv.Verwaltungsnummer < int.Parse(this.TextBoxVonVerwaltungsnummer.Text))
 					{
 						continue;
@@ -218,7 +218,11 @@ namespace DAL.Auftrag.Forms
 					}
 					al.Add(akziv);
 				}
-				catch (Exception ) {}
+				catch (Exception )
+				{
+					MessageBox.Show("Bitte den Nummernbereich als Zahlen eingeben.", "Meldung");
+					return;
+				}
 			}
 			if (al.Count == 0)
 			{

@@ -20,7 +20,7 @@ namespace DAL.Auftrag.Forms
 				 new DALItemListViewColumn("Verwaltungsnummer", 130, BelegViewListSortColumns.Verwaltungsnummer, HorizontalAlignment.Right, typeof(BelegItemView), "Verwaltungsnummer"),
 				 new DALItemListViewColumn("Belegnummer", 100, BelegViewListSortColumns.Belegnummer, HorizontalAlignment.Right, typeof(BelegItemView), "Belegnummer"),
 				 new DALItemListViewColumn("Belegdatum", 100, BelegViewListSortColumns.Belegdatum, HorizontalAlignment.Right, typeof(BelegItemView), "Belegdatum"),
-				 new DALItemListViewColumn("Anschrift", 400, BelegViewListSortColumns.Verwaltungsnummer, typeof(BelegItemView), "Anschrift"),
+				 new DALItemListViewColumn("Anschrift", 400, BelegViewListSortColumns.Anschrift, typeof(BelegItemView), "Anschrift"),
 			};
 		}
 

@@ -365,9 +365,10 @@ namespace DAL.Auftrag.Forms {
 		private void Copy(object sender, System.EventArgs e)
 		{
 			if (TextBoxKopfzeile.KopfzeileItemView == null) return;
-			// KeineAdresse is the default of both contact pairs, so if no source customer is
-			// chosen nothing is copied.
+			// KeineAdresse is the default of both contact pairs, so if no source or target
+			// customer is chosen nothing is copied.
 			if (KontaktTextBoxesVon.KontaktView == KontaktItemView.KeineAdresse) return;
+			if (KontaktTextBoxesNach.KontaktView == KontaktItemView.KeineAdresse) return;
 			
 			Kopfzeilenart kzartVon = _Kopfzeilenart;
 			Kopfzeilenart kzartNach = _Kopfzeilenart;

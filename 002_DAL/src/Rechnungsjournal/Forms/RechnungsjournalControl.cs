@@ -169,15 +169,17 @@ namespace DAL.Rechnungsjournal.Forms
 
 		public void Print(object sender, System.EventArgs e)
 		{
-			DAL.Rechnungsjournal.Reports.Rechnungsjournal rechnungsjournal = new DAL.Rechnungsjournal.Reports.Rechnungsjournal(_FirmenDaten, SelectedRechnungen);
+			// The list printed is the list whose status gets set.
+			RechnungsjournalViewList Rechnungen = SelectedRechnungen;
+			DAL.Rechnungsjournal.Reports.Rechnungsjournal rechnungsjournal = new DAL.Rechnungsjournal.Reports.Rechnungsjournal(_FirmenDaten, Rechnungen);
 			// Status is set only after PrintToPrinter returns. Index 0 (Täglich) marks the entries
 			// 'T', every other index marks them 'A'.
 			rechnungsjournal.PrintToPrinter(1);
 			// set print status
 			if ( ComboBoxVariante.SelectedIndex == 0 )
-				DAL.Rechnungsjournal.Reports.Rechnungsjournal.SetJournalEintragStatus( _FirmenDaten.Database.ServerConnection, _FirmenDaten.Tabellennamen, SelectedRechnungen, 'T' );
+				DAL.Rechnungsjournal.Reports.Rechnungsjournal.SetJournalEintragStatus( _FirmenDaten.Database.ServerConnection, _FirmenDaten.Tabellennamen, Rechnungen, 'T' );
 			else
-				DAL.Rechnungsjournal.Reports.Rechnungsjournal.SetJournalEintragStatus( _FirmenDaten.Database.ServerConnection, _FirmenDaten.Tabellennamen, SelectedRechnungen, 'A' );
+				DAL.Rechnungsjournal.Reports.Rechnungsjournal.SetJournalEintragStatus( _FirmenDaten.Database.ServerConnection, _FirmenDaten.Tabellennamen, Rechnungen, 'A' );
 		}
 
 		public void PrintPreview(object sender, System.EventArgs e)
@@ -206,8 +208,8 @@ namespace DAL.Rechnungsjournal.Forms
 		{
 			get
 			{ // Bisher gefundene Rechnungen werden nach Rechnungsnummer sortiert übergeben
-				// If either box fails to parse, the catch leaves that value and any later one at
-				// 0. A bad "Von" gives a range of 0 to 0, and a bad "Bis" gives an end of 0.
+				// If either box fails to parse, a message says so and the catch leaves that value and
+				// any later one at 0. A bad "Von" gives a range of 0 to 0, and a bad "Bis" gives an end of 0.
 				int StartRechnungsnummer = 0, EndeRechnungsnummer = 0;
 				try
 				{
@@ -216,6 +218,7 @@ namespace DAL.Rechnungsjournal.Forms
 				} 
 				catch(Exception)
 				{
+					MessageBox.Show("Bitte die Rechnungsnummern als Zahlen eingeben.", HeaderText);
 				}
 				RechnungsjournalViewList RechnungsInfo;
 				// This must follow the same index rule as Print, so that the list printed is the
@@ -224,8 +227,7 @@ namespace DAL.Rechnungsjournal.Forms
 					RechnungsInfo = _FirmenDaten.RechnungsjournalViewList( StartRechnungsnummer, EndeRechnungsnummer, RechnungsjournalVariante.Täglich );
 				else
 					RechnungsInfo = _FirmenDaten.RechnungsjournalViewList( StartRechnungsnummer, EndeRechnungsnummer, RechnungsjournalVariante.Alle );
-				// Each read runs a new query, so Print fetches the list twice: once for the report
-				// and once for the status update.
+				// Each read runs a new query.
 				RechnungsInfo.SortColumn = RechnungsjournalViewListSortColumns.Rechnungsnummer;
 				return RechnungsInfo;
 			}

@@ -65,8 +65,8 @@ namespace DAL.Kontakt.Forms
     protected override void OnResize(EventArgs e)
     {
       base.OnResize (e);
-      // No contact selected or an empty contact means there is nothing to load.
-      if(_KontakteControl._AktuellerKontakt == (DALItemBase) null) return;
+      // No contacts screen, no contact selected or an empty contact means there is nothing to load.
+      if(_KontakteControl == null || _KontakteControl._AktuellerKontakt == (DALItemBase) null) return;
       if(_KontakteControl._AktuellerKontakt.Empty) return;
       UpdateView();
       Invalidate();
@@ -210,6 +210,7 @@ namespace DAL.Kontakt.Forms
       rrect.X += rrect.Width + 10;
       rrect.Width = 60;
       g.DrawString(ViewItem.Positionswert.ToString("0.00"), drawFont, Brushes.Black, rrect, lsf);
+      lsf.Dispose();
       rrect.Y += (int) PositionHeight;
       rrect.Height -= (int) PositionHeight;
       // The description starts at 70 px, just past the 60 px position column and its gap.

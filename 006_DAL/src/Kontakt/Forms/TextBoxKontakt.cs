@@ -71,7 +71,7 @@ namespace DAL.Kontakt.Forms
 				else
 				_First.KontaktView = ex.KontaktView;
 			if(KontaktChanged != null) KontaktChanged.Invoke(this, e);
-      if(_KundenInfoLabel != null)
+      if(_KundenInfoLabel != null && ex.KontaktView != null)
              _KundenInfoLabel.Text = ex.KontaktView.ToString();
 		}
     public bool Enabled
@@ -360,12 +360,16 @@ namespace DAL.Kontakt.Forms
 			{
 				bDialog = true;
 				if(ksd.ShowDialog() != DialogResult.OK)
+				{
+					ksd.Dispose();
 					return;
+				}
 			}
 			finally { bDialog = false; }
 			KontaktView = ksd.SelectedKontaktView;
 			if(KontaktChanged != null && ksd.SelectedKontaktView != null)
 				KontaktChanged.Invoke(this, new KontaktChangedEventArgs(ksd.SelectedKontaktView));
+			ksd.Dispose();
 		}
 		private void FireKontaktChanged(KontaktChangedEventArgs e)
 		{
@@ -373,9 +377,9 @@ namespace DAL.Kontakt.Forms
 		}
 		protected override bool ProcessDialogKey(Keys keyData)
 		{
-			if(keyData == Keys.Escape && !AllowChange)
+			if(keyData == Keys.Escape && !AllowChange && (DefaultValue != null || KontaktViewList != null && KontaktViewList.Count > 0))
 			{
-				// Escape goes back to the default or, without one, to the first list entry.
+				// Escape goes back to the default or, without one, to the first list entry, if any.
 				KontaktView = DefaultValue != null ? DefaultValue : (KontaktItemView) KontaktViewList[0];
 				FireKontaktChanged(new KontaktChangedEventArgs(KontaktView));
 			}
