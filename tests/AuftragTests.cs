@@ -296,5 +296,14 @@ namespace GalleLin.Tests
 					Zeile = Zeile ?? z;
 			Assert.StartsWith("J\t\t" + DateTime.Today.ToString("dd.MM.yyyy") + "\t" + Rechnungsnummer + "\tXX\t\t8400\t\t\t" + 148.75.ToString("#,##0.00") + "\t\t" + 23.75.ToString("#,##0.00"), Zeile);
 		}
+
+		[Fact]
+		public void FibuExportMeldetDenFehlerWennDerOrdnerFehlt()
+		{
+			if(Directory.Exists("c:"))
+				Directory.Delete("c:", true);
+			Assert.ThrowsAny<IOException>(delegate { FIBU.ExportAdressen_Orlando(fd.Database.ServerConnection, fd.Tabellennamen, DateTime.Today, fd.Konstanten); });
+			Assert.ThrowsAny<IOException>(delegate { FIBU.ExportBuchungssätze_Orlando(fd.Database.ServerConnection, fd.Tabellennamen, DateTime.Today); });
+		}
 	}
 }

@@ -157,6 +157,7 @@ namespace GalleLin.Tests
 				if(sl.Bezeichnung == "Zuschnitt B")
 					p.Stücklängen = sl;
 			Assert.Equal(12, p.Bestellmenge);
+			ak.NewPositionszeile(Laden(Testdatenbank.Rohr)).Stücklängen = p.Stücklängen;	// a second position of it lists it once still
 			ak.Update();
 
 			DALItemViewList Alle = Stücklängen(Guid.Empty, false);

@@ -393,19 +393,6 @@ namespace DAL.ImportExport
 
 		public void ExportItems(ImportExportItemTyp ItemTyp)
 		{
-			StreamWriter fs = null;
-			try
-			{
-				// The file is overwritten, not appended, and written in the Windows ANSI code page
-				// (Mono's default encoding follows the locale and may be ASCII). If it cannot be
-				// opened the export of this type ends silently with no file and no progress events.
-				fs = new StreamWriter((String)Paths[ItemTyp], false, Encoding.GetEncoding(1252));
-			}
-			catch (Exception)
-			{
-				return;
-			}
-
 			// The query is chosen by the resource name registered for this item type, with the
 			// company's table names applied.
 			ExportCommand ExportCmd = new ExportCommand(ImportExportServerConnection, FirmenDaten.Tabellennamen, (String)ImportExport.ResourceNames[ItemTyp]);
@@ -448,11 +435,15 @@ namespace DAL.ImportExport
 			FireImportExportItemCount(ItemTyp, ExportCmd.RowCount);
 
 			ExportMethod aExportMethod = (ExportMethod)ExportMethods[ItemTyp];
+			StreamWriter fs = null;
 			IDataReader rdr = null;
-			// Any failure while reading or writing ends the loop; rows already written stay in the
-			// file and no error reaches the caller.
+			// Any failure while opening, reading or writing ends the loop and goes to the caller;
+			// rows already written stay in the file.
 			try
 			{
+				// The file is overwritten, not appended, and written in the Windows ANSI code page
+				// (Mono's default encoding follows the locale and may be ASCII).
+				fs = new StreamWriter((String)Paths[ItemTyp], false, Encoding.GetEncoding(1252));
 				rdr = ExportCmd.ExecuteReader();
 				while (rdr.Read())
 				{
@@ -472,10 +463,6 @@ namespace DAL.ImportExport
 					FireImportExportStatus(ItemTyp, true);
 				}
 			}
-			catch (Exception)
-			{
-
-			}
 			finally
 			{
 				// The reader is closed in its own guard because it is still null when the query
@@ -486,11 +473,14 @@ namespace DAL.ImportExport
 				}
 				catch (Exception)
 				{ }
+				// The writer is flushed and closed after the reader, also when the loop stopped
+				// early, so partial output is kept on disk.
+				if (fs != null)
+				{
+					fs.Flush();
+					fs.Close();
+				}
 			}
-			// The writer is flushed and closed after the reader, also when the loop stopped early,
-			// so partial output is kept on disk.
-			fs.Flush();
-			fs.Close();
 		}
 	}
 }

@@ -23,9 +23,9 @@ namespace DAL.Auftrag
 			// elsewhere assume a comma decimal separator.
 			if (Value is DateTime) val = ((DateTime)Value).ToString("dd.MM.yyyy");
 			if (Value is double) val = ((double)Value).ToString("#,##0.00");
-			// Embedded line feeds are replaced by the literal text \r\n so that one record stays
-			// on one line of the file.
-			val = val.Replace("\n", "\\r\\n");
+			// Embedded line breaks (\r\n or \n) are replaced by the literal text \r\n so that one
+			// record stays on one line of the file.
+			val = val.Replace("\r\n", "\n").Replace("\n", "\\r\\n");
 			sw.Write(val);
 			sw.Write("\t");
 		}
@@ -39,12 +39,13 @@ namespace DAL.Auftrag
 		public static void ExportAdressen_Orlando(IDbConnection DbConnection, Tabellennamen Tabellennamen, DateTime DatumBis, Konstanten Konstanten)
 		{
 			SqlDataReader reader = null;
+			StreamWriter sw = null;
 			try
 			{
 				ExportAdressen_OrlandoCommand cmd = new ExportAdressen_OrlandoCommand(DbConnection, Tabellennamen, DatumBis);
 				reader = (SqlDataReader)cmd.ExecuteReader();
 
-				StreamWriter sw = new StreamWriter(@"c:\kunden1.txt", false, System.Text.Encoding.Default);
+				sw = new StreamWriter(@"c:\kunden1.txt", false, System.Text.Encoding.Default);
 				// pos must advance in the exact column order of the export command's result set;
 				// inserting or reordering a reader column shifts every later field.
 				int pos = 0;
@@ -128,10 +129,6 @@ namespace DAL.Auftrag
 				sw.Flush();
 				sw.Close();
 			}
-			catch
-			{
-
-			}
 			finally
 			{
 				try
@@ -144,6 +141,9 @@ namespace DAL.Auftrag
 				{
 
 				}
+				// An error goes to the caller; the file keeps the lines written before it.
+				if (sw != null)
+					sw.Close();
 			}
 		}
 
@@ -155,12 +155,13 @@ namespace DAL.Auftrag
 		public static void ExportBuchungssätze_Orlando(IDbConnection DbConnection, Tabellennamen Tabellennamen, DateTime DatumBis)
 		{
 			SqlDataReader reader = null;
+			StreamWriter sw = null;
 			try
 			{
 				ExportBuchungssätze_OrlandoCommand cmd = new ExportBuchungssätze_OrlandoCommand(DbConnection, Tabellennamen, DatumBis);
 				reader = (SqlDataReader)cmd.ExecuteReader();
 
-				StreamWriter sw = new StreamWriter(@"c:\journal1.txt", false, System.Text.Encoding.Default);
+				sw = new StreamWriter(@"c:\journal1.txt", false, System.Text.Encoding.Default);
 				int pos = 0;
 				while (reader.Read())
 				{
@@ -245,10 +246,6 @@ namespace DAL.Auftrag
 				sw.Flush();
 				sw.Close();
 			}
-			catch
-			{
-
-			}
 			finally
 			{
 				try
@@ -259,6 +256,9 @@ namespace DAL.Auftrag
 				{
 
 				}
+				// An error goes to the caller; the file keeps the lines written before it.
+				if (sw != null)
+					sw.Close();
 			}
 		}
 	}

@@ -411,25 +411,19 @@ namespace DAL.Lagerbuchhaltung
 			//gewichteten Einstandspreis ermitteln
 
 			double Restwert = 0;
-			// If any step throws, for example because no article is set, Restwert keeps whatever
-			// it held at that point. That is 0 if the failure happened before the scaling line.
-			try
-			{
-				double Bestand = _Artikel.Bestand;
-				double Einstandspreis = ((ArtikelItem)_Artikel).Einstandspreis;
-				int Verpackungsmenge = ((ArtikelItem)_Artikel).Verpackungsmenge;
-				// Scales the per-unit landed cost of this movement to the article's packaging
-				// unit. Example: 2.00 with Verpackungsmenge 10 and Verrechnungsmenge 5 gives 4.00.
-				Restwert = lb.Einstandpreis * Verpackungsmenge/lb.Verrechnungsmenge;
+			// If any step throws, for example because no article is set, the error goes to the
+			// caller and no movement is written.
+			double Bestand = _Artikel.Bestand;
+			double Einstandspreis = ((ArtikelItem)_Artikel).Einstandspreis;
+			int Verpackungsmenge = ((ArtikelItem)_Artikel).Verpackungsmenge;
+			// Scales the per-unit landed cost of this movement to the article's packaging
+			// unit. Example: 2.00 with Verpackungsmenge 10 and Verrechnungsmenge 5 gives 4.00.
+			Restwert = lb.Einstandpreis * Verpackungsmenge/lb.Verrechnungsmenge;
 
-				Bestand = Math.Abs(Bestand);
-				double Menge = Math.Abs(lb.Menge);
-				if((Bestand+Menge) != 0)
-					Restwert = (Bestand*Einstandspreis + Menge*Restwert) / (Bestand + Menge);
-			}
-			catch(Exception)
-			{}
-				
+			Bestand = Math.Abs(Bestand);
+			double Menge = Math.Abs(lb.Menge);
+			if((Bestand+Menge) != 0)
+				Restwert = (Bestand*Einstandspreis + Menge*Restwert) / (Bestand + Menge);
 
 			//Lagerbewegung eintragen
 			DBAL.LagerbewegungDataAdapter da1 = (DBAL.LagerbewegungDataAdapter)this.da;

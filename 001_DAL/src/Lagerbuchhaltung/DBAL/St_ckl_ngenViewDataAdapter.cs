@@ -62,7 +62,8 @@ namespace DAL.Lagerbuchhaltung.DBAL
 		{
 			// GesamtMenge sums Stueck times Menge over all fifteen slot pairs; e.g. Stueck1=3,
 			// Menge1=2.5 and Stueck2=1, Menge2=4 with the rest zero give 11.5.
-			da.SelectCommand.CommandText = @"SELECT sl.ID, a.Artikelnummer, a.Bezeichnung as Artikelbezeichnung, sl.Nummer, sl.Bezeichnung, (sl.Stueck1 * sl.Menge1 + sl.Stueck2 * sl.Menge2 + sl.Stueck3 * sl.Menge3 + sl.Stueck4 * sl.Menge4 + sl.Stueck5 * sl.Menge5 + sl.Stueck6 * sl.Menge6 + sl.Stueck7 * sl.Menge7 + sl.Stueck8 * sl.Menge8 + sl.Stueck9 * sl.Menge9 + sl.Stueck10 * sl.Menge10 + sl.Stueck11 * sl.Menge11 + sl.Stueck12 * sl.Menge12 + sl.Stueck13 * sl.Menge13 + sl.Stueck14 * sl.Menge14 + sl.Stueck15 * sl.Menge15) as GesamtMenge, Gewicht
+			// DISTINCT lists a record once however many order positions take it.
+			da.SelectCommand.CommandText = @"SELECT DISTINCT sl.ID, a.Artikelnummer, a.Bezeichnung as Artikelbezeichnung, sl.Nummer, sl.Bezeichnung, (sl.Stueck1 * sl.Menge1 + sl.Stueck2 * sl.Menge2 + sl.Stueck3 * sl.Menge3 + sl.Stueck4 * sl.Menge4 + sl.Stueck5 * sl.Menge5 + sl.Stueck6 * sl.Menge6 + sl.Stueck7 * sl.Menge7 + sl.Stueck8 * sl.Menge8 + sl.Stueck9 * sl.Menge9 + sl.Stueck10 * sl.Menge10 + sl.Stueck11 * sl.Menge11 + sl.Stueck12 * sl.Menge12 + sl.Stueck13 * sl.Menge13 + sl.Stueck14 * sl.Menge14 + sl.Stueck15 * sl.Menge15) as GesamtMenge, Gewicht
 FROM $STÜCKLÄNGEN$ as sl
 JOIN $ARTIKEL$ as a ON sl.ArtikelID = a.ID
 LEFT JOIN $AUFTRAGSPOSITIONEN$ as ap ON ap.Stücklängen = sl.ID

@@ -67,9 +67,16 @@ namespace DAL.Auftrag.Forms
 			}
 			if(_FirmenDaten.Projektschalter(ProjektschalterID.Tagesabschluss_FIBU_Export))
 			{
-				FIBU.ExportAdressen_Orlando(_FirmenDaten.Database.ServerConnection, _FirmenDaten.Tabellennamen, Bis, _FirmenDaten.Konstanten);
-				FIBU.ExportBuchungssätze_Orlando(_FirmenDaten.Database.ServerConnection, _FirmenDaten.Tabellennamen, Bis);
-				Meldung += "FIBU-Dateien c:\\kunden1.txt und c:\\journal1.txt mit den Rechnungen bis " + Bis.ToShortDateString() + " geschrieben.\n";
+				try
+				{
+					FIBU.ExportAdressen_Orlando(_FirmenDaten.Database.ServerConnection, _FirmenDaten.Tabellennamen, Bis, _FirmenDaten.Konstanten);
+					FIBU.ExportBuchungssätze_Orlando(_FirmenDaten.Database.ServerConnection, _FirmenDaten.Tabellennamen, Bis);
+					Meldung += "FIBU-Dateien c:\\kunden1.txt und c:\\journal1.txt mit den Rechnungen bis " + Bis.ToShortDateString() + " geschrieben.\n";
+				}
+				catch(Exception ex)
+				{
+					Meldung += "FIBU-Export fehlgeschlagen: " + ex.Message + "\n";
+				}
 			}
 			if(Meldung == "")
 				Meldung = "Weder Rechnungsjournal noch FIBU-Export sind für den Tagesabschluss eingeschaltet (Programmeinstellungen, Tagesabschluss).";
