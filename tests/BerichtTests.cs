@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using DAL.Auftrag;
@@ -80,6 +81,35 @@ namespace GalleLin.Tests
 			Assert.Contains("Seite 2/2", Text);
 		}
 
+		[Fact]
+		public void DieLetzteTagessummeFolgtAufDerNaechstenSeite()
+		{
+			int[] n = Auftragsnummern(2);
+			DateTime heute = DateTime.Today;
+			string Tagessumme = "Auftragswert " + heute.ToShortDateString() + " :";
+			Assert.Contains(Tagessumme, Knapp(new AuftragslisteGesamtPLZ(fd, n[0], n[1], 0, 999999, 0, 99999, heute, heute, false, true)));
+			Assert.Contains(Tagessumme, Knapp(new AuftragslisteGesamtTagessummen(fd, n[0], n[1], 0, 999999, 0, 99999, heute, heute, false)));
+		}
+
+		/// <summary> Prints the list with its page ending 8 mm above the third rule of its preview, the one over the grand total: below its last row, short of the room of its day total </summary>
+		private string Knapp(MLReport Liste)
+		{
+			Bitmap b = new Bitmap(Drucker.Vorschau(Liste)[0].Image);
+			int Linien = 0, y = 0;
+			for(bool Linie = false; Linien < 3; y++)
+			{
+				bool dunkel = true;
+				for(int x = 1; x < 5; x++)
+					dunkel &= b.GetPixel(b.Width * x / 5, y).GetBrightness() < 0.6f;
+				Linien += dunkel && !Linie ? 1 : 0;
+				Linie = dunkel;
+			}
+			PageSettings ps = (PageSettings)Liste.DefaultPageSettings.Clone();
+			ps.Margins = new Margins(40, 40, 40, (b.Height - y) * ps.PaperSize.Height / b.Height + 32);
+			Liste.DefaultPageSettings = ps;
+			return Drucker.Drucken(Liste, 1);
+		}
+
 		private Guid Rechnung(out AuftragKopfzeile ak)
 		{
 			ak = Aufträge.NeuerAuftrag(10);
@@ -125,6 +155,56 @@ namespace GalleLin.Tests
 			string Bestellung = Drucker.Drucken(Beleg(be.BestellungErstellen(), Belegart.Bestellung), 1);
 			Assert.Contains("BESTELLUNG", Bestellung);
 			Assert.Contains("Stahlhandel Nord", Bestellung);
+		}
+
+		/// <summary> The invoice of an order of 10 tubes with a special discount and beer tax on them, and an order discount, as its data set </summary>
+		private DataSet Rabattbeleg(double Sonderrabatt, double Biersteuer, double Auftragsrabatt)
+		{
+			AuftragKopfzeile ak = Aufträge.NeuerAuftrag(10);
+			PositionszeileItem Rohr = (PositionszeileItem)ak.PositionszeileList[0];
+			Rohr.Sonderrabatt = Sonderrabatt;
+			Rohr.Biersteuer = Biersteuer;
+			((KopfzeileItem)ak).Auftragsrabatt = Auftragsrabatt;
+			ak.Update();
+			return Kopfzeile.Beleg(fd.Database.ServerConnection, fd.Tabellennamen, ak.EinzelRechnungErstellen(DateTime.Today), Belegart.Rechnung);
+		}
+
+		private static void Zeile(DataSet ds, int Index, string Artikelnummer, string Text)
+		{
+			DataTable t = ds.Tables["Positionszeilen"];
+			DataRow r = t.NewRow();
+			r.ItemArray = t.Rows[0].ItemArray;
+			r["Artikelnummer"] = Artikelnummer;
+			r["Text"] = Text;
+			t.Rows.InsertAt(r, Index);
+		}
+
+		[Fact]
+		public void BelegeMitRabattenBiersteuerGruppenUndLangenTextenInJedemLayout()
+		{
+			DataSet Rabatt = Rabattbeleg(10, 0, -10);		// 125 - 12.50 + 50, of it 10 %: 16.25
+			DataSet Bier = Rabattbeleg(0, 0.2, 0);			// 125 + 2.00 beer tax carried to the next page
+			Zeile(Bier, 1, "__PAGE__BREAK__", "");
+			DataSet Gruppen = Rabatt.Copy();				// 30 groups, each on its own page, without prices
+			Gruppen.Tables["Kopfzeile"].Rows[0]["MitPreis"] = false;
+			Gruppen.Tables["Kopfzeile"].Rows[0]["Werbetext"] = new string('\n', 40) + "Werbung";
+			for(int i = 0; i < 30; i++)
+				Zeile(Gruppen, 0, "__POS__", "Gruppe " + i);
+			DataSet Lang = Rabatt.Copy();
+			string Text = "";
+			for(int i = 1; i <= 300; i++)
+				Text += "Zeile " + i + "\n";
+			Lang.Tables["Positionszeilen"].Rows[0]["Zusatztext"] = Text;
+			foreach(string Layout in new string[] { "SELLERO", "Telrirex", "Standard" })
+			{
+				Testdatenbank.Sql(fd, "UPDATE $BELEGKONFIGURATION$ SET Layout = @p0", Layout);
+				Assert.Contains("16,25", Drucker.Drucken(ABRELI.Create(fd, Rabatt, Belegart.Rechnung, DAL.Common.Reports.Drucker.Rechnung, false, false), 1));
+				if(Layout != "Telrirex")
+					Assert.Contains("127,00", Drucker.Drucken(ABRELI.Create(fd, Bier, Belegart.Rechnung, DAL.Common.Reports.Drucker.Rechnung, false, false), 1));
+				Assert.True(Drucker.Vorschau(ABRELI.Create(fd, Gruppen, Belegart.Rechnung, DAL.Common.Reports.Drucker.Rechnung, false, false)).Length > 30);
+				Assert.Contains("Zeile 300", Drucker.Drucken(ABRELI.Create(fd, Lang, Belegart.Rechnung, DAL.Common.Reports.Drucker.Rechnung, false, false), 1));
+			}
+			Testdatenbank.Sql(fd, "UPDATE $BELEGKONFIGURATION$ SET Layout = 'Standard'");
 		}
 
 		[Fact]

@@ -321,14 +321,16 @@ namespace DAL.Common.Reports
 		
 		/// <summary>
 		/// Prints the text that did not fit in multiline cells of the previous row, then clears it.
+		/// What of it does not fit on this page either is kept again for the next one.
 		/// Call this at the top of the next page.
 		/// </summary>
 		protected float DrawCutItems(Font font,float Y)
 		{
 			if(Items!=null)
 			{
-				Y=DrawItemsLine(Items,font,Y);
+				object[] Rest=Items;
 				Items=null;
+				Y=DrawItemsLine(Rest,font,Y);
 			}
 			return Y;
 		}
@@ -499,7 +501,7 @@ namespace DAL.Common.Reports
 		protected float DrawTextBlock(string Text,Font font,float X,float Y,float width,float MarginBottom,out string TextCut)
 		{return DrawTextBlock(Text,font,X,Y,width,MarginBottom,sfLeft,out TextCut);}
 		protected float DrawTextBlock(string Text,Font font,float X,float Y,out string TextCut)
-		{return DrawTextBlock(Text,font,X,Y,margins.Width-X,0, out TextCut);}
+		{return DrawTextBlock(Text,font,X,Y,margins.Right-X,0, out TextCut);}
 		protected float DrawTextBlock(string Text,Font font,float Y,out string TextCut)
 		{return DrawTextBlock(Text,font,margins.Left,Y,margins.Width,0, out TextCut);}
 		protected float DrawTextBlock(string Text,Font font,float Y,StringFormat sf,out string TextCut)

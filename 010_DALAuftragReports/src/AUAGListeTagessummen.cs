@@ -90,9 +90,8 @@ namespace DAL.Auftrag.Reports
 				items[4] = zeile.Name;
 				items[5] = zeile.Ort;
                 items[6] = zeile.Währung;
-				// Here the value is printed with its sign, unlike the other lists, and the sign
-				// column adds "-" as well.
-				items[7] = BetragString(zeile.Auftragswert);
+				// The value is printed without its sign; the sign column adds "-".
+				items[7] = BetragString(zeile.Auftragswert < 0 ? -zeile.Auftragswert : zeile.Auftragswert);
 				items[8] = (zeile.Auftragswert < 0) ? "-" : "";
 				Y = DrawItemsLine(items, StandardFont, Y);
 
@@ -113,13 +112,12 @@ namespace DAL.Auftrag.Reports
 			{
 				// Moving iIndex past Count marks the last day total as printed, so a later page
 				// does not draw it again.
-				iIndex++;
 				Y = DrawTagessummen(Y, LetztesDatum);
-				// If the last day total does not fit, true asks for a new page; iIndex is already
-				// past Count, so that page skips the rows and goes to the grand total without the
-				// last day total.
+				// If the last day total does not fit, true asks for a new page; iIndex stays at
+				// Count, so that page skips the rows and prints the last day total first.
 				if (Y == 0)
 					return true;
+				iIndex++;
 			}
 
 			// Nicht mehr genug Platz vorhanden, daher muss dieser Text

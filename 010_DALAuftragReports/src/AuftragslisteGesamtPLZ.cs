@@ -162,12 +162,12 @@ namespace DAL.Auftrag.Reports
 						
 			if (iIndex == Aufträge.Count)
 			{
-				// Marks the final day total as printed; a later page then goes straight to the
-				// grand total.
-				iIndex++;
+				// Marks the final day total as printed once it fits; a later page then goes
+				// straight to the grand total.
 				Y = DrawTagessummen(Y, LetztesDatum);
 				if (Y == 0)
 					return true;
+				iIndex++;
 			}
 			
 			// Nicht mehr genug Platz vorhanden, daher muss dieser Text

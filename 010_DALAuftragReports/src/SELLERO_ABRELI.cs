@@ -234,9 +234,11 @@ namespace DAL.Auftrag.Reports
 				double _PositionsumsummeBruttopositionswerte = 0;
 				foreach (Positionszeile pz in Positionszeilen)
 				{
+					// Each line's value: less both line discounts, plus the beer tax.
 					_PositionsumsummeBruttopositionswerte += pz.Positionspreis;
-					_PositionsumsummeBruttopositionswerte += pz.KonditionenrabattWert;
-					_PositionsumsummeBruttopositionswerte += pz.SonderrabattWert;
+					_PositionsumsummeBruttopositionswerte -= pz.KonditionenrabattWert;
+					_PositionsumsummeBruttopositionswerte -= pz.SonderrabattWert;
+					_PositionsumsummeBruttopositionswerte += pz.BiersteuerWert;
 				}
 				double _Netto = 0;
 				USTPosition _LargestUST = null;
@@ -306,8 +308,8 @@ namespace DAL.Auftrag.Reports
 
 		protected override void InitReport()
 		{
-			// Eight columns are addressed by index throughout the drawing code. Columns 4 and 6
-			// hold only the sign characters for price and amount.
+			// Seven columns: the text first, then the figures. Columns 4 and 6 hold only the
+			// sign characters for price and amount.
 			Spalten = new Spalte[7];
 			Spalten[0] = new Spalte("Bezeichnung", 0, true, true, sfLeftTrim);
 			Spalten[1] = new Spalte("Menge", 15, false, sfRight);
@@ -323,8 +325,8 @@ namespace DAL.Auftrag.Reports
 		//
 		protected void DrawWarengruppenZusammenfassung(ref float CurrY)
 		{
-			// Only column 3 is filled. Group order follows Hashtable enumeration, which is not
-			// insertion order.
+			// Only the text column 0 is filled. Group order follows Hashtable enumeration, which
+			// is not insertion order.
 			object[] _Elemente = {"", "", "", "", "", "", "", ""};
 			
 			foreach (DictionaryEntry de in WarengruppenSummierungen)
@@ -332,7 +334,7 @@ namespace DAL.Auftrag.Reports
 				string _Warengruppe = (string)de.Key;
 				double _Summe = (double)de.Value;
 				
-				_Elemente[3] = "Summe " + _Warengruppe + " = "
+				_Elemente[0] = "Summe " + _Warengruppe + " = "
 					+ (_Summe < 0d ? "-" : "") + BetragString(Math.Abs(_Summe)); 
 				CurrY = DrawItemsLine(Spalten, _Elemente, StandardFont, CurrY);
 			}
@@ -349,7 +351,7 @@ namespace DAL.Auftrag.Reports
 			// / Firmenlogo oben links
 			//
 			if (FirmenLogoDrucken && fd.FirmenLogoDatei != "" && System.IO.File.Exists(fd.FirmenLogoDatei))
-				DrawLogo(new Bitmap(fd.FirmenLogoDatei));
+				using (Bitmap Logo = new Bitmap(fd.FirmenLogoDatei)) DrawLogo(Logo);
 
 			//
 			// / DOPA-konformer Text im Sichtfenster
@@ -623,9 +625,9 @@ namespace DAL.Auftrag.Reports
 			if (Übertrag == 0 || !MitPreis)
 				return Y;
 			
-			object[] _Element = {"", "", "", Text, "", "", "", ""};
-			_Element[6] = BetragString(Übertrag < 0 ? - Übertrag : Übertrag);
-			_Element[7] = Übertrag < 0 ? "-" : "";
+			object[] _Element = {Text, "", "", "", "", "", "", ""};
+			_Element[5] = BetragString(Übertrag < 0 ? - Übertrag : Übertrag);
+			_Element[6] = Übertrag < 0 ? "-" : "";
 			return DrawItemsLine(_Element, StandardFont, Y);
 		}
 
@@ -645,9 +647,9 @@ namespace DAL.Auftrag.Reports
 				return false;
 
 			float _DrawX = Margins.Left;
-			for (int i = 0; i < 6; i++)
+			for (int i = 0; i < 5; i++)
 				_DrawX += Spalten[i].Width;
-			float _DrawWidth = Spalten[7].Width + Spalten[6].Width;
+			float _DrawWidth = Spalten[6].Width + Spalten[5].Width;
 
 			DrawHorizontalLine(_DrawX, CurrY, _DrawWidth);
 
@@ -657,8 +659,8 @@ namespace DAL.Auftrag.Reports
 			// The running subtotal is summed into the last list entry. Since groups are only
 			// appended, that is the same as AktuelleSummenposition.
 			double _Summe = (double)SummenpositionsWerte[AktuelleSummenposition];
-			_Element[6] = DAL.Common.Reports.MLReport.BetragString(Math.Abs(_Summe));
-			_Element[7] = _Summe < 0 ? "-" : "";
+			_Element[5] = DAL.Common.Reports.MLReport.BetragString(Math.Abs(_Summe));
+			_Element[6] = _Summe < 0 ? "-" : "";
 			CurrY = DrawItemsLine(_Element, StandardFont, CurrY, _SummenLineHeight);
 
 			DrawHorizontalLine(_DrawX, CurrY, _DrawWidth);
@@ -677,14 +679,15 @@ namespace DAL.Auftrag.Reports
 		// true, falls Textende nicht mehr auf diese Seite paßt
 		protected bool DrawSummenpositionZusammenfassung(ref float CurrY)
 		{
-			if (SummenpositionsTexte.Count == 0)
+			// Once every group is listed, a further page for the footer lists nothing again.
+			if (SummenpositionsTexte.Count == 0 || AktuelleZusammenfassungSummenposition == SummenpositionsTexte.Count)
 				return false;
 			
 			object[] _Element = {"", "", "", "", "", "", "", ""};
 			// The heading is printed only once. Later pages continue at the stored index.
 			if (AktuelleZusammenfassungSummenposition == -1)
 			{
-				_Element[3] = "Zusammenstellung";
+				_Element[0] = "Zusammenstellung";
 				CurrY = DrawItemsLine(Spalten, _Element, StandardFontBig, CurrY);
 				AktuelleZusammenfassungSummenposition = 0;
 			}
@@ -695,9 +698,9 @@ namespace DAL.Auftrag.Reports
 			while (CurrY + TextHeight(StandardFont) < Margins.Bottom - 1)
 			{
 				double _Summe = (double)SummenpositionsWerte[AktuelleZusammenfassungSummenposition];
-				_Element[3] = (string)SummenpositionsTexte[AktuelleZusammenfassungSummenposition];
-				_Element[6] = DAL.Common.Reports.MLReport.BetragString(Math.Abs(_Summe));
-				_Element[7] = _Summe < 0 ? "-" : "";
+				_Element[0] = (string)SummenpositionsTexte[AktuelleZusammenfassungSummenposition];
+				_Element[5] = DAL.Common.Reports.MLReport.BetragString(Math.Abs(_Summe));
+				_Element[6] = _Summe < 0 ? "-" : "";
 				CurrY = DrawItemsLine(Spalten, _Element, StandardFont, CurrY);
 
 				AktuelleZusammenfassungSummenposition++;
@@ -787,7 +790,7 @@ namespace DAL.Auftrag.Reports
 					// Prüfe, ob das nächste Element noch auf diese Seite paßt
 					// Addiere dazu zur Textbetraghöhe das Stücklängenelement sowie die Höhen
 					// der Konditionenrabatt- / Sonderrabatt- / Biersteuer-Zeilen
-					float _TextHeight = this.TextHeight(pz.Text, Spalten[3].Width, StandardFont);
+					float _TextHeight = this.TextHeight(pz.Text, Spalten[0].Width, StandardFont);
 					if (pz.KonditionenrabattWert != 0.0d && MitPreis)
 						_TextHeight += this.TextHeight(StandardFont);
 					if (pz.SonderrabattWert != 0.0d && MitPreis)
@@ -795,7 +798,7 @@ namespace DAL.Auftrag.Reports
 					if (pz.BiersteuerWert != 0.0d && MitPreis)
 						_TextHeight += this.TextHeight(StandardFont);
 					if (pz.Stücklängen != "")
-						_TextHeight += this.TextHeight("\n" + pz.Stücklängen + "\n", Spalten[3].Width,
+						_TextHeight += this.TextHeight("\n" + pz.Stücklängen + "\n", Spalten[0].Width,
 							SmallFont);
 						
 					// One line height stays free at the bottom for the carry row written in the
@@ -832,7 +835,7 @@ namespace DAL.Auftrag.Reports
 					// Stücklängentext drucken, falls vorhanden
 					if (pz.Stücklängen != "")
 					{
-						object[] _Elementx = {"", "", "", "\n" + pz.Stücklängen + "\n", "", "", "", ""};
+						object[] _Elementx = {"\n" + pz.Stücklängen + "\n", "", "", "", "", "", "", ""};
 
 						CurrY = DrawItemsLine(_Elementx, SmallFont, CurrY);
 					}
@@ -840,11 +843,11 @@ namespace DAL.Auftrag.Reports
 					// Mengenabhängige Rabatte
 					if (pz.KonditionenrabattWert != 0.0d && MitPreis)
 					{
-						object[] _Element2 = {"", "", "", pz.Konditionenrabatt.ToString() + "% Konditionenrabatt", "", "", "", ""};
-						_Element2[6] = BetragString(pz.KonditionenrabattWert);
+						object[] _Element2 = {pz.Konditionenrabatt.ToString() + "% Konditionenrabatt", "", "", "", "", "", "", ""};
+						_Element2[5] = BetragString(pz.KonditionenrabattWert);
 						// Discounts are shown with the opposite sign, because a positive value
 						// reduces the total.
-						_Element2[7] = pz.KonditionenrabattWert < 0 ? "" : "-";
+						_Element2[6] = pz.KonditionenrabattWert < 0 ? "" : "-";
 						Übertrag -= pz.KonditionenrabattWert;
 						CurrY = DrawItemsLine(_Element2, StandardFont, CurrY);
 					}
@@ -852,9 +855,9 @@ namespace DAL.Auftrag.Reports
 					// Sonderrabatt
 					if (pz.SonderrabattWert != 0.0d && MitPreis)
 					{
-						object[] _Element2 = {"", "", "", pz.Sonderrabatt.ToString() + "% Sonderrabatt", "", "", "", ""};
-						_Element2[6] = BetragString(pz.SonderrabattWert);
-						_Element2[7] = pz.SonderrabattWert < 0 ? "" : "-";
+						object[] _Element2 = {pz.Sonderrabatt.ToString() + "% Sonderrabatt", "", "", "", "", "", "", ""};
+						_Element2[5] = BetragString(pz.SonderrabattWert);
+						_Element2[6] = pz.SonderrabattWert < 0 ? "" : "-";
 						Übertrag -= pz.SonderrabattWert;
 						CurrY = DrawItemsLine(_Element2, StandardFont, CurrY);
 					}
@@ -862,12 +865,12 @@ namespace DAL.Auftrag.Reports
 					// Biersteuer
 					if (pz.BiersteuerWert != 0.0d && MitPreis)
 					{
-						object[] _Element2 = {"", "", "", "+ Biersteuer", "", "", "", ""};
-						_Element2[6] = BetragString(pz.BiersteuerWert);
-						_Element2[7] = pz.BiersteuerWert < 0 ? "-" : "";
-						// Beer tax lowers the carry just like the discounts, yet it is shown with
-						// a plus label and is not included in the group subtotal below.
-						Übertrag -= pz.BiersteuerWert;
+						object[] _Element2 = {"+ Biersteuer", "", "", "", "", "", "", ""};
+						_Element2[5] = BetragString(pz.BiersteuerWert);
+						_Element2[6] = pz.BiersteuerWert < 0 ? "-" : "";
+						// Beer tax raises the carry, as its plus label says, but is not included
+						// in the group subtotal below.
+						Übertrag += pz.BiersteuerWert;
 						CurrY = DrawItemsLine(_Element2, StandardFont, CurrY);
 					}
 
@@ -884,10 +887,10 @@ namespace DAL.Auftrag.Reports
 					}
 					
 					// Zusatztext
-					_Element[0] = "";
+					_Element[0] = pz.Zusatztext;
 					_Element[1] = "";
 					_Element[2] = "";
-					_Element[3] = pz.Zusatztext;
+					_Element[3] = "";
 					_Element[4] = "";
 					_Element[5] = "";
 					_Element[6] = "";

@@ -145,13 +145,14 @@ namespace DAL.Auftrag.Reports
 				// Um eventuelle Rundungsfehler des Rabatts vom Brutto zum Netto (der natürlich meist krumme Zahlen ergibt) 
 				// auszugleichen machen wir folgendes:
 				double poss = 0;
-				// poss is the undiscounted total of all lines. Positionspreis plus both line
-				// discount values gives the amount before the line discounts were subtracted.
+				// poss is the total of all lines before the order discount: Positionspreis less
+				// both line discount values plus the beer tax, as each line's value is reckoned.
 				foreach( Positionszeile pz in Positionszeilen)
 				{
 					poss += pz.Positionspreis;
-					poss += pz.KonditionenrabattWert;
-					poss += pz.SonderrabattWert;
+					poss -= pz.KonditionenrabattWert;
+					poss -= pz.SonderrabattWert;
+					poss += pz.BiersteuerWert;
 				}
 
 				// rausfinden wieviele Netto da eigentlich in den Positionen sein sollten
@@ -247,7 +248,7 @@ namespace DAL.Auftrag.Reports
 		protected override float DrawReportHeader(float Y)
 		{
 			if (FirmenLogoDrucken && fd.FirmenLogoDatei != "" && System.IO.File.Exists(fd.FirmenLogoDatei))
-				DrawLogo(new Bitmap(fd.FirmenLogoDatei));
+				using (Bitmap Logo = new Bitmap(fd.FirmenLogoDatei)) DrawLogo(Logo);
 			
 			float HeightAnschrift = TextHeight(Anschrift, StandardFontBig);
 			float FensterkuvertOben = (float) FensterkuvertMarginY;
@@ -516,6 +517,14 @@ namespace DAL.Auftrag.Reports
 
 			if (SummenpositionsTexte.Count == 0) return false;
 
+			// Without prices there is no amount column, so the section counts as summed
+			// without a subtotal line.
+			if (!MitPreis)
+			{
+				LastSummedSummenposition = AktuelleSummenposition;
+				return true;
+			}
+
 			float HeightAbsplit = TextHeight(StandardFont) + 5f;
 			float HeightSummand = TextHeight(StandardFont) + 2f;
 
@@ -552,7 +561,8 @@ namespace DAL.Auftrag.Reports
 	
 		protected bool DrawSummenpositionZusammenfassung(ref float CurrY)
 		{
-			if (SummenpositionsTexte.Count == 0) return false;
+			// Once every section is listed, a further page for the footer lists nothing again.
+			if (SummenpositionsTexte.Count == 0 || AktuelleZusammenfassungSummenposition == SummenpositionsTexte.Count) return false;
 
 			object[] items = new object[]{"", "", "", "", "", "", "", ""};
 
@@ -741,9 +751,9 @@ namespace DAL.Auftrag.Reports
 						object[] items2 = new object[]{"", "", "", "+ Biersteuer", "", "", "", ""};
 						items2[6] = (BetragString(pz.BiersteuerWert));
 						items2[7] = pz.BiersteuerWert < 0 ? "-" : "";
-						// The beer tax line is printed as "+" but subtracted from the carry-over,
-						// and it is not added to the section sum.
-						Übertrag-=pz.BiersteuerWert;
+						// The beer tax line is printed as "+" and added to the carry-over, but it
+						// is not added to the section sum.
+						Übertrag+=pz.BiersteuerWert;
 						CurrY = DrawItemsLine(items2, StandardFont, CurrY);
 					}
 

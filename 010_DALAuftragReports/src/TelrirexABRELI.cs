@@ -203,13 +203,13 @@ namespace DAL.Auftrag.Reports
             if (Auftragsrabatt < 0)
             {
                 // The net value before the order discount is rebuilt from the lines: the position
-                // price plus the condition and special discounts that were taken off it.
+                // price less the condition and special discounts that were taken off it.
                 double NettoSum = 0;
                 foreach (Positionszeile pz in Positionszeilen)
                 {
                     NettoSum += pz.Positionspreis;
-                    NettoSum += pz.KonditionenrabattWert;
-                    NettoSum += pz.SonderrabattWert;
+                    NettoSum -= pz.KonditionenrabattWert;
+                    NettoSum -= pz.SonderrabattWert;
                 }
 
                 double NettoerSum = 0;
@@ -296,7 +296,7 @@ namespace DAL.Auftrag.Reports
         {
             // The logo is skipped when the file does not exist, so a missing file does not stop
             // printing.
-            if (FirmenLogoDrucken && (fd.FirmenLogoDatei != "") && File.Exists(fd.FirmenLogoDatei)) base.DrawLogo(new Bitmap(fd.FirmenLogoDatei));
+            if (FirmenLogoDrucken && (fd.FirmenLogoDatei != "") && File.Exists(fd.FirmenLogoDatei)) using (Bitmap Logo = new Bitmap(fd.FirmenLogoDatei)) base.DrawLogo(Logo);
 
             float AnschriftHeight = base.TextHeight(Anschrift, StandardFontBig);
             float YAnschrift = (float)FensterkuvertMarginY;
@@ -341,7 +341,7 @@ namespace DAL.Auftrag.Reports
             Y = Math.Max(YAnschrift, YZusatzinfo);
 
             Y += (float)AbstandVorÜberschrift;
-            Y = base.DrawTextLine(Überschrift, StandardFont, Margins.Left, 105);
+            Y = base.DrawTextLine(Überschrift, StandardFont, Margins.Left, Y);
 
             string strPage = "Seite 1 von " + base.PageCount.ToString();
             float PageNumberHeight = TextHeight(strPage, StandardFont);
@@ -528,6 +528,13 @@ namespace DAL.Auftrag.Reports
         protected bool DrawSummenpositionSummierung(ref float CurrY)
         {
             if (SummenpositionsTexte.Count == 0) return false; // no Summenpositions wanted
+            // Without prices there is no amount column, so the group counts as summed without a
+            // subtotal line.
+            if (!MitPreis)
+            {
+                LastSummedSummenposition = AktuelleSummenposition;
+                return true;
+            }
             float HeightNeededForNextSum = TextHeight(DAL.Common.Reports.MLReport.StandardFont) + 5;
             float HeightNeededForDrawingSum = TextHeight(DAL.Common.Reports.MLReport.StandardFont) + 2;
             if (CurrY + HeightNeededForNextSum > Margins.Bottom - HeightNeededForDrawingSum) return false;
@@ -564,7 +571,8 @@ namespace DAL.Auftrag.Reports
         /// </summary>
         protected bool DrawSummenpositionZusammenfassung(ref float CurrY)
         {
-            if (SummenpositionsWerte.Count == 0) return false;
+            // Once every group is listed, a further page for the footer lists nothing again.
+            if (SummenpositionsWerte.Count == 0 || AktuelleZusammenfassungSummenposition == SummenpositionsWerte.Count) return false;
             object[] o = { "", "", "", "", "", "" };
             if (AktuelleZusammenfassungSummenposition == -1)
             {

@@ -541,12 +541,11 @@ namespace DAL.Statistik.Reports
 				+ Kriterien.DatumBis.AddYears(-1).ToString("yy"), 25, false, true,
 				MLReport.sfRight);
 
-			// The prior-year column always spans months 01 to 12 of the year before DatumVon,
-			// while the constructor uses the year before DatumBis. The two agree only when both
-			// dates lie in the same year.
+			// The prior-year column spans months 01 to 12 of the year before DatumBis, the year
+			// the constructor sums.
 			Sp[7] = new DAL.Common.Reports.Spalte("VJ-Umsatz\n"
-				+"01/"+Kriterien.DatumVon.AddYears(-1).ToString("yy")+"-"
-				+ "12/" + Kriterien.DatumVon.AddYears(-1).ToString("yy"), 25, false, true,
+				+"01/"+Kriterien.DatumBis.AddYears(-1).ToString("yy")+"-"
+				+ "12/" + Kriterien.DatumBis.AddYears(-1).ToString("yy"), 25, false, true,
 				MLReport.sfRight);
 			
 			return Sp;
