@@ -198,7 +198,9 @@ namespace GalleLin.Tests
 			foreach(string Layout in new string[] { "SELLERO", "Telrirex", "Standard" })
 			{
 				Testdatenbank.Sql(fd, "UPDATE $BELEGKONFIGURATION$ SET Layout = @p0", Layout);
-				Assert.Contains("16,25", Drucker.Drucken(ABRELI.Create(fd, Rabatt, Belegart.Rechnung, DAL.Common.Reports.Drucker.Rechnung, false, false), 1));
+				string Beleg = Drucker.Drucken(ABRELI.Create(fd, Rabatt, Belegart.Rechnung, DAL.Common.Reports.Drucker.Rechnung, false, false), 1);
+				Assert.Contains("16,25", Beleg);
+				Assert.Contains("174,04", Beleg);	// 146.25 and 19 % VAT
 				if(Layout != "Telrirex")
 					Assert.Contains("127,00", Drucker.Drucken(ABRELI.Create(fd, Bier, Belegart.Rechnung, DAL.Common.Reports.Drucker.Rechnung, false, false), 1));
 				Assert.True(Drucker.Vorschau(ABRELI.Create(fd, Gruppen, Belegart.Rechnung, DAL.Common.Reports.Drucker.Rechnung, false, false)).Length > 30);

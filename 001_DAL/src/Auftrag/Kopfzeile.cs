@@ -387,11 +387,14 @@ namespace DAL.Auftrag
 			return Betrag.Round(NettoAuftragswert(b) + USTBetrag(b));
 		}
 
-		/// <summary> The gross value per currency </summary>
+		/// <summary> The gross value per currency as the documents take it: with the order discount, which they take off, added back </summary>
 		public SortedList BruttoAuftragswerte(Berechnungsgrundlage b)
 		{
+			double Netto = 0;
+			foreach(PositionszeileItem pzi in _PositionszeileList)
+				Netto += pzi.Positionswert(b);
 			SortedList Werte = new SortedList();
-			Werte.Add(new WährungsView(Währung).Hauptwährung, BruttoAuftragswert(b));
+			Werte.Add(new WährungsView(Währung).Hauptwährung, Betrag.Round(BruttoAuftragswert(b) + Betrag.Round(Netto) - NettoAuftragswert(b)));
 			return Werte;
 		}
 
