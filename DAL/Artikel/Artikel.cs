@@ -45,7 +45,6 @@ namespace DAL.Artikel
 			daEinkaufspreise.SelectCommand.CommandText = FirmenStammdaten.Tabellennamen.ReplaceTablenames("SELECT * FROM $EINKAUFSPREISE$ WHERE ArtikelID = @ID");
 		}
 
-		/// <summary> Reads the article with this ID; the object stays Empty if there is none </summary>
 		/// <summary> Reads the article with this number as shown (leading zeros may be left out); the object stays Empty if there is none </summary>
 		public void Refresh(string Artikelnummer)
 		{
@@ -56,6 +55,7 @@ namespace DAL.Artikel
 				Refresh((Guid)ID);
 		}
 
+		/// <summary> Reads the article with this ID; the object stays Empty if there is none </summary>
 		public void Refresh(Guid ID)
 		{
 			DataRow dr = Load(ID);

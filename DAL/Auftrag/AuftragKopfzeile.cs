@@ -636,17 +636,13 @@ namespace DAL.Auftrag
 			Hashtable htMwStSummen						= new Hashtable();
 			SortedList slBrutowerteJeWährung			= new SortedList();
 			ArrayList alPositionszeilen					= new ArrayList();
-			AuftragKopfzeile ak;
-			SortedList slAuftragBruttowerte;
 
 			foreach(AuftragKopfzeile aKopfzeile in Kopfzeilen)
 			{
-				ak										= (AuftragKopfzeile)aKopfzeile;
-				
-				nAB_BruttoWert							+= ak.BruttoAuftragswert(Berechnungsgrundlage.Liefermenge);
-				nAB_UST_Betrag							+= ak.USTBetrag(Berechnungsgrundlage.Liefermenge);
+				nAB_BruttoWert							+= aKopfzeile.BruttoAuftragswert(Berechnungsgrundlage.Liefermenge);
+				nAB_UST_Betrag							+= aKopfzeile.USTBetrag(Berechnungsgrundlage.Liefermenge);
 
-				foreach(USTPosition aUSTPos in ak.USTPositionen(Berechnungsgrundlage.Liefermenge))
+				foreach(USTPosition aUSTPos in aKopfzeile.USTPositionen(Berechnungsgrundlage.Liefermenge))
 				{
 					// Net amounts are grouped by the Umsatzsteuer value. Orders with equal keys
 					// are added together, e.g. two orders with net 100 and 50 under the same key
@@ -656,9 +652,7 @@ namespace DAL.Auftrag
 					htMwStSummen[aUSTPos.Umsatzsteuer]	= (double)htMwStSummen[aUSTPos.Umsatzsteuer] + aUSTPos.Netto;
 				}
 
-				slAuftragBruttowerte					= ak.BruttoAuftragswerte(Berechnungsgrundlage.Liefermenge);
-
-				foreach(DictionaryEntry	de in ak.BruttoAuftragswerte(Berechnungsgrundlage.Liefermenge))
+				foreach(DictionaryEntry	de in aKopfzeile.BruttoAuftragswerte(Berechnungsgrundlage.Liefermenge))
 				{
 					// Gross values are added per currency key. The SortedList keeps the currency
 					// lines in key order.
@@ -667,7 +661,7 @@ namespace DAL.Auftrag
 					slBrutowerteJeWährung[de.Key]		= (double)slBrutowerteJeWährung[de.Key] + (double)de.Value;
 				}
 
-				foreach(PositionszeileItem	piItem in ak.PositionszeileList)
+				foreach(PositionszeileItem	piItem in aKopfzeile.PositionszeileList)
 					alPositionszeilen.Add(piItem);
 			}
 
@@ -765,11 +759,7 @@ namespace DAL.Auftrag
 			// An order gets its administrative number on first save, drawn from the order number
 			// range.
 			if(aItem.Verwaltungsnummer == 0)
-			{
-				int i = 0;
-				i = Kopfzeile.GetBelegnummer(FirmenStammdaten, Belegart.Auftrag);
-				aItem.Verwaltungsnummer = i;
-			}
+				aItem.Verwaltungsnummer = Kopfzeile.GetBelegnummer(FirmenStammdaten, Belegart.Auftrag);
 			base.Update();
 		}
 	}

@@ -238,7 +238,7 @@ namespace DAL.Auftrag
 					WriteValue("", sw);							// KOSTENSTELLE
 					WriteValue("", sw);							// UST
 					WriteValue("", sw);							// PROJEKTTB
-					((TextWriter)sw).WriteLine("");
+					sw.WriteLine("");
 
 					// pos is reset so the next row is read from column 0 again.
 					pos = 0;

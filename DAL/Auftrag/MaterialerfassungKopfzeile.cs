@@ -28,11 +28,7 @@ namespace DAL.Auftrag
 			KopfzeileItem aItem				= (KopfzeileItem)this;
 
 			if(aItem.Verwaltungsnummer == 0)
-			{
-				int i = 0;
-				i = Kopfzeile.GetBelegnummer(FirmenStammdaten, Belegart.Materialerfassung);
-				aItem.Verwaltungsnummer = i;
-			}
+				aItem.Verwaltungsnummer = Kopfzeile.GetBelegnummer(FirmenStammdaten, Belegart.Materialerfassung);
 			base.Update();
 		}
 	}

@@ -7,7 +7,7 @@ namespace DAL.Lagerbuchhaltung
 {
 	public class LagerbewegungItem : DALItemRow
 	{
-		internal	Konstante.WareneingangskontoView	_WareneinganteskontoView = null;
+		internal	Konstante.WareneingangskontoView	_WareneingangskontoView = null;
 		internal	Konstante.KonstanteItemView			_Wareneinkaufskontogruppe = null;
 		private		Stammdaten.Programmsteuerkonstanten	_Programmsteuerkonstanten;
 		public readonly	Konstante.KonstanteItemView	StandardWährung;
@@ -236,12 +236,12 @@ namespace DAL.Lagerbuchhaltung
 			Teilenummer = ai.Teilenummer;
 			VerrechnungsmengeEinheit = ai.VerpackungsmengeEinheit;
 			Verrechnungsmenge = ai.Verpackungsmenge;
-			_WareneinganteskontoView = new Konstante.WareneingangskontoView(ai.Wareneinkaufskonto);
+			_WareneingangskontoView = new Konstante.WareneingangskontoView(ai.Wareneinkaufskonto);
 			// The goods account needs both the article's account view and the supplier's account
 			// group. Whichever of SetArtikel or SetLieferant runs second fills it in, so the call
 			// order does not matter.
 			if(_Wareneinkaufskontogruppe != null)
-				Wareneinkaufskonto = _WareneinganteskontoView[_Wareneinkaufskontogruppe];
+				Wareneinkaufskonto = _WareneingangskontoView[_Wareneinkaufskontogruppe];
 
 			Artikel.EinkaufspreisItem AusgewaehlterEinkaufspreis = null;
 			Artikel.EinkaufspreisItem KeinLieferantenEinkaufspreis = null;
@@ -273,8 +273,8 @@ namespace DAL.Lagerbuchhaltung
 			base["LieferantID"] = new Kontakt.KontaktItemView(Lieferant);
 
 			_Wareneinkaufskontogruppe = Lieferant.Lieferantenzusatzdaten.Wareneingangskontogruppe;
-			if(_WareneinganteskontoView != null)
-				Wareneinkaufskonto = _WareneinganteskontoView[_Wareneinkaufskontogruppe];
+			if(_WareneingangskontoView != null)
+				Wareneinkaufskonto = _WareneingangskontoView[_Wareneinkaufskontogruppe];
 		}
 
 		public double Einstandpreis

@@ -12,7 +12,7 @@ namespace DAL.Auftrag.DBAL
 	/// Kopfzeile.SetupPositionszeileXML writes them) and the layout its settings give its kind;
 	/// ExecuteScalar returns its ID. Its heading is that of its kind with its number. The two address texts go to Adresse (RechnungsadresseText,
 	/// the block under Adressbezeichnung) and Anschrift (LieferadresseText, the recipient).
-	/// MwStSatz, AuftragsWert, UST_Betrag and Verwaltungsnummer are the company's and are not
+	/// MwStSatz, AuftragsWert, UST_Betrag and VerwaltungsnummerText are the company's and are not
 	/// stored with the document.
 	/// </summary>
 	public class CreateBelegCommand : SqlCommand
