@@ -7,30 +7,23 @@ using System.Windows.Forms;
 namespace Teslab.Outlookbar
 {
 	/// <summary>
-	/// Ein Band der Navigationsleiste: Name (Beschriftung des Kopfknopfs), Rollenkürzel und das
-	/// Steuerelement, das gezeigt wird, solange das Band aktuell ist.
+	/// Ein Band der Navigationsleiste: Name (Beschriftung des Kopfknopfs) und das Steuerelement,
+	/// das gezeigt wird, solange das Band aktuell ist; das Rollenkürzel braucht der Ersatz nicht.
 	/// </summary>
 	public class OutlookBarBand
 	{
 		private readonly string name;
-		private readonly string security;
 		private readonly Control childControl;
 
 		public OutlookBarBand(string Name, string Security, Control ChildControl)
 		{
 			name = Name;
-			security = Security;
 			childControl = ChildControl;
 		}
 
 		public string Name
 		{
 			get { return name; }
-		}
-
-		public string Security
-		{
-			get { return security; }
 		}
 
 		public Control ChildControl

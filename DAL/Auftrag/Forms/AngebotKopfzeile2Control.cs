@@ -440,7 +440,7 @@ namespace DAL.Auftrag.Forms
 
         try
         {
-            KopfzeileItem kopfzeile = (KopfzeileItem) (Kopfzeile) item;
+            KopfzeileItem kopfzeile = (KopfzeileItem) item;
             Konstante.KonstanteItemView konstante = _AuftragControl._FirmenDaten.Programmsteuerkonstanten.Angebot_erfasst;
             // Only moves the status back to "offer captured" when it is already past that point; a
             // freshly created header keeps its status.

@@ -143,7 +143,6 @@ namespace DAL.Auftrag.Forms
 		/// <summary> Shows the mask; the choice of headers is read again </summary>
 		public void SwitchTo(AuftragMaske Maske)
 		{
-			ControlBase Bisher = _CurrentMaskeControl as ControlBase;
 			if(Maske == AuftragMaske.Maske1)
 				_CurrentMaskeControl = Positionsmaske;
 			else if(Maske == AuftragMaske.Maske2 && Kopfzeilenmaske != null)

@@ -413,7 +413,7 @@ namespace DAL.Auftrag.Forms
 					
 					// With more than one copy and BelegkopieMit set, the last copy gets the
 					// changed heading. For example, 3 copies print 2 normal and 1 relabelled.
-					if(!(bool)Lieferscheinkonfiguration[BelegKonfigId.Auftragsbearbeitung_Faktura_FIBU_Lieferscheinkonfiguration_BelegkopieMit] || iAnzahlLieferscheine == 1)
+					if(!Lieferscheinkonfiguration[BelegKonfigId.Auftragsbearbeitung_Faktura_FIBU_Lieferscheinkonfiguration_BelegkopieMit] || iAnzahlLieferscheine == 1)
 						Print(LSReport, iAnzahlLieferscheine, true);
 					else
 					{
@@ -433,7 +433,7 @@ namespace DAL.Auftrag.Forms
 					
 					BelegKonfigurationItemView Rechnungkonfiguration = _AuftragControl._FirmenDaten.Konfigurationen.Rechnung(((KopfzeileItem)_AuftragControl._AktuelleKopfzeile).Auftragsart);
 					
-					Print(RENReport, ((KopfzeileItem)_AuftragControl._AktuelleKopfzeile).Anzahl_Rechnungen, (bool)Rechnungkonfiguration[BelegKonfigId.Auftragsbearbeitung_Faktura_FIBU_RechnungMitEUBeschreibung]);
+					Print(RENReport, ((KopfzeileItem)_AuftragControl._AktuelleKopfzeile).Anzahl_Rechnungen, Rechnungkonfiguration[BelegKonfigId.Auftragsbearbeitung_Faktura_FIBU_RechnungMitEUBeschreibung]);
 					return;
 				}
 
@@ -445,7 +445,7 @@ namespace DAL.Auftrag.Forms
 			{
 				// New headers are not written here.
 				if( akopfzeile.ItemState != DALItemState.NewItem )													
-					((DALItem)_AuftragControl._AktuelleKopfzeile).Update();
+					_AuftragControl._AktuelleKopfzeile.Update();
 
 				_AuftragControl.SwitchTo(AuftragMaske.Maske1);
 			}
@@ -454,7 +454,7 @@ namespace DAL.Auftrag.Forms
 		private void ComboBoxAuftragsrabattInProzent_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			// The handler can fire before a header is loaded.
-			if(null == _AuftragControl || _AuftragControl._AktuelleKopfzeile == null || ((DALItem)_AuftragControl._AktuelleKopfzeile).Empty) return;
+			if(null == _AuftragControl || _AuftragControl._AktuelleKopfzeile == null || _AuftragControl._AktuelleKopfzeile.Empty) return;
 
 			if(_AuftragControl._AktuelleKopfzeile.VerschiedeneUSTSätze() && ComboBoxAuftragsrabattInProzent.SelectedIndex == 0)
 			{

@@ -28,7 +28,7 @@ namespace DAL.Auftrag.Forms
     protected void AlleArchivieren(object sender, EventArgs e)
     {
       KopfzeileViewList ali = _FirmenDaten.AuftragViewList(KontaktItemView.AlleAdressen, false);
-      KonstanteItemView fertig = ((FirmenStammdaten)_FirmenDaten).Programmsteuerkonstanten.RechnungsJournalsatz_erstellt;
+      KonstanteItemView fertig = _FirmenDaten.Programmsteuerkonstanten.RechnungsJournalsatz_erstellt;
       this.ProgressBarFortschritt.Visible = true;
       this.ProgressBarFortschritt.Maximum = ali.Count;
       this.ProgressBarFortschritt.Value = 0;
@@ -44,7 +44,7 @@ namespace DAL.Auftrag.Forms
         {
           try
           {
-            Kopfzeile.Archivieren(((FirmenStammdaten)_FirmenDaten).Database.ServerConnection, ((FirmenStammdaten)_FirmenDaten).Tabellennamen, rv, Kopfzeilenart.Auftrag);
+            Kopfzeile.Archivieren(_FirmenDaten.Database.ServerConnection, _FirmenDaten.Tabellennamen, rv, Kopfzeilenart.Auftrag);
           }
           catch
           {

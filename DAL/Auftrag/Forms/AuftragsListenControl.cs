@@ -75,8 +75,8 @@ namespace DAL.Auftrag.Forms
     #region Initialisieren
     public override void InitViewLists()
     {
-      // In the designer there are no FirmenDaten, so the casts and view list calls below would
-      // fail. That is why this method returns early there.
+      // In the designer there are no FirmenDaten, so the view list calls below would fail.
+      // That is why this method returns early there.
       if (DesignMode) return;
       TextBoxVonKundennummer.AllowNewKontaktnummer = true;
       TextBoxBisKundennummer.AllowNewKontaktnummer = true;
@@ -85,10 +85,8 @@ namespace DAL.Auftrag.Forms
       // + 1) goes back 16 days to the 1st. Together with the end date of today, this gives
       // month-to-date as the default range.
       DateTimePickerVonDatum.Value = DateTime.Today.AddDays(-DateTime.Today.Day + 1);
-      // The cast assumes the FirmenDaten passed in are FirmenStammdaten. With any other subtype it
-      // throws InvalidCastException.
-      TextBoxVonKundennummer.KontaktViewList = ((FirmenStammdaten)_FirmenDaten).KundenViewList;
-      TextBoxBisKundennummer.KontaktViewList = ((FirmenStammdaten)_FirmenDaten).KundenViewList;
+      TextBoxVonKundennummer.KontaktViewList = _FirmenDaten.KundenViewList;
+      TextBoxBisKundennummer.KontaktViewList = _FirmenDaten.KundenViewList;
       KontaktItemView KeineAdresse = KontaktItemView.KeineAdresse;
       TextBoxVonVerwaltungsnummer.KopfzeileViewList = _FirmenDaten.AuftragViewList(KeineAdresse, false);
       TextBoxBisVerwaltungsnummer.KopfzeileViewList = _FirmenDaten.AuftragViewList(KeineAdresse, false);
@@ -478,10 +476,10 @@ namespace DAL.Auftrag.Forms
           MessageBox.Show("Bitte Auftragsnummern, Kundennummern und Postleitzahlen als Zahlen eingeben.", HeaderText);
           return eReports;
         }
-        // The date range is handed on as the delivery date range even when the sort selection is
-        // on order date. The time of day from the pickers is passed along unchanged.
-        DateTime VonLieferdatum = DateTimePickerVonDatum.Value;
-        DateTime BisLieferdatum = DateTimePickerBisDatum.Value;
+        // The date range applies to the date chosen in AuswahlControlSortierdatum (delivery or
+        // order date); the reports compare whole days.
+        DateTime VonDatum = DateTimePickerVonDatum.Value;
+        DateTime BisDatum = DateTimePickerBisDatum.Value;
         // When PLZ sorting is on, both the total and the daily-sum list use
         // AuftragslisteGesamtPLZ, and the last argument selects daily sums. When it is off, there
         // is a separate class for each.
@@ -490,33 +488,33 @@ namespace DAL.Auftrag.Forms
           if (CheckBoxAuftragslistegesamt.Checked) eReports.Add
             (new DAL.Auftrag.Reports.AuftragslisteGesamt
               (_FirmenDaten, VonAuftragsnummer, BisAuftragsnummer, VonKundennummer, BisKundennummer, VonPLZ, BisPLZ,
-                VonLieferdatum, BisLieferdatum, AuswahlControlSortierdatum.Value));
+                VonDatum, BisDatum, AuswahlControlSortierdatum.Value));
           if (CheckBoxAuftragslisteMitTagessummen.Checked) eReports.Add
             (new DAL.Auftrag.Reports.AuftragslisteGesamtTagessummen
               (_FirmenDaten, VonAuftragsnummer, BisAuftragsnummer, VonKundennummer, BisKundennummer, VonPLZ, BisPLZ,
-                VonLieferdatum, BisLieferdatum, AuswahlControlSortierdatum.Value));
+                VonDatum, BisDatum, AuswahlControlSortierdatum.Value));
         }
         else
         {
           if (CheckBoxAuftragslistegesamt.Checked) eReports.Add
             (new DAL.Auftrag.Reports.AuftragslisteGesamtPLZ
               (_FirmenDaten, VonAuftragsnummer, BisAuftragsnummer, VonKundennummer, BisKundennummer, VonPLZ, BisPLZ,
-                VonLieferdatum, BisLieferdatum, AuswahlControlSortierdatum.Value, false));
+                VonDatum, BisDatum, AuswahlControlSortierdatum.Value, false));
           if (CheckBoxAuftragslisteMitTagessummen.Checked) eReports.Add
             (new DAL.Auftrag.Reports.AuftragslisteGesamtPLZ
               (_FirmenDaten, VonAuftragsnummer, BisAuftragsnummer, VonKundennummer, BisKundennummer, VonPLZ, BisPLZ,
-                VonLieferdatum, BisLieferdatum, AuswahlControlSortierdatum.Value, true));
+                VonDatum, BisDatum, AuswahlControlSortierdatum.Value, true));
         }
         // Line items and single order sheets use the same report class, told apart only by the
         // last flag. Both are added whatever the PLZ sorting choice is.
         if (CheckBoxAuftragslisteMitEinzelpositionen.Checked) eReports.Add
           (new DAL.Auftrag.Reports.AuftragslisteEinzelposition
             (_FirmenDaten, VonAuftragsnummer, BisAuftragsnummer, VonKundennummer, BisKundennummer, VonPLZ, BisPLZ,
-              VonLieferdatum, BisLieferdatum, AuswahlControlSortierdatum.Value, false, false));
+              VonDatum, BisDatum, AuswahlControlSortierdatum.Value, false, false));
         if (CheckBoxAuftragsblätterEinzeln.Checked) eReports.Add
           (new DAL.Auftrag.Reports.AuftragslisteEinzelposition
             (_FirmenDaten, VonAuftragsnummer, BisAuftragsnummer, VonKundennummer, BisKundennummer, VonPLZ, BisPLZ,
-              VonLieferdatum, BisLieferdatum, AuswahlControlSortierdatum.Value, false, true));
+              VonDatum, BisDatum, AuswahlControlSortierdatum.Value, false, true));
         return eReports;
       }
     }

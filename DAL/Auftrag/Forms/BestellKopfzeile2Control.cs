@@ -327,14 +327,12 @@ namespace DAL.Auftrag.Forms
 
             try
             {
-                Kopfzeile kz = akz as Kopfzeile;
-
-                Konstante.KonstanteItemView bigkiv = _AuftragControl._FirmenDaten.Programmsteuerkonstanten.Bestellung_erfasst;
+                Konstante.KonstanteItemView erfasst = _AuftragControl._FirmenDaten.Programmsteuerkonstanten.Bestellung_erfasst;
                 // Statuses compare by Nummer. A status beyond Bestellung_erfasst is set back to
                 // it, except on headers in ChildInserted state.
-                if ( (kz.Status.Nummer > bigkiv.Nummer) && (akz.ItemState != DALItemState.ChildInserted) )
+                if ( (akz.Status.Nummer > erfasst.Nummer) && (akz.ItemState != DALItemState.ChildInserted) )
                 {
-                    kz.Status = bigkiv;
+                    akz.Status = erfasst;
                 }
                 
                 // Returning here still runs the finally block, so the header is updated and the
@@ -342,9 +340,9 @@ namespace DAL.Auftrag.Forms
                 if (this.YesNoSofortdruck.Value == false) return;
 
                 Konstante.KonstanteItemView kiv = _AuftragControl._FirmenDaten.Programmsteuerkonstanten.Bestellung_gedruckt;
-                if (kz.Status.Nummer < kiv.Nummer)
+                if (akz.Status.Nummer < kiv.Nummer)
                 {
-                    //Liste erststellen
+                    //Bestellung erstellen
                     Guid newid = akz.BestellungErstellen();
 
                     System.Data.DataSet ds = DAL.Auftrag.Kopfzeile.Beleg(_AuftragControl._FirmenDaten.Database.ServerConnection, _AuftragControl._FirmenDaten.Tabellennamen, newid,Belegart.Bestellung);

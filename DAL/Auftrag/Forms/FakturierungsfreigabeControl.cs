@@ -138,7 +138,7 @@ namespace DAL.Auftrag.Forms
 			DataSet RENData = AuftragKopfzeile.Beleg(_FirmenDaten.Database.ServerConnection, _FirmenDaten.Tabellennamen, gRechnungsID, Belegart.Rechnung);
 			MLReport RENReport = Reports.ABRELI.Create(_FirmenDaten, RENData, Belegart.Rechnung, DAL.Common.Reports.Drucker.Rechnung, _FirmenDaten.Projektschalter(ProjektschalterID.Auftragsbearbeitung_erweitert), true);
 			BelegKonfigurationItemView Rechnungkonfiguration = _FirmenDaten.Konfigurationen.Rechnung(ki.Auftragsart);
-			RENReport.PrintToPrinter(ki.Anzahl_Rechnungen, (bool)Rechnungkonfiguration[BelegKonfigId.Auftragsbearbeitung_Faktura_FIBU_RechnungMitEUBeschreibung]);
+			RENReport.PrintToPrinter(ki.Anzahl_Rechnungen, Rechnungkonfiguration[BelegKonfigId.Auftragsbearbeitung_Faktura_FIBU_RechnungMitEUBeschreibung]);
 		}
 	}
 }

@@ -45,7 +45,7 @@ namespace DAL.Auftrag.Forms {
 		/// This constructor is for the designer only. It has no company data, and neither the menu
 		/// items nor the joined contact boxes are set up.
 		/// </summary>
-		public KopfzeileKopierenControl() : base((FirmenDaten)null) {
+		public KopfzeileKopierenControl() : base(null) {
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
 		}
@@ -71,8 +71,8 @@ namespace DAL.Auftrag.Forms {
 			// In the designer there is no company data to read the lists from.
 			if (DesignMode) return;
 			
-			KontaktTextBoxesVon.KontaktViewList = ((FirmenStammdaten)_FirmenDaten).KundenViewList;
-			KontaktTextBoxesNach.KontaktViewList = ((FirmenStammdaten)_FirmenDaten).KundenViewList;
+			KontaktTextBoxesVon.KontaktViewList = _FirmenDaten.KundenViewList;
+			KontaktTextBoxesNach.KontaktViewList = _FirmenDaten.KundenViewList;
 			
 			KopfzeileViewList kzvl = null;
 			
@@ -380,7 +380,7 @@ namespace DAL.Auftrag.Forms {
 			if (CheckBoxVomArchiv.Checked && _Kopfzeilenart == Kopfzeilenart.Auftrag)
 				kzartVon = Kopfzeilenart.ArchivAuftrag;
 			
-			KopfzeileItemView kziv = Kopfzeile.Copy((FirmenStammdaten)_FirmenDaten, TextBoxKopfzeile.KopfzeileItemView, kzartVon, TextBoxKundennummerNach.KontaktView, kzartNach, false);
+			KopfzeileItemView kziv = Kopfzeile.Copy(_FirmenDaten, TextBoxKopfzeile.KopfzeileItemView, kzartVon, TextBoxKundennummerNach.KontaktView, kzartNach, false);
 
 			// Reload the lists so the new header can be picked.
 			InitViewLists();
@@ -397,7 +397,7 @@ namespace DAL.Auftrag.Forms {
 			if (TextBoxKopfzeile.KopfzeileItemView == null) return;
 			
 			LabelArchivierteAufträge.Text =
-				Kopfzeile.Archivieren((IDbConnection)((FirmenStammdaten)_FirmenDaten).Database.ServerConnection, ((FirmenStammdaten)_FirmenDaten).Tabellennamen, TextBoxKopfzeile.KopfzeileItemView, _Kopfzeilenart).ToString();
+				Kopfzeile.Archivieren(_FirmenDaten.Database.ServerConnection, _FirmenDaten.Tabellennamen, TextBoxKopfzeile.KopfzeileItemView, _Kopfzeilenart).ToString();
 		}
 	}
 }

@@ -51,7 +51,7 @@ namespace DAL.Auftrag.Forms
 		{
 			base.InitViewLists();
 			// Kontakteview weiterleiten
-			TextBoxLieferant.KontaktViewList = ((FirmenStammdaten)_AuftragControl._FirmenDaten).LieferantenViewList;
+			TextBoxLieferant.KontaktViewList = _AuftragControl._FirmenDaten.LieferantenViewList;
 			// With no supplier chosen, the field falls back to "no address", and new contact
 			// numbers cannot be typed in.
 			TextBoxLieferant.DefaultValue = DAL.Kontakt.KontaktItemView.KeineAdresse;
@@ -592,7 +592,7 @@ namespace DAL.Auftrag.Forms
 			// Shift+T is swallowed only while the article number box has focus; returning true
 			// marks the key as handled, so the base class never sees it. Every other key goes to
 			// the base.
-			if(((int)keyData == ((int)Keys.T | (int)Keys.Shift)) && (this.ActiveControl == TextBoxArtikelnummer))
+			if((keyData == (Keys.T | Keys.Shift)) && (this.ActiveControl == TextBoxArtikelnummer))
 		 		return true;
 			return base.ProcessDialogKey(keyData);
 		}

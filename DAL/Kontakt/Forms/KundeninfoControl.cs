@@ -40,7 +40,6 @@ namespace DAL.Kontakt.Forms
     /// </summary>
     public override void UpdateView()
     {
-      KontaktItemView KontaktView = new KontaktItemView(_KontakteControl._AktuellerKontakt);
       KundenInfos = _KontakteControl._FirmenDaten.Kundeninformationen(new KontaktItemView(_KontakteControl._AktuellerKontakt));
       int y = 0;
       ItemHeights = new int[KundenInfos.Count];
@@ -66,7 +65,7 @@ namespace DAL.Kontakt.Forms
     {
       base.OnResize (e);
       // No contacts screen, no contact selected or an empty contact means there is nothing to load.
-      if(_KontakteControl == null || _KontakteControl._AktuellerKontakt == (DALItemBase) null) return;
+      if(_KontakteControl == null || _KontakteControl._AktuellerKontakt == null) return;
       if(_KontakteControl._AktuellerKontakt.Empty) return;
       UpdateView();
       Invalidate();
@@ -165,7 +164,7 @@ namespace DAL.Kontakt.Forms
       // by name and other values as they are.
       try
       {
-        int artnr = int.Parse(ViewItem.Artikelnummer);
+        int.Parse(ViewItem.Artikelnummer);
         Artikelnummer = "Artikelnummer: " + ViewItem.Artikelnummer;
       }
       catch(Exception)

@@ -40,7 +40,7 @@ namespace DAL.Rechnungsjournal.Forms
 			// Index 0 is "Täglich"; the index is set before the handler is attached, so this first
 			// selection does not trigger InitViewLists.
 			ComboBoxVariante.SelectedIndex = 0;
-			ComboBoxVariante.SelectedIndexChanged += new EventHandler(ComboBoxVariante_TextChanged);
+			ComboBoxVariante.SelectedIndexChanged += new EventHandler(ComboBoxVariante_SelectedIndexChanged);
 		}
 
 		override public void InitViewLists()
@@ -52,7 +52,7 @@ namespace DAL.Rechnungsjournal.Forms
 			String strItem = (String)ComboBoxVariante.SelectedItem;
 			RechnungsjournalVariante rechnungsjournalVariante = RechnungsjournalVariante.Täglich;
 			// The variant is read from the item text: only text starting with "a" or "A" selects
-			// AlleB, and everything else, "Täglich" included, falls back to TaeglichB.
+			// Alle, and everything else, "Täglich" included, falls back to Täglich.
 			if ( strItem != "" && strItem.Substring(0, 1).ToLower() == "a" )
 				rechnungsjournalVariante = RechnungsjournalVariante.Alle;
 			else
@@ -236,7 +236,7 @@ namespace DAL.Rechnungsjournal.Forms
         /// <summary>
         /// Fired by SelectedIndexChanged, so changing the variant rebuilds both lookup lists.
         /// </summary>
-        private void ComboBoxVariante_TextChanged(object sender, System.EventArgs e)
+        private void ComboBoxVariante_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             InitViewLists();
         }

@@ -8,7 +8,7 @@ namespace DAL.Rechnungsjournal.Forms
 	public class RechnungsjournalItemListView : DALItemListView
 	{
 		/// <summary>
-		/// The fourth argument is the column used when sorting by that header. Only Kundennummer,
+		/// The third argument is the column used when sorting by that header. Only Kundennummer,
 		/// Rechnungsnummer and Rechnungsdatum have a matching sort column; every other column sorts
 		/// by Kundennummer. The last argument names the RechnungsjournalItemView member shown in
 		/// that column.
@@ -43,7 +43,7 @@ namespace DAL.Rechnungsjournal.Forms
 			}
 			set
 			{
-				DALItemViewList = (RechnungsjournalViewList)value;
+				DALItemViewList = value;
 			}
 		}
 

@@ -31,7 +31,7 @@ namespace DAL.Verwaltung.Forms
         /// <summary>
         /// Passes null company data, for the designer's use.
         /// </summary>
-        public CheckDatabaseControl() : base((FirmenDaten)null) 
+        public CheckDatabaseControl() : base(null) 
 		{
 			InitializeComponent();
 		}
@@ -85,7 +85,7 @@ namespace DAL.Verwaltung.Forms
 			this.btnCheckDatabase.Size = new System.Drawing.Size(160, 24);
 			this.btnCheckDatabase.TabIndex = 206;
 			this.btnCheckDatabase.Text = "Datenbankprüfung starten";
-			this.btnCheckDatabase.Click += new System.EventHandler(this.btnTest_Click);
+			this.btnCheckDatabase.Click += new System.EventHandler(this.btnCheckDatabase_Click);
 			// 
 			// lblProgrammState
 			// 
@@ -138,8 +138,8 @@ namespace DAL.Verwaltung.Forms
 			// on an unsorted view.
 			dtOPs.DefaultView.Sort = "Beleg_Nummer";
 
-			// One header object is reused and reloaded for each view. li is the same instance seen
-			// as its base type.
+			// One header object is reused and reloaded for each view. li is its record
+			// (KopfzeileItem), reached through the implicit conversion.
 			AuftragKopfzeile lAuftrag = new AuftragKopfzeile(_FirmenDaten, false);
 			foreach(KopfzeileItemView view in Aufträge)
 			{
@@ -172,8 +172,8 @@ namespace DAL.Verwaltung.Forms
 						// The due date is the base date plus the longest of the three payment-term
 						// day counts. For example, Tage1=10, Tage2=30 and Tage3=0 give 30 days, so
 						// a base date of 1 March becomes a due date of 31 March.
-						int i = Convert.ToInt32(Math.Max(zahl.Tage1,zahl.Tage2));
-						i = Convert.ToInt32(Math.Max(i, zahl.Tage3));
+						int i = Math.Max(zahl.Tage1,zahl.Tage2);
+						i = Math.Max(i, zahl.Tage3);
 						pValutaDatum = pValutaDatum.AddDays(i);
 						// This assumes Fällig is filled whenever Beleg_Datum is;
 						// Convert.ToDateTime throws on DBNull.
@@ -229,7 +229,6 @@ namespace DAL.Verwaltung.Forms
 			foreach(KopfzeileItemView view in Aufträge)
 			{
 				lAuftrag.Refresh(view,_FirmenDaten.Konstanten);
-                KopfzeileItem li = lAuftrag;
 				int nRow = dtKundenInfo.DefaultView.Find(view.Rechnungsnummer);
 				if(nRow>=0)
 				{
@@ -439,7 +438,7 @@ namespace DAL.Verwaltung.Forms
             }
 		}
 
-		private void btnTest_Click(object sender, System.EventArgs e)
+		private void btnCheckDatabase_Click(object sender, System.EventArgs e)
 		{
 			// Disabled so the check cannot be started again while it runs on the UI thread.
 			btnCheckDatabase.Enabled=false;
@@ -453,8 +452,8 @@ namespace DAL.Verwaltung.Forms
 				KonstanteItemView kt = _FirmenDaten.Programmsteuerkonstanten.RechnungsJournalsatz_erstellt;
 				ArrayList Aufträge = new ArrayList();
 
-				// Both order headers and invoice headers go into the same list and are corrected in
-				// the same way.
+				// Invoices are kept with the orders, so both loops read the order headers and each
+				// goes into the list twice.
 				foreach (KopfzeileItemView view in _FirmenDaten.KopfzeileViewList(DAL.Common.Kopfzeilenart.Auftrag))
 					if(view.Status == kt.Bezeichnung )
 						Aufträge.Add(view);
