@@ -44,8 +44,6 @@ namespace DAL.Auftrag.Reports
 			}
 			Empty = false;
 				
-			int iCount=0;
-
 			// The cast needs the column to come back as a double; any other numeric type throws.
 			Bestellmenge = (double) o;
 			Nachkommastellen = rd.GetInt32(i++);
@@ -56,10 +54,7 @@ namespace DAL.Auftrag.Reports
 			Konditionenrabatt = rd.GetDouble(i++);
 			Sonderrabatt = rd.GetDouble(i++);
 			Zusatztext = rd.GetString(i++);
-			// iCount keeps the index of the Artikelnummer column before i moves on to the Guid
-			// column.
-			iCount = i++;
-			Artikelnummer = rd.GetString(iCount);
+			Artikelnummer = rd.GetString(i++);
 			Guid GuidArtikel = rd.GetGuid(i++);
 			Typ = Position.Typ(GuidArtikel, rd.GetGuid(i++));
 			// Biersteuer is read from fixed column 24, not from the running index.

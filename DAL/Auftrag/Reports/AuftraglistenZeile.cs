@@ -38,11 +38,11 @@ namespace DAL.Auftrag.Reports
 			Auftragsdatum = rd.GetDateTime(i++);
 			Status = rd.GetString(i++);
 			Adressnummer = rd.GetInt32(i++);
-			string s1 = rd.GetString(i++);
-			string s2 = rd.GetString(i++);
-			// With an empty s1 only s2 is used, so no trailing space is left; otherwise s1 is
-			// appended after s2.
-			Name = (s1 == "") ? s2 : s2 + " " + s1;
+			string Vorname = rd.GetString(i++);
+			string Zuname = rd.GetString(i++);
+			// With an empty Vorname only Zuname is used, so no trailing space is left; otherwise
+			// Vorname is appended after Zuname.
+			Name = (Vorname == "") ? Zuname : Zuname + " " + Vorname;
 			PLZ = rd.GetString(i++);
 			Ort = rd.GetString(i++);
 			Auftragswert = rd.GetDouble(i++);

@@ -162,32 +162,32 @@ namespace DAL.Auftrag.Reports
 			// 
 			// / "Zusatzinfos" (Links unter den Anschriften)
 			//
-			string[] als = ((string)dr["Zusatzinformation"]).Split(new char[] {'\n', '\r'});
+			string[] ZusatzinfoList = ((string)dr["Zusatzinformation"]).Split(new char[] {'\n', '\r'});
 			// Lines alternate between label and value. With an odd count the last line is dropped.
 			// Because "\r\n" splits into an extra empty entry, the pairing only holds for
 			// single-character line breaks.
-			Zusatzinfos = new Zusatzinfo[als.Length / 2];
+			Zusatzinfos = new Zusatzinfo[ZusatzinfoList.Length / 2];
 			for (int i = 0; i < Zusatzinfos.Length; i++)
-				Zusatzinfos[i] = new Zusatzinfo(als[2 * i], als[2 * i + 1]);
+				Zusatzinfos[i] = new Zusatzinfo(ZusatzinfoList[2 * i], ZusatzinfoList[2 * i + 1]);
 			
 			// 
 			// / "USTPositionen" im Fußbereich
 			//
-			string[] als2 = ((string)dr["USTPositionen"]).Split(new char[] {'\n', '\r'});
+			string[] USTPosList = ((string)dr["USTPositionen"]).Split(new char[] {'\n', '\r'});
 			// Pairs of net amount and VAT rate, parsed with the current culture. A non-numeric
 			// line throws here, during construction.
-			USTPositionen = new USTPosition[als2.Length / 2];
+			USTPositionen = new USTPosition[USTPosList.Length / 2];
 			for (int i = 0; i < USTPositionen.Length; i++)
-				USTPositionen[i] = new USTPosition(double.Parse(als2[2 * i]), double.Parse(als2[2 * i + 1]));
+				USTPositionen[i] = new USTPosition(double.Parse(USTPosList[2 * i]), double.Parse(USTPosList[2 * i + 1]));
 			
 			// 
 			// / "BruttoAuftragswerte" (Bereich Fußsumme)
 			//
-			string[] als3 = ((string)dr["BruttoAuftragswerte"]).Split(new char[] {'\n', '\r'});
+			string[] BruttoAuftragswertList = ((string)dr["BruttoAuftragswerte"]).Split(new char[] {'\n', '\r'});
 			// Pairs of currency and gross amount. An odd trailing line is ignored.
-			BruttoAuftragswerte = new BruttoAuftragswert[als3.Length / 2];
+			BruttoAuftragswerte = new BruttoAuftragswert[BruttoAuftragswertList.Length / 2];
 			for (int i = 0; i < BruttoAuftragswerte.Length; i++)
-				BruttoAuftragswerte[i] = new BruttoAuftragswert(als3[2 * i], double.Parse(als3[2 * i + 1]));
+				BruttoAuftragswerte[i] = new BruttoAuftragswert(BruttoAuftragswertList[2 * i], double.Parse(BruttoAuftragswertList[2 * i + 1]));
 			
 			// 
 			// /Positionszeilen auslesen aus DataTable
@@ -202,43 +202,43 @@ namespace DAL.Auftrag.Reports
 				// /Auftragsrabatte auf die USTPositionen anteilsmäßig verteilen
 				//
 			Auftragsrabatte = new Hashtable();
-			double _RabattProzent = (double)dr["Auftragsrabatt"];
-			if (_RabattProzent > 0d)
+			double _Auftragsrabatt = (double)dr["Auftragsrabatt"];
+			if (_Auftragsrabatt > 0d)
 			{
-				// A positive percentage is stored as-is on the first VAT group only. The assert
-				// checks the single-group case only in debug builds; with no groups, the index
+				// A positive value is an amount and is stored as-is on the first VAT group only. The
+				// assert checks the single-group case only in debug builds; with no groups, the index
 				// access throws.
 				System.Diagnostics.Debug.Assert(USTPositionen.Length == 1);
-				Auftragsrabatte[USTPositionen[0]] = _RabattProzent;
+				Auftragsrabatte[USTPositionen[0]] = _Auftragsrabatt;
 				
-				Gesamtauftragsrabatt = _RabattProzent;
+				Gesamtauftragsrabatt = _Auftragsrabatt;
 			}
 			// Negative values mean a percentage discount and are shown as a positive number in the
 			// discount label, for example "-5" appends " 5%".
-			if (_RabattProzent < 0d)
+			if (_Auftragsrabatt < 0d)
 			{
-				Rabattbezeichnung += " " + (-_RabattProzent).ToString() + "%";
+				Rabattbezeichnung += " " + (-_Auftragsrabatt).ToString() + "%";
 				
 				foreach (USTPosition ust in USTPositionen)
 				{
 					// Converts a negative percentage into a per-VAT-group discount amount.
 					// Example: Netto 90 and -10 % give 90 * 100 / 90 - 90 = 10.00, rounded to
 					// cents.
-					double _RabattBetrag = ust.Netto * 100.0d / (100.0d + _RabattProzent) - ust.Netto;
+					double _RabattBetrag = ust.Netto * 100.0d / (100.0d + _Auftragsrabatt) - ust.Netto;
 					_RabattBetrag = Betrag.Round(_RabattBetrag, 2);
 					
 					Auftragsrabatte[ust] = _RabattBetrag;
 					Gesamtauftragsrabatt += _RabattBetrag;
 				}
 				
-				double _PositionsumsummeBruttopositionswerte = 0;
+				double _SummeBruttopositionswerte = 0;
 				foreach (Positionszeile pz in Positionszeilen)
 				{
 					// Each line's value: less both line discounts, plus the beer tax.
-					_PositionsumsummeBruttopositionswerte += pz.Positionspreis;
-					_PositionsumsummeBruttopositionswerte -= pz.KonditionenrabattWert;
-					_PositionsumsummeBruttopositionswerte -= pz.SonderrabattWert;
-					_PositionsumsummeBruttopositionswerte += pz.BiersteuerWert;
+					_SummeBruttopositionswerte += pz.Positionspreis;
+					_SummeBruttopositionswerte -= pz.KonditionenrabattWert;
+					_SummeBruttopositionswerte -= pz.SonderrabattWert;
+					_SummeBruttopositionswerte += pz.BiersteuerWert;
 				}
 				double _Netto = 0;
 				USTPosition _LargestUST = null;
@@ -251,10 +251,10 @@ namespace DAL.Auftrag.Reports
 				_Netto = Betrag.Round(_Netto);
 				// Exact double comparison: any rounding gap between the summed VAT groups plus
 				// discount and the summed gross item values is detected here.
-				if (_Netto + Gesamtauftragsrabatt != _PositionsumsummeBruttopositionswerte)
+				if (_Netto + Gesamtauftragsrabatt != _SummeBruttopositionswerte)
 				{
 					// Differenz wegen zu ungenauer Rundung, der größten MWST-Position zuschlagen
-					double _Differenz = _PositionsumsummeBruttopositionswerte -
+					double _Differenz = _SummeBruttopositionswerte -
 						(_Netto + Gesamtauftragsrabatt);
 					// The whole rounding difference goes to the VAT group with the largest net
 					// amount, so that the printed discounts add up to the item total. This relies
@@ -271,7 +271,6 @@ namespace DAL.Auftrag.Reports
 		public SELLERO_ABRELI(FirmenDaten fd, DataSet dsBeleg, Belegart _Belegart, Drucker Drucker, bool FirmenLogo_drucken)
 			: this(fd, dsBeleg, _Belegart, Drucker)
 		{
-			this.fd = fd;
 			FirmenLogoDrucken = FirmenLogo_drucken;
 		}
 		// Kundennummer mitdrucken konfigurierbar
@@ -380,8 +379,8 @@ namespace DAL.Auftrag.Reports
 				MaxWertWidth = Math.Max(MaxWertWidth, TextWidth(zi.Wert, StandardFont));
 			}
 			MaxWertWidth += 3;
-			// Labels and values are right-aligned against the right margin. The extra 3 units are
-			// a gap after the widest value.
+			// The block sits against the right margin: labels are left-aligned, values right-aligned
+			// at the margin. The extra 3 units are a gap between the labels and the widest value.
 			float DrawWertX = Margins.Right - MaxWertWidth;
 			float DrawBezeichnungX = DrawWertX - MaxBezeichnungWidth;
 			
@@ -565,7 +564,7 @@ namespace DAL.Auftrag.Reports
 				_Element[6] = BetragString(Math.Abs(USTPositionen[0].Umsatzsteuerbetrag));
 				_Element[7] = USTPositionen[0].Umsatzsteuerbetrag < 0d ? "-": "";
 				// The order discount is subtracted from every gross value, whatever its currency.
-				double _Auftragssumme = (double)BruttoAuftragswerte[0].Betrag - Gesamtauftragsrabatt;
+				double _Auftragssumme = BruttoAuftragswerte[0].Betrag - Gesamtauftragsrabatt;
 				_Element[8] = BruttoAuftragswerte[0].Währung;
 				_Element[9] = BetragString(Math.Abs(_Auftragssumme));
 				_Element[10] = _Auftragssumme < 0d ? "-" : "";
@@ -597,7 +596,7 @@ namespace DAL.Auftrag.Reports
 					object[] _Element = {"", "", "", "", "", "", "", "", "", "", ""};
 					
 					_Element[8] = bar.Währung;
-					double _Auftragssumme = (double)bar.Betrag - Gesamtauftragsrabatt;
+					double _Auftragssumme = bar.Betrag - Gesamtauftragsrabatt;
 					_Element[9] = BetragString(Math.Abs(_Auftragssumme));
 					_Element[10] = _Auftragssumme < 0d ? "-" : "";
 					Y = DrawItemsLine(_Spalte, _Element, StandardFont, Y);
@@ -783,7 +782,7 @@ namespace DAL.Auftrag.Reports
 						}
 						
 						SummenpositionsTexte.Add(pz.Text);
-						SummenpositionsWerte.Add((double)0.0d);
+						SummenpositionsWerte.Add(0.0d);
 						AktuelleSummenposition++;
 					}
 									

@@ -159,13 +159,13 @@ namespace DAL.Auftrag.Reports
 				// rausfinden welchem USTPosition die Rundungdifferenz zuzuschlagen ist
 				//(beim größten Eintrag es nicht sofort auffällt wenn einer fehlt)
 				double sumNetto = 0;
-				USTPosition pbm = null;
+				USTPosition largestUST = null;
 				foreach (USTPosition usp in USTPositionen)
 				{
 					sumNetto += usp.Netto;
 					// The rounding difference goes onto the VAT position with the largest net
 					// amount, where a one-cent shift stands out least.
-					if (pbm == null || usp.Netto > pbm.Netto) pbm = usp;
+					if (largestUST == null || usp.Netto > largestUST.Netto) largestUST = usp;
 				}
 
 				// runden auf Cent wie es sein sollte
@@ -179,7 +179,7 @@ namespace DAL.Auftrag.Reports
 					// This adds the whole difference to one position so that net plus order
 					// discounts equals poss exactly. Gesamtauftragsrabatt itself is left
 					// unchanged.
-					Auftragsrabatte[pbm] = (double)Auftragsrabatte[pbm] + diff;
+					Auftragsrabatte[largestUST] = (double)Auftragsrabatte[largestUST] + diff;
 				}
 			}
 		}
@@ -261,9 +261,9 @@ namespace DAL.Auftrag.Reports
 			
 			float HeightZusatzinfos = TextHeight(StandardFont) * Zusatzinfos.Length;
 			
-			// The header info block is placed so that it ends at the top edge of the
-			// window-envelope area. If it is taller than that offset, it starts at 0.
-			float XKopfbeleginfo = HeightZusatzinfos < FensterkuvertOben ? 
+			// The header info block is placed so that it ends level with the bottom of the address
+			// (FensterkuvertOben). If it is taller than that offset, it starts at 0.
+			float YKopfbeleginfo = HeightZusatzinfos < FensterkuvertOben ? 
 				FensterkuvertOben - HeightZusatzinfos : 0;
 
 			float MaxBezeichnungBreite = 0;
@@ -282,13 +282,13 @@ namespace DAL.Auftrag.Reports
 			foreach(Zusatzinfo zi in Zusatzinfos)
 				if(zi.Bezeichnung!="Kunden-Nummer" || (zi.Bezeichnung=="Kunden-Nummer" && Kundennummer_andrucken == true))
 				{
-					DrawTextLine(zi.Bezeichnung, StandardFont, xLinks, XKopfbeleginfo);
-					XKopfbeleginfo = DrawTextLine(zi.Wert, StandardFont, xRechts, XKopfbeleginfo, MaxWertBreite, sfRight);
+					DrawTextLine(zi.Bezeichnung, StandardFont, xLinks, YKopfbeleginfo);
+					YKopfbeleginfo = DrawTextLine(zi.Wert, StandardFont, xRechts, YKopfbeleginfo, MaxWertBreite, sfRight);
 				}
 
 			// Content continues below whichever is lower, the window-envelope area or the header
 			// info block.
-			Y = Math.Max(FensterkuvertOben, XKopfbeleginfo);
+			Y = Math.Max(FensterkuvertOben, YKopfbeleginfo);
 
 			Y+=(float) AbstandVorÜberschrift;
 			Y = DrawTextLine(Überschrift, ÜberschriftFont, Y, sfCenter);
@@ -333,24 +333,24 @@ namespace DAL.Auftrag.Reports
 
 			if (MitPreis)
 			{
-				// XZ counts the text lines of the totals block. The simple case is one header line
-				// plus one value line. Otherwise there is a line per VAT position and per gross
-				// value, plus the header line.
-				int XZ = 1;
+				// AnzahlUSZeilen counts the text lines of the totals block. The simple case is one
+				// header line plus one value line. Otherwise there is a line per VAT position and per
+				// gross value, plus the header line.
+				int AnzahlUSZeilen = 1;
 				if (USTPositionen.Length == 1 && BruttoAuftragswerte.Length == 1 && Auftragsrabatte.Count == 0)
-					XZ++;
+					AnzahlUSZeilen++;
 				else
 				{
 					// für jede gesplittete Summe eine Zeile extra
-					XZ+= USTPositionen.Length; 
+					AnzahlUSZeilen+= USTPositionen.Length; 
 					// je nach gesplitteten oder konsolidierten währungen xx 
-					XZ+= BruttoAuftragswerte.Length; 
+					AnzahlUSZeilen+= BruttoAuftragswerte.Length; 
 				}
 
 				if (USTBetrag == 0 && (USTBefreiungstext != "" && _Belegart == Konfiguration.Belegart.Gutschrift))
-					XZ++;
+					AnzahlUSZeilen++;
 
-				FooterHeight = TextHeight(StandardFont)*XZ+5;
+				FooterHeight = TextHeight(StandardFont)*AnzahlUSZeilen+5;
 			}
 
 			float ZusatztextHeight = TextHeight(Zusatztext, Margins.Width, SmallFont);
@@ -487,13 +487,13 @@ namespace DAL.Auftrag.Reports
 			// The double rule spans from after column 7 to the end, underlining only the currency
 			// and gross columns.
 			for(int i=0;i<8;i++)
-				leftBorder+=(float) spalten[i].Width;
+				leftBorder+=spalten[i].Width;
 
-			float rightBorder = spalten[8].Width + spalten[9].Width + spalten[10].Width;
+			float lineWidth = spalten[8].Width + spalten[9].Width + spalten[10].Width;
 
-			DrawHorizontalLine(leftBorder,Y, rightBorder);
+			DrawHorizontalLine(leftBorder,Y, lineWidth);
 			Y+=0.5f;
-			DrawHorizontalLine(leftBorder,Y, rightBorder);
+			DrawHorizontalLine(leftBorder,Y, lineWidth);
 
 			Y+=0.5f;
 
@@ -535,9 +535,9 @@ namespace DAL.Auftrag.Reports
 
 			float LeftSummenposition = Margins.Left;
 			for(int i=0;i<6;i++)
-				LeftSummenposition+=(float) Spalten[i].Width;
+				LeftSummenposition+=Spalten[i].Width;
 
-			float widthSummand = (float) Spalten[7].Width + (float) Spalten[6].Width;
+			float widthSummand = Spalten[7].Width + Spalten[6].Width;
 
 			DrawHorizontalLine(LeftSummenposition, CurrY, widthSummand);
 			CurrY+=0.5f;
@@ -670,7 +670,7 @@ namespace DAL.Auftrag.Reports
 						AktuelleSummenposition++;
 					}
 
-					float requiredHeight = TextHeight(pz.Text, (float) Spalten[3].Width, StandardFont);
+					float requiredHeight = TextHeight(pz.Text, Spalten[3].Width, StandardFont);
 
 					if (pz.KonditionenrabattWert != 0.0 && MitPreis)
 						requiredHeight+=TextHeight(StandardFont);
@@ -682,7 +682,7 @@ namespace DAL.Auftrag.Reports
 						requiredHeight+=TextHeight(StandardFont);
 
 					if (pz.Stücklängen != "")
-						requiredHeight+=TextHeight("\n"+pz.Stücklängen+"\n", (float) Spalten[3].Width, SmallFont);
+						requiredHeight+=TextHeight("\n"+pz.Stücklängen+"\n", Spalten[3].Width, SmallFont);
 
 					// The height check includes the discount, beer tax and piece-length lines, so
 					// a position is never split across pages. HeightSummand is kept free for the

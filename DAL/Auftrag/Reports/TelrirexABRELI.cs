@@ -22,7 +22,7 @@ namespace DAL.Auftrag.Reports
         protected bool Kundennummer_andrucken = false;
         protected FirmenDaten fd;
 
-        private int LeerzeilenZwischenPositionen; // in 1/20 pt
+        private int LeerzeilenZwischenPositionen;
 
         private string Anschrift;
         private string Adresse;
@@ -212,23 +212,23 @@ namespace DAL.Auftrag.Reports
                     NettoSum -= pz.SonderrabattWert;
                 }
 
-                double NettoerSum = 0;
+                double USTNettoSum = 0;
                 USTPosition BiggestNettoUSTPosition = null;
                 foreach (USTPosition Position in USTPositionen)
                 {
-                    NettoerSum += Position.Netto;
+                    USTNettoSum += Position.Netto;
                     if (BiggestNettoUSTPosition == null || Position.Netto > BiggestNettoUSTPosition.Netto)
                         BiggestNettoUSTPosition = Position;
                 }
-                NettoerSum = Betrag.Round(NettoerSum);
+                USTNettoSum = Betrag.Round(USTNettoSum);
 
                 // Any cent difference between that line sum and the VAT nets plus discounts goes
                 // to the position with the largest net. For example, line sum 100.00, nets 89.99
                 // and discount 10.00 put 0.01 on the largest position. BiggestNettoUSTPosition is
                 // only null when there are no VAT positions at all.
-                if (NettoerSum + Gesamtauftragsrabatt != NettoSum)
+                if (USTNettoSum + Gesamtauftragsrabatt != NettoSum)
                 {
-                    double ue = NettoSum - (NettoerSum + Gesamtauftragsrabatt);
+                    double ue = NettoSum - (USTNettoSum + Gesamtauftragsrabatt);
                     Auftragsrabatte[BiggestNettoUSTPosition] = (double)Auftragsrabatte[BiggestNettoUSTPosition] + ue;
                 }
             }
@@ -260,7 +260,6 @@ namespace DAL.Auftrag.Reports
         {
             // This runs after the chained constructor, so the explicit logo flag overrides the
             // configured value.
-            this.fd = fd;
             this.FirmenLogoDrucken = FirmenLogo_drucken;
         }
         public TelrirexABRELI(
@@ -303,24 +302,24 @@ namespace DAL.Auftrag.Reports
             float XAnschrift = (float)FensterkuvertMarginX;
             // The window-envelope position marks the bottom edge of the address, so the block is
             // drawn upwards from there.
-            base.DrawTextBlock(Anschrift, StandardFontBig, XAnschrift, YAnschrift - AnschriftHeight, 90, 0, out string Pointless);
+            base.DrawTextBlock(Anschrift, StandardFontBig, XAnschrift, YAnschrift - AnschriftHeight, 90, 0, out _);
 
             float ZusatzinfoHeight = base.TextHeight(StandardFont) * Zusatzinfos.Length;
             // The info block ends level with the address bottom. If it is taller than that offset,
             // it starts at the top instead.
             float YZusatzinfo = ZusatzinfoHeight < YAnschrift ? YAnschrift - ZusatzinfoHeight : 0;
 
-            float Zusatzinfo_LinkerRand = 0;
-            float Zusatzinfo_RechterRand = 0;
+            float MaxBezeichnungWidth = 0;
+            float MaxWertWidth = 0;
             foreach (Zusatzinfo zi in Zusatzinfos)
             {
-                Zusatzinfo_LinkerRand = Math.Max(Zusatzinfo_LinkerRand, TextWidth(zi.Bezeichnung, StandardFont));
-                Zusatzinfo_RechterRand = Math.Max(Zusatzinfo_RechterRand, TextWidth(zi.Wert, StandardFont));
+                MaxBezeichnungWidth = Math.Max(MaxBezeichnungWidth, TextWidth(zi.Bezeichnung, StandardFont));
+                MaxWertWidth = Math.Max(MaxWertWidth, TextWidth(zi.Wert, StandardFont));
             }
-            Zusatzinfo_RechterRand += 3;
+            MaxWertWidth += 3;
 
-            float Zusatzinfo_Margins_Right = Margins.Right - Zusatzinfo_RechterRand;
-            float Zusatzinfo_Margins_Left = Zusatzinfo_Margins_Right - Zusatzinfo_LinkerRand;
+            float Zusatzinfo_Margins_Right = Margins.Right - MaxWertWidth;
+            float Zusatzinfo_Margins_Left = Zusatzinfo_Margins_Right - MaxBezeichnungWidth;
 
             // Moves the label/value block so its left edge sits at 133 while its width stays the
             // same.
@@ -334,7 +333,7 @@ namespace DAL.Auftrag.Reports
                 if (zi.Bezeichnung != "Kunden-Nummer" || (zi.Bezeichnung == "Kunden-Nummer" && Kundennummer_andrucken))
                 {
                     base.DrawTextLine(zi.Bezeichnung, StandardFont, Zusatzinfo_Margins_Left, YZusatzinfo);
-                    YZusatzinfo = base.DrawTextLine(zi.Wert, StandardFont, Zusatzinfo_Margins_Right, YZusatzinfo, Zusatzinfo_RechterRand, sfRight);
+                    YZusatzinfo = base.DrawTextLine(zi.Wert, StandardFont, Zusatzinfo_Margins_Right, YZusatzinfo, MaxWertWidth, sfRight);
                 }
             }
 
@@ -375,7 +374,7 @@ namespace DAL.Auftrag.Reports
         protected override bool DrawReportFooter(float Y)
         {
             Y += 5;
-            float UstHeight = 0;
+            float FooterHeight = 0;
             if (MitPreis)
             {
                 // The header line is always counted. A single VAT rate with a single gross value
@@ -391,21 +390,21 @@ namespace DAL.Auftrag.Reports
                 // The exemption text is added only on invoices with zero VAT. This must match the
                 // condition used when drawing it below.
                 if (USTBetrag == 0 && USTBefreiungstext != "" && _Belegart == Belegart.Rechnung) numAuftragsummen++;
-                UstHeight = (TextHeight(StandardFont) * numAuftragsummen) + 5;
+                FooterHeight = (TextHeight(StandardFont) * numAuftragsummen) + 5;
             }
 
             float sfZusatztextHeight = TextHeight(Zusatztext, Margins.Width, SmallFont);
             float LizenznehmerHeight = TextHeight(Lizenznehmer, Margins.Width, StandardFont);
             float DruckfußHeight = sfZusatztextHeight + LizenznehmerHeight;
-            UstHeight += DruckfußHeight;
-            if (Werbetext != "") UstHeight += TextHeight(Werbetext, Margins.Width, StandardFont) + 5;
-            if (Y + UstHeight > Margins.Bottom) return true;
+            FooterHeight += DruckfußHeight;
+            if (Werbetext != "") FooterHeight += TextHeight(Werbetext, Margins.Width, StandardFont) + 5;
+            if (Y + FooterHeight > Margins.Bottom) return true;
 
-            Y = Margins.Bottom - UstHeight;
+            Y = Margins.Bottom - FooterHeight;
 
             if (Werbetext != "")
             {
-                Y = DrawTextBlock(Werbetext, StandardFont, Y, out string Pointless);
+                Y = DrawTextBlock(Werbetext, StandardFont, Y, out _);
                 Y += 5;
             }
 
@@ -419,8 +418,8 @@ namespace DAL.Auftrag.Reports
             // The text and licence lines are placed from the bottom margin no matter how much was
             // drawn above them.
             Y = Margins.Bottom - sfZusatztextHeight - LizenznehmerHeight;
-            Y = DrawTextBlock(Zusatztext, SmallFont, Y, out string Pointless2);
-            Y = DrawTextBlock(Lizenznehmer, StandardFont, Y, sfRight, out string Pointless3);
+            Y = DrawTextBlock(Zusatztext, SmallFont, Y, out _);
+            Y = DrawTextBlock(Lizenznehmer, StandardFont, Y, sfRight, out _);
             return false;
         }
 
@@ -459,7 +458,7 @@ namespace DAL.Auftrag.Reports
                 oo[7] = USTPositionen[0].Umsatzsteuerbetrag < 0 ? "-" : "";
                 // Gross is reduced by the whole order discount. With several currencies, the same
                 // amount is subtracted from each gross value.
-                double brtt = (double)BruttoAuftragswerte[0].Betrag - Gesamtauftragsrabatt;
+                double brtt = BruttoAuftragswerte[0].Betrag - Gesamtauftragsrabatt;
                 oo[8] = BruttoAuftragswerte[0].Währung;
                 oo[9] = BetragString(Math.Abs(brtt));
                 oo[10] = brtt < 0 ? "-" : "";
@@ -487,7 +486,7 @@ namespace DAL.Auftrag.Reports
                 {
                     object[] oo = { "", "", "", "", "", "", "", "", "", "", "" };
                     oo[8] = bw.Währung;
-                    double brtt = (double)bw.Betrag - Gesamtauftragsrabatt;
+                    double brtt = bw.Betrag - Gesamtauftragsrabatt;
                     oo[9] = BetragString(Math.Abs(brtt));
                     oo[10] = brtt < 0 ? "-" : "";
                     Y = DrawItemsLine(Tabellierung, oo, StandardFont, Y);
@@ -665,22 +664,19 @@ namespace DAL.Auftrag.Reports
                     else
                     {
                         object[] o = { "", "", "", "", "", "" };
-                        // This is the same array as o. It is filled again below for the additional
-                        // text line.
-                        object[] o___ = o;
-                        o___[0] = pz.Text;
-                        if (pz.Menge != 0 && pz.Mengeneinheit != "Leer") o___[1] = MengenString(pz.Menge, pz.Nachkommastellen);
+                        o[0] = pz.Text;
+                        if (pz.Menge != 0 && pz.Mengeneinheit != "Leer") o[1] = MengenString(pz.Menge, pz.Nachkommastellen);
                         if (pz.Preis != 0)
                         {
-                            o___[2] = PreisString(Math.Abs(pz.Preis), pz.Verrechnungsmenge);
-                            o___[3] = pz.Preis < 0 ? "-" : "";
+                            o[2] = PreisString(Math.Abs(pz.Preis), pz.Verrechnungsmenge);
+                            o[3] = pz.Preis < 0 ? "-" : "";
                         }
                         if (pz.Positionspreis != 0)
                         {
-                            o___[4] = BetragString(Math.Abs(pz.Positionspreis));
-                            o___[5] = pz.Positionspreis < 0 ? "-" : "";
+                            o[4] = BetragString(Math.Abs(pz.Positionspreis));
+                            o[5] = pz.Positionspreis < 0 ? "-" : "";
                         }
-                        Y = base.DrawItemsLine(o___, StandardFont, Y, HeightNeededForAnotherSumLine);
+                        Y = base.DrawItemsLine(o, StandardFont, Y, HeightNeededForAnotherSumLine);
                         // The running amount is the position price less the discounts shown under
                         // it. It feeds the "Übertrag" and "Vortrag" lines.
                         Übertrag += pz.Positionspreis;

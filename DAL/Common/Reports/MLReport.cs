@@ -182,9 +182,9 @@ namespace DAL.Common.Reports
 			string x=ProgID+" "+Überschrift;
 			x=x.Trim();
 			Y=DrawTextLine(x,ÜberschriftFont,Y);
-			SizeF Fbzsize=g.MeasureString(ListenbeschreibungText,StandardFont);
-			SizeF FBknstzsize=g.MeasureString("Firma: ",StandardFont);
-			float x1=Math.Max(Fbzsize.Width,FBknstzsize.Width);
+			SizeF Listensize=g.MeasureString(ListenbeschreibungText,StandardFont);
+			SizeF Firmasize=g.MeasureString("Firma: ",StandardFont);
+			float x1=Math.Max(Listensize.Width,Firmasize.Width);
 			Y+=4;
 			DrawTextLine("Firma: ",StandardFont,Y);
 			Y=DrawTextLine(Firmenbezeichnung,StandardFontBold,margins.Left+x1,Y);
@@ -239,7 +239,7 @@ namespace DAL.Common.Reports
 			// page two.
 			if(pagenumber!=1)Y=DrawPageNumber(Y);
 			Y=DrawHorizontalLine(Y);
-			Y=DrawItemsLine((object[])Spalten,Font,Y);
+			Y=DrawItemsLine(Spalten,Font,Y);
 			Y=DrawHorizontalLine(Y);
 			return Y;
 		}
@@ -248,7 +248,7 @@ namespace DAL.Common.Reports
 		{
 			if(pagenumber!=1 & bDrawPageNumber)Y=DrawPageNumber(Y);
 			Y=DrawHorizontalLine(Y);
-			Y=DrawItemsLine((object[])Spalten,Font,Y);
+			Y=DrawItemsLine(Spalten,Font,Y);
 			Y=DrawHorizontalLine(Y);
 			return Y;
 		}
@@ -360,12 +360,11 @@ namespace DAL.Common.Reports
 				if(Spalten[i].GetType()==typeof(PreisSpalte))
 				{//Preisspalten
 					PreisSpalte spalte=(PreisSpalte)Spalten[i];
-					float y=0;
 					string x2=(Items[i]==null?"":Items[i].ToString());
 					float Hoehe=Y;
 					// Price cells are aligned to the bottom of the row unless AlignTop is set.
 					if(!spalte.AlignTop) Hoehe+=(Zeilenhoehe-g.MeasureString(x2,font,(int)spalte.Width,spalte.StringFormat).Height);
-					y=DrawTextLine(x2,font,x,Hoehe,spalte.Width,spalte.StringFormat);
+					float y=DrawTextLine(x2,font,x,Hoehe,spalte.Width,spalte.StringFormat);
 					if(y-Y>ymax)ymax=y-Y;
 					x+=Spalten[i].Width;
 				}

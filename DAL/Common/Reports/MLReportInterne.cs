@@ -27,13 +27,13 @@ namespace DAL.Common.Reports
 			if(Draw && PageCount>1)g.DrawString(SeiteText,StandardFont,StandardBrush,rect,sfRight);
 			Y+=sftext.Height;
 			Y=DrawTextLine(ProgID+" "+Überschrift,ÜberschriftFont,Y);
-			SizeF Fbzsize=g.MeasureString(ListenbeschreibungText,StandardFont);
-			SizeF FBknstzsize=g.MeasureString("Firma: ",StandardFont);
+			SizeF Listensize=g.MeasureString(ListenbeschreibungText,StandardFont);
+			SizeF Firmasize=g.MeasureString("Firma: ",StandardFont);
 			Y+=4;
 			DrawTextLine("Firma: ",StandardFont,Y);
 			// The company value starts after its own label width, and the sort lines after theirs,
 			// so the two need not align.
-			Y=DrawTextLine(Firmenbezeichnung,StandardFontBold,Margins.Left+FBknstzsize.Width,Y);
+			Y=DrawTextLine(Firmenbezeichnung,StandardFontBold,Margins.Left+Firmasize.Width,Y);
 			if(Listenbeschreibung!="")
 			{
 				// Adds extra space before the sort description.
@@ -41,7 +41,7 @@ namespace DAL.Common.Reports
 				DrawTextLine(ListenbeschreibungText,StandardFont,Y);
 				string[] lines=Listenbeschreibung.Split("\n".ToCharArray());
 				for(int i=0;i<lines.Length;i++)
-					Y=DrawTextLine(lines[i],StandardFont,Margins.Left+Fbzsize.Width,Y);
+					Y=DrawTextLine(lines[i],StandardFont,Margins.Left+Listensize.Width,Y);
 			}
 			Y+=4;
 			// Here the column header is part of the report head.
@@ -81,7 +81,7 @@ namespace DAL.Common.Reports
 		protected override float DrawPageHeader(float Y,Font Font)
 		{
 			Y=DrawHorizontalLine(Y);
-			Y=DrawItemsLine((object[])Spalten,Font,Y);
+			Y=DrawItemsLine(Spalten,Font,Y);
 			Y=DrawHorizontalLine(Y);
 			return Y;
 		}

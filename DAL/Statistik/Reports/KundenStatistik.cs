@@ -13,7 +13,6 @@ namespace DAL.Statistik.Reports
 			this.Kriterien = Kriterien;
 
 			data = new ArrayList();
-			int iCurMonth = Kriterien.DatumBis.Month;
 			int iCurYear = Kriterien.DatumBis.Year;
 			int iPrevYear = iCurYear - 1;
 			int iPrevKundenNummer = 0;
@@ -22,8 +21,8 @@ namespace DAL.Statistik.Reports
 			if (Kriterien.KdNrVerdichten || Kriterien.WarengruppeVerdichten)
 			{
 				KundenStatistikSQLCommand cmdGetKDNr = new KundenStatistikSQLCommand(
-					((DAL.Stammdaten.FirmenStammdaten)fd).Database.ServerConnection,
-					((DAL.Stammdaten.FirmenStammdaten)fd).Tabellennamen, Kriterien);
+					fd.Database.ServerConnection,
+					fd.Tabellennamen, Kriterien);
 
 				System.Data.IDataReader rdrKdNr = cmdGetKDNr.ExecuteReader();
 
@@ -112,12 +111,12 @@ namespace DAL.Statistik.Reports
 			else // Einzelrechnungsausdruck
 			{
 				KundenStatistikSQLCommand cmdGetEinzelRg = new KundenStatistikSQLCommand(
-					((DAL.Stammdaten.FirmenStammdaten)fd).Database.ServerConnection,
-					((DAL.Stammdaten.FirmenStammdaten)fd).Tabellennamen, Kriterien);
+					fd.Database.ServerConnection,
+					fd.Tabellennamen, Kriterien);
 
 				System.Data.IDataReader rdrEinzelRg = cmdGetEinzelRg.ExecuteReader();
 
-				StatistikreportData RepData = new StatistikreportData();
+				StatistikreportData RepData;
 
 				while (rdrEinzelRg.Read())
 				{
@@ -308,11 +307,11 @@ namespace DAL.Statistik.Reports
 				CurrY = DrawHorizontalLine(CurrY);
 				// The label is drawn afterwards at the saved height, so it shares one line with
 				// the amounts, which are drawn with blank text columns.
-				float	h7CurrY = CurrY;
+				float	SummenY = CurrY;
 
 				CurrY = DrawItemsLine(Daten, MLReport.StandardFont, CurrY);
 
-				CurrY = DrawTextLine("Summe Kunde ", MLReport.StandardFont, h7CurrY, MLReport.sfLeft);
+				CurrY = DrawTextLine("Summe Kunde ", MLReport.StandardFont, SummenY, MLReport.sfLeft);
 
 				CurrY = DrawHorizontalLine(CurrY);
 			}
@@ -352,10 +351,10 @@ namespace DAL.Statistik.Reports
 			Daten[7] = dblGesamtVorjahr.ToString("#,##0.00");
 
 			CurrY = DrawHorizontalLine(CurrY);
-			float	h7CurrY = CurrY;
+			float	SummenY = CurrY;
 
 			CurrY = DrawItemsLine(Daten, MLReport.StandardFont, CurrY);
-			CurrY = DrawTextLine("Gesamtsumme ", MLReport.StandardFont, h7CurrY, MLReport.sfLeft);
+			CurrY = DrawTextLine("Gesamtsumme ", MLReport.StandardFont, SummenY, MLReport.sfLeft);
 			CurrY = DrawHorizontalLine(CurrY);
 
 			return false;
